@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class randomRotStart : MonoBehaviour {
+	
+	
+	// Use this for initialization
+	public virtual void  OnEnable () {
+		// The upper bound is exclusive for ints, so this picks a whole degree from 0 to 360
+		// inclusive.
+		int temp = Random.Range(0,361);
+		transform.eulerAngles = new Vector3(0,temp,0);
+	}
+	
+	
+}

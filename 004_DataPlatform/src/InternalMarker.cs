@@ -1,0 +1,5 @@
+/// <summary>
+/// Has no members and is visible only inside its assembly.
+/// </summary>
+internal class InternalMarker {
+}
