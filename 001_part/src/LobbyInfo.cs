@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
+using System.Runtime.InteropServices;
+using Unity;
 
 /// <summary>
 /// Server-side owner of the lobby roster; the roster and the SyncVar settings reach clients through
@@ -59,6 +61,9 @@ public class LobbyInfo : NetworkBehaviour
 	[SyncVar]
 	private string unetLevel;	
 
+	private static int kListmList;
+	private static int kRpcRpc_SetPlayerInitials;
+
 	//--------------------------------------------------------
 	public LobbyInfo() {
 		mList = new playerInfoList();
@@ -75,6 +80,11 @@ public class LobbyInfo : NetworkBehaviour
 		// Initials are numbered from 1, so initials[0] goes to player 1.
 		for ( int i = 0; i < initials.Length; ++i )
 			Globals.SetPlayerInitials( i+1, initials[i] );
+	}
+	//--------------------------------------------------------
+	void Awake()
+	{
+		mList.InitializeBehaviour( this, kListmList );
 	}
 	//--------------------------------------------------------
 	void Start()
@@ -101,7 +111,7 @@ public class LobbyInfo : NetworkBehaviour
 				Globals.UnetLevel = Globals.LevelSet3v3[levelIdx];
 			}
 			
-			unetLevel = Globals.UnetLevel;
+			NetworkunetLevel = Globals.UnetLevel;
 		}
 	}//-----------------------------------------------------------
 	// For all other clients ...
@@ -249,9 +259,9 @@ public class LobbyInfo : NetworkBehaviour
 		if ( VideoBallNetworkManager.Instance.IsHosting )
 		{
 			SearchSessionProperties searchProps = OnlineSystem.Instance.SearchSessionProperties;
-			teamSizeSetting = searchProps.TeamSizeSetting;
-			isRankedLobby = searchProps.RankedMode;
-			isTeamLobby = searchProps.TeamMode;
+			NetworkteamSizeSetting = searchProps.TeamSizeSetting;
+			NetworkisRankedLobby = searchProps.RankedMode;
+			NetworkisTeamLobby = searchProps.TeamMode;
 		}
 	}
 	//---------------------------------
@@ -322,5 +332,200 @@ public class LobbyInfo : NetworkBehaviour
 		// unchanged.
 		for (int i=0; i<mList.Count; i++)
 			mList[i] = IntermediateList[i];
+	}
+
+	public SearchSessionProperties.TeamSize NetworkteamSizeSetting
+	{
+		get
+		{
+			return teamSizeSetting;
+		}
+		[param: In]
+		set
+		{
+			SetSyncVar<SearchSessionProperties.TeamSize>(value, ref teamSizeSetting, 1u);
+		}
+	}
+
+	public bool NetworkisRankedLobby
+	{
+		get
+		{
+			return isRankedLobby;
+		}
+		[param: In]
+		set
+		{
+			SetSyncVar<bool>(value, ref isRankedLobby, 2u);
+		}
+	}
+
+	public bool NetworkisTeamLobby
+	{
+		get
+		{
+			return isTeamLobby;
+		}
+		[param: In]
+		set
+		{
+			SetSyncVar<bool>(value, ref isTeamLobby, 4u);
+		}
+	}
+
+	public string NetworkunetLevel
+	{
+		get
+		{
+			return unetLevel;
+		}
+		[param: In]
+		set
+		{
+			SetSyncVar<string>(value, ref unetLevel, 8u);
+		}
+	}
+
+	protected static void InvokeSyncListmList(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("SyncList mList called on server.");
+			return;
+		}
+		((LobbyInfo)obj).mList.HandleMsg(reader);
+	}
+
+	protected static void InvokeRpcRpc_SetPlayerInitials(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("RPC Rpc_SetPlayerInitials called on server.");
+			return;
+		}
+		((LobbyInfo)obj).Rpc_SetPlayerInitials(GeneratedNetworkCode._ReadArrayString_None(reader));
+	}
+
+	public void CallRpc_SetPlayerInitials(string[] initials)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("RPC Function Rpc_SetPlayerInitials called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_SetPlayerInitials);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		GeneratedNetworkCode._WriteArrayString_None(networkWriter, initials);
+		SendRPCInternal(networkWriter, 0, "Rpc_SetPlayerInitials");
+	}
+
+	static LobbyInfo()
+	{
+		kRpcRpc_SetPlayerInitials = -1469433125;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(LobbyInfo), kRpcRpc_SetPlayerInitials, InvokeRpcRpc_SetPlayerInitials);
+		kListmList = 1283596498;
+		NetworkBehaviour.RegisterSyncListDelegate(typeof(LobbyInfo), kListmList, InvokeSyncListmList);
+		NetworkCRC.RegisterBehaviour("LobbyInfo", 0);
+	}
+
+	// The roster goes whole in the initial state; later changes reach clients as SyncList messages.
+	public override bool OnSerialize(NetworkWriter writer, bool forceAll)
+	{
+		if (forceAll)
+		{
+			writer.WritePackedUInt32((uint)mList.Count);
+			for (int i = 0; i < mList.Count; i++)
+			{
+				mList.SerializeItem(writer, mList[i]);
+			}
+			writer.Write((int)teamSizeSetting);
+			writer.Write(isRankedLobby);
+			writer.Write(isTeamLobby);
+			writer.Write(unetLevel);
+			return true;
+		}
+		bool flag1 = false;
+		if ((base.syncVarDirtyBits & 1u) != 0u)
+		{
+			if (!flag1)
+			{
+				writer.WritePackedUInt32(base.syncVarDirtyBits);
+				flag1 = true;
+			}
+			writer.Write((int)teamSizeSetting);
+		}
+		if ((base.syncVarDirtyBits & 2u) != 0u)
+		{
+			if (!flag1)
+			{
+				writer.WritePackedUInt32(base.syncVarDirtyBits);
+				flag1 = true;
+			}
+			writer.Write(isRankedLobby);
+		}
+		if ((base.syncVarDirtyBits & 4u) != 0u)
+		{
+			if (!flag1)
+			{
+				writer.WritePackedUInt32(base.syncVarDirtyBits);
+				flag1 = true;
+			}
+			writer.Write(isTeamLobby);
+		}
+		if ((base.syncVarDirtyBits & 8u) != 0u)
+		{
+			if (!flag1)
+			{
+				writer.WritePackedUInt32(base.syncVarDirtyBits);
+				flag1 = true;
+			}
+			writer.Write(unetLevel);
+		}
+		if (!flag1)
+		{
+			writer.WritePackedUInt32(base.syncVarDirtyBits);
+		}
+		return flag1;
+	}
+
+	public override void OnDeserialize(NetworkReader reader, bool initialState)
+	{
+		if (initialState)
+		{
+			while (mList.Count > 0)
+			{
+				mList.RemoveAt(mList.Count - 1);
+			}
+			int count = (int)reader.ReadPackedUInt32();
+			for (int i = 0; i < count; i++)
+			{
+				mList.Add(mList.DeserializeItem(reader));
+			}
+			teamSizeSetting = (SearchSessionProperties.TeamSize)reader.ReadInt32();
+			isRankedLobby = reader.ReadBoolean();
+			isTeamLobby = reader.ReadBoolean();
+			unetLevel = reader.ReadString();
+			return;
+		}
+		int num = (int)reader.ReadPackedUInt32();
+		if ((num & 1) != 0)
+		{
+			teamSizeSetting = (SearchSessionProperties.TeamSize)reader.ReadInt32();
+		}
+		if ((num & 2) != 0)
+		{
+			isRankedLobby = reader.ReadBoolean();
+		}
+		if ((num & 4) != 0)
+		{
+			isTeamLobby = reader.ReadBoolean();
+		}
+		if ((num & 8) != 0)
+		{
+			unetLevel = reader.ReadString();
+		}
 	}
 }

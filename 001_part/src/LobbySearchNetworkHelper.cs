@@ -11,13 +11,21 @@ public class LobbySearchNetworkHelper : NetworkBehaviour
 {
     private onlineTeamLobbyScreen teamLobbyScreen = null;
 
+	private static int kRpcRpcDoClientSessionTravel;
+	private static int kRpcRpcCloseSearchingMessage;
+	private static int kRpcRpcEnableCancelSearchOption;
+	private static int kRpcRpcClientConfirmTravelMessage;
+	private static int kCmdCmdRequestCancelSearch;
+	private static int kCmdCmdConfirmClientSessionTravel;
+	private static int kCmdCmdOnSessionTravelFailed;
+
     /// <summary>
     /// Server-side entry point; the session info bytes are passed through unchanged to every
     /// client.
     /// </summary>
     public void TellClientsToTravel (byte[] sessionInfoBin)
     {
-        RpcDoClientSessionTravel (sessionInfoBin);
+        CallRpcDoClientSessionTravel (sessionInfoBin);
     }
 
     // Called from server only to tell clients to travel to the new session
@@ -95,7 +103,7 @@ public class LobbySearchNetworkHelper : NetworkBehaviour
 
         // The RPC reaches clients before the online system is told about the confirmation on the
         // server.
-        RpcClientConfirmTravelMessage();
+        CallRpcClientConfirmTravelMessage();
 		OnlineSystem.Instance.OnClientTravelConfirmed();
 	}
 
@@ -169,5 +177,216 @@ public class LobbySearchNetworkHelper : NetworkBehaviour
                 }
             }
 		}
+	}
+
+	protected static void InvokeCmdCmdRequestCancelSearch(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("Command CmdRequestCancelSearch called on client.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).CmdRequestCancelSearch();
+	}
+
+	protected static void InvokeCmdCmdConfirmClientSessionTravel(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("Command CmdConfirmClientSessionTravel called on client.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).CmdConfirmClientSessionTravel();
+	}
+
+	protected static void InvokeCmdCmdOnSessionTravelFailed(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("Command CmdOnSessionTravelFailed called on client.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).CmdOnSessionTravelFailed();
+	}
+
+	public void CallCmdRequestCancelSearch()
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("Command function CmdRequestCancelSearch called on server.");
+			return;
+		}
+		if (isServer)
+		{
+			CmdRequestCancelSearch();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmdRequestCancelSearch);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "CmdRequestCancelSearch");
+	}
+
+	public void CallCmdConfirmClientSessionTravel()
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("Command function CmdConfirmClientSessionTravel called on server.");
+			return;
+		}
+		if (isServer)
+		{
+			CmdConfirmClientSessionTravel();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmdConfirmClientSessionTravel);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "CmdConfirmClientSessionTravel");
+	}
+
+	public void CallCmdOnSessionTravelFailed()
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("Command function CmdOnSessionTravelFailed called on server.");
+			return;
+		}
+		if (isServer)
+		{
+			CmdOnSessionTravelFailed();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmdOnSessionTravelFailed);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "CmdOnSessionTravelFailed");
+	}
+
+	protected static void InvokeRpcRpcDoClientSessionTravel(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("RPC RpcDoClientSessionTravel called on server.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).RpcDoClientSessionTravel(reader.ReadBytesAndSize());
+	}
+
+	protected static void InvokeRpcRpcCloseSearchingMessage(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("RPC RpcCloseSearchingMessage called on server.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).RpcCloseSearchingMessage();
+	}
+
+	protected static void InvokeRpcRpcEnableCancelSearchOption(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("RPC RpcEnableCancelSearchOption called on server.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).RpcEnableCancelSearchOption(reader.ReadBoolean());
+	}
+
+	protected static void InvokeRpcRpcClientConfirmTravelMessage(NetworkBehaviour obj, NetworkReader reader)
+	{
+		if (!NetworkClient.active)
+		{
+			Debug.LogError("RPC RpcClientConfirmTravelMessage called on server.");
+			return;
+		}
+		((LobbySearchNetworkHelper)obj).RpcClientConfirmTravelMessage();
+	}
+
+	public void CallRpcDoClientSessionTravel(byte[] sessionInfoBin)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("RPC Function RpcDoClientSessionTravel called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpcDoClientSessionTravel);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.WriteBytesFull(sessionInfoBin);
+		SendRPCInternal(networkWriter, 0, "RpcDoClientSessionTravel");
+	}
+
+	public void CallRpcCloseSearchingMessage()
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("RPC Function RpcCloseSearchingMessage called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpcCloseSearchingMessage);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "RpcCloseSearchingMessage");
+	}
+
+	public void CallRpcEnableCancelSearchOption(bool enabled)
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("RPC Function RpcEnableCancelSearchOption called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpcEnableCancelSearchOption);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(enabled);
+		SendRPCInternal(networkWriter, 0, "RpcEnableCancelSearchOption");
+	}
+
+	public void CallRpcClientConfirmTravelMessage()
+	{
+		if (!NetworkServer.active)
+		{
+			Debug.LogError("RPC Function RpcClientConfirmTravelMessage called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpcClientConfirmTravelMessage);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "RpcClientConfirmTravelMessage");
+	}
+
+	static LobbySearchNetworkHelper()
+	{
+		kCmdCmdRequestCancelSearch = -1782356498;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(LobbySearchNetworkHelper), kCmdCmdRequestCancelSearch, InvokeCmdCmdRequestCancelSearch);
+		kCmdCmdConfirmClientSessionTravel = 629175634;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(LobbySearchNetworkHelper), kCmdCmdConfirmClientSessionTravel, InvokeCmdCmdConfirmClientSessionTravel);
+		kCmdCmdOnSessionTravelFailed = -352918231;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(LobbySearchNetworkHelper), kCmdCmdOnSessionTravelFailed, InvokeCmdCmdOnSessionTravelFailed);
+		kRpcRpcDoClientSessionTravel = 1095282114;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(LobbySearchNetworkHelper), kRpcRpcDoClientSessionTravel, InvokeRpcRpcDoClientSessionTravel);
+		kRpcRpcCloseSearchingMessage = -2090173441;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(LobbySearchNetworkHelper), kRpcRpcCloseSearchingMessage, InvokeRpcRpcCloseSearchingMessage);
+		kRpcRpcEnableCancelSearchOption = -431586376;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(LobbySearchNetworkHelper), kRpcRpcEnableCancelSearchOption, InvokeRpcRpcEnableCancelSearchOption);
+		kRpcRpcClientConfirmTravelMessage = 1718634407;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(LobbySearchNetworkHelper), kRpcRpcClientConfirmTravelMessage, InvokeRpcRpcClientConfirmTravelMessage);
+		NetworkCRC.RegisterBehaviour("LobbySearchNetworkHelper", 0);
 	}
 }

@@ -748,6 +748,21 @@ public class VideoBallNetworkManager : NetworkManagerSteam
 			Debug.Log("Ready with no player object");
 		
 		NetworkServer.SetClientReady(conn);
+
+		// The online match starts once every player is ready in the match scene: the host spawns
+		// each player's ship with that player's authority, then sends the start signal.
+		if( IsHosting && Application.loadedLevelName == "sceneOne" && playerList.TrueForAll( p => p.connectionToClient.isReady ) )
+		{
+			foreach( VideoballPlayer player in playerList )
+			{
+				GameObject ship = (GameObject) Instantiate( Resources.Load( "OnlinePrefabs/playerOne" ) );
+				playerOneMove shipMove = ship.GetComponent<playerOneMove>();
+				shipMove.whichPlayer = Globals.numberOfPlayers / 2 * player.ChosenTeamId + player.SpawnId + 1;
+				shipMove.sideLeft = player.ChosenTeamId == 0;
+				NetworkServer.SpawnWithClientAuthority( ship, player.connectionToClient );
+			}
+			MatchHasStarted();
+		}
 	}
 
 

@@ -34,6 +34,7 @@ public enum FieldZone {
 	Neutral = 1,
 	Right = 2,
 	NoZone = 3,
+	Middle = 1,
 }
 
 [System.Serializable]
@@ -50,6 +51,7 @@ public enum RelativeFieldZone {
 	Neutral = 1,
 	Endzone = 2,
 	NoZone = 3,
+	Defensive = 0, Middle = 1, Offensive = 2,
 }
 
 [System.Serializable]

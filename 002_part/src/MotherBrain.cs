@@ -1150,6 +1150,29 @@ public static partial class MotherBrain {
 	/// </summary>
 	public static void DisableAllBots() { for (int i = 1; i <= 6; i++) SetBehavior(i, -1); }
 
+	/// <summary>
+	/// Builds the slot's BotBrain on its live ship (tagged "playerOne".."playerSix"): a fresh gambit list
+	/// for playerBehavior[player - 1], or the brain removed when the slot is human. No ship, nothing.
+	/// </summary>
+	public static void RequestBotBrain(int player)
+	{
+		if (player < 1 || player > 6) return;
+		string tag = new [] {"playerOne", "playerTwo", "playerThree", "playerFour", "playerFive", "playerSix"}[player - 1];
+		GameObject ship = players.Find(o => o != null && o.tag == tag);
+		if (ship == null) return;
+		BotBrain brain = ship.GetComponent<BotBrain>();
+		int behavior = playerBehavior[player - 1];
+		if (behavior == -1)
+		{
+			if (brain != null) Object.Destroy(brain);
+			return;
+		}
+		if (brain == null) brain = ship.AddComponent<BotBrain>();
+		brain.botBehavior = behavior;
+		brain.gambitList.Clear();
+		CreateBotBrain(brain, BotTypes()[behavior]);
+	}
+
     /// <summary>
     /// Returns the live shared list rather than a copy, so callers that change it change
     /// MotherBrain's record of balls on the field.

@@ -444,7 +444,7 @@ public partial class asteroidHitSpikeBlackHole : NetworkBehaviour
 		// The enhance object itself is spawned later in Update, which runs the haveMadeEnhance
 		// check.
 		this.canMakeScoreEnhance = true;
-		this.mySmoothLook.rattle = 4;
+		mySmoothLook.rattle = 4;
 		// A ball can overlap a goal trigger more than once. madeExplosion makes sure the effects,
 		// the stats update and the score sync happen once per ball life. Sound and the score
 		// message still play on each overlap.
@@ -499,7 +499,7 @@ public partial class asteroidHitSpikeBlackHole : NetworkBehaviour
 		displayScoreMessage.DisplayVideoball = false;
 		displayScoreMessage.UpdateMe = true;
 		this.canMakeScoreEnhance = true;
-		this.mySmoothLook.rattle = 4;
+		mySmoothLook.rattle = 4;
 		if (!this.madeExplosion)
 		{
 			this.MakeBallShrink();
@@ -786,6 +786,27 @@ public partial class asteroidHitSpikeBlackHole : NetworkBehaviour
 		else
 		{
 			((asteroidHitSpikeBlackHole)obj).Rpc_UpdateScores((int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32());
+		}
+	}
+
+	public void CallCmd_ScoreEnhance()
+	{
+		if (!UnityEngine.Networking.NetworkClient.active)
+		{
+			Debug.LogError("Command function Cmd_ScoreEnhance called on server.");
+		}
+		else if (base.isServer)
+		{
+			Cmd_ScoreEnhance();
+		}
+		else
+		{
+			NetworkWriter networkWriter = new NetworkWriter();
+			networkWriter.Write((short)0);
+			networkWriter.Write((short)5);
+			networkWriter.WritePackedUInt32((uint)kCmdCmd_ScoreEnhance);
+			networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(networkWriter, 0, "Cmd_ScoreEnhance");
 		}
 	}
 

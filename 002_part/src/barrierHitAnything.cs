@@ -14,6 +14,8 @@ public class barrierHitAnything : NetworkBehaviour {
 	private Transform[] cubeGraphics;
 	[HideInInspector]
 	public playerOneFire fireScript;
+	private static int kRpcRpc_EnableCollider;
+	private static int kRpcRpc_EnableGraphics;
 	
 	// Use this for initialization
 	public virtual void OnEnable () {
@@ -40,8 +42,8 @@ public class barrierHitAnything : NetworkBehaviour {
 		// and renderers on once, whoever hit it.
 		if(Globals.UnetMultiplayer && isServer){
 			fireScript.unetDroppedBarrier = true;
-			Rpc_EnableCollider();
-			Rpc_EnableGraphics();
+			CallRpc_EnableCollider();
+			CallRpc_EnableGraphics();
 		}//end if multiplayer
 	}//end bump
 	
@@ -55,4 +57,54 @@ public class barrierHitAnything : NetworkBehaviour {
 			((Renderer)cubeGraphics[i].GetComponent(typeof(Renderer))).enabled = true;
 		}
 	}//end rpc
+
+	protected static void InvokeRpcRpc_EnableCollider(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_EnableCollider called on server.");
+			return;
+		}
+		((barrierHitAnything)obj).Rpc_EnableCollider();
+	}
+
+	protected static void InvokeRpcRpc_EnableGraphics(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_EnableGraphics called on server.");
+			return;
+		}
+		((barrierHitAnything)obj).Rpc_EnableGraphics();
+	}
+
+	public void CallRpc_EnableCollider() {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_EnableCollider called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_EnableCollider);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "Rpc_EnableCollider");
+	}
+
+	public void CallRpc_EnableGraphics() {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_EnableGraphics called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_EnableGraphics);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "Rpc_EnableGraphics");
+	}
+
+	static barrierHitAnything() {
+		kRpcRpc_EnableCollider = 1426555970;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(barrierHitAnything), kRpcRpc_EnableCollider, InvokeRpcRpc_EnableCollider);
+		kRpcRpc_EnableGraphics = -2135845159;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(barrierHitAnything), kRpcRpc_EnableGraphics, InvokeRpcRpc_EnableGraphics);
+		NetworkCRC.RegisterBehaviour("barrierHitAnything", 0);
+	}
 }//end BarrierHitAnything class

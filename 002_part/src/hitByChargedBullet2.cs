@@ -941,6 +941,27 @@ public class hitByChargedBullet2 : NetworkBehaviour
         }
     }
 
+    public void CallCmd_makeBulletStick()
+    {
+        if (!NetworkClient.active)
+        {
+            Debug.LogError("Command function Cmd_makeBulletStick called on server.");
+        }
+        else if (isServer)
+        {
+            Cmd_makeBulletStick();
+        }
+        else
+        {
+            NetworkWriter networkWriter = new NetworkWriter();
+            networkWriter.Write((short)0);
+            networkWriter.Write((short)5);
+            networkWriter.WritePackedUInt32((uint)kCmdCmd_makeBulletStick);
+            networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+            SendCommandInternal(networkWriter, 0, "Cmd_makeBulletStick");
+        }
+    }
+
     /// <summary>
     /// Maps each command and RPC hash to its invoker. A hash with no matching registration here
     /// cannot be dispatched.

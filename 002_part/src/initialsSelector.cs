@@ -31,8 +31,8 @@ public class initialsSelector : MonoBehaviour
         UnityScript.Lang.Array temp = GetInitialsList();
         temp.Remove(aName);
         initialsList = temp;
-        // When the last entry goes, the key is deleted instead of storing an empty array.
-        if (((System.Collections.CollectionBase) initialsList).Count == 0) VideoballPrefs.DeleteKey("InitialsList");
+        // When the last entry goes, an empty array is stored under the PlayerPrefsX key.
+        if (((System.Collections.CollectionBase) initialsList).Count == 0) PlayerPrefsX.SetStringArray("InitialsList", new string[0]);
         else PlayerPrefsX.SetStringArray("InitialsList", (string[]) initialsList.ToBuiltin(typeof(string)));
     }
 

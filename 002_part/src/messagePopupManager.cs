@@ -2,12 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum TopMessageMode {
-    Pregame,
-    Sequence,
-    Info
-}
-
 [System.Serializable]
 public class messagePopupManager : MonoBehaviour {
 	[System.NonSerialized]

@@ -180,6 +180,16 @@ public class musicHandler : MonoBehaviour
         musicPuzzleTrackData = newData;
     }
 
+    /// <summary>
+    /// Stops the music and drops its clip; a repeat call finds nothing left to release.
+    /// </summary>
+    public virtual void PurgeAudioSource()
+    {
+        AudioSource source = GetComponent<AudioSource>();
+        source.Stop();
+        source.clip = null;
+    }
+
     public virtual void IntroWait()
     {
         // Frames longer than 0.1 s are ignored so a load hitch does not cut the intro wait short.

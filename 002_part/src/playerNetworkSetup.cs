@@ -14,6 +14,7 @@ public class playerNetworkSetup : NetworkBehaviour {
 	public static int localPlayer = 0;
 	
 	private playerBridge bridgeScript;
+	private static int kRpcRpc_UpdateTime;
 	
 	public void Start() {
 		
@@ -31,7 +32,7 @@ public class playerNetworkSetup : NetworkBehaviour {
 		// The host sends the timer only when its whole-second value changes, so clients get about
 		// one call per second instead of one per frame.
 		if (Mathf.FloorToInt(timerScript.myTime) != tempTime && Globals.UnetMultiplayer && isServer){
-			Rpc_UpdateTime(timerScript.myTime);
+			CallRpc_UpdateTime(timerScript.myTime);
 			}
 		// This is tracked on every machine, but only the host acts on it.
 		tempTime = Mathf.FloorToInt(timerScript.myTime);
@@ -70,4 +71,31 @@ public class playerNetworkSetup : NetworkBehaviour {
 		timerScript.myTime = newTime;
     }
 	
+	protected static void InvokeRpcRpc_UpdateTime(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_UpdateTime called on server.");
+			return;
+		}
+		((playerNetworkSetup)obj).Rpc_UpdateTime(reader.ReadSingle());
+	}
+
+	public void CallRpc_UpdateTime(float newTime) {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_UpdateTime called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_UpdateTime);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(newTime);
+		SendRPCInternal(networkWriter, 0, "Rpc_UpdateTime");
+	}
+
+	static playerNetworkSetup() {
+		kRpcRpc_UpdateTime = 997824097;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerNetworkSetup), kRpcRpc_UpdateTime, InvokeRpcRpc_UpdateTime);
+		NetworkCRC.RegisterBehaviour("playerNetworkSetup", 0);
+	}
 }

@@ -93,6 +93,18 @@ public class playerOneFire : NetworkBehaviour
 	[HideInInspector]
 	public bool unetDroppedBarrier = false;
 
+	private static int kCmdCmd_DisableChargeBlink;
+	private static int kCmdCmd_ActivateChargeBlink;
+	private static int kCmdCmd_UnetKillCharge;
+	private static int kCmdCmd_MakeBarrier;
+	private static int kCmdCmd_KillClientBarrierGraphic;
+	private static int kCmdCmd_MakeBullet;
+	private static int kRpcRpc_DisableChargeBlink;
+	private static int kRpcRpc_ActivateAchargeBlink;
+	private static int kRpcRpc_KillClientBarrierGraphic;
+	private static int kRpcRpc_SetBarrierObj;
+	private static int kRpcRpc_Recoil;
+
 	public virtual float TimeSinceLastShot(){
 		return lastShotTime;
 	}
@@ -163,7 +175,7 @@ public class playerOneFire : NetworkBehaviour
 				bulletShrinkScript = (bulletShrink)circle20SidedThing.GetComponent(typeof(bulletShrink));
 				bulletShrinkScript.forCharge = true;
 				if (!Globals.UnetMultiplayer) this.DisableChargeBlink();
-				else this.Cmd_DisableChargeBlink();
+				else this.CallCmd_DisableChargeBlink();
 			}
 		}
 		chargeBlinkMade2 = false;
@@ -182,7 +194,7 @@ public class playerOneFire : NetworkBehaviour
 
 	[Command]
 	public virtual void Cmd_DisableChargeBlink() {
-		this.Rpc_DisableChargeBlink();
+		this.CallRpc_DisableChargeBlink();
 	}
 
 	[ClientRpc]
@@ -198,7 +210,7 @@ public class playerOneFire : NetworkBehaviour
 
 	[Command]
 	public virtual void Cmd_ActivateChargeBlink(int chargeLevel) {
-		this.Rpc_ActivateAchargeBlink(chargeLevel);
+		this.CallRpc_ActivateAchargeBlink(chargeLevel);
 	}
 
 	[ClientRpc]
@@ -392,24 +404,24 @@ public class playerOneFire : NetworkBehaviour
 
 		if (prevBarrierMade == true && barrierMade == false && Globals.UnetMultiplayer && this.barrier!=null){
 			barrier bullet2 = this.barrier.GetComponent("barrier") as barrier;
-			bullet2.Rpc_EnableCollider();
-			bullet2.Rpc_EnableGraphics();
+			bullet2.CallRpc_EnableCollider();
+			bullet2.CallRpc_EnableGraphics();
 
-			if(Globals.UnetMultiplayer && isServer) Rpc_KillClientBarrierGraphic();
+			if(Globals.UnetMultiplayer && isServer) CallRpc_KillClientBarrierGraphic();
 		}
 
 		if(Globals.UnetMultiplayer && this.barrier!=null){
 			barrierHitAnything barrierHit = this.barrier.GetComponent("barrierHitAnything") as barrierHitAnything;
 			if(barrierHit.touchedAnything){
-				Cmd_KillClientBarrierGraphic();
-				Rpc_KillClientBarrierGraphic();
+				CallCmd_KillClientBarrierGraphic();
+				CallRpc_KillClientBarrierGraphic();
 			}
 		}
 
 		if(unetDroppedBarrier){
 			unetDroppedBarrier = false;
-			Cmd_KillClientBarrierGraphic();
-			Rpc_KillClientBarrierGraphic();
+			CallCmd_KillClientBarrierGraphic();
+			CallRpc_KillClientBarrierGraphic();
 		}
 
 		prevBarrierMade = barrierMade;
@@ -426,15 +438,15 @@ public class playerOneFire : NetworkBehaviour
 				if (chargeLevel > 0.2f && chargeLevel < chargeLevel56) particleCounter += 1 * Time.deltaTime;
 				if (chargeLevel >= chargeLevel12 && chargeLevel < chargeLevel23 && !chargeBlinkMade2 && lastShotTime > SetVariables.TapShotCooldown) {
 					if(!Globals.UnetMultiplayer) ActivateChargeBlink(2);
-					else Cmd_ActivateChargeBlink(2);
+					else CallCmd_ActivateChargeBlink(2);
 				}
 				if (chargeLevel >= chargeLevel23 && chargeLevel < chargeLevel34 && !chargeBlinkMade3) {
 					if(!Globals.UnetMultiplayer) ActivateChargeBlink(3);
-					else Cmd_ActivateChargeBlink(3);
+					else CallCmd_ActivateChargeBlink(3);
 				}
 				if (chargeLevel >= chargeLevel34 && chargeLevel < chargeLevel45 && !chargeBlinkMade4) {
 					if(!Globals.UnetMultiplayer) ActivateChargeBlink(4);
-					else Cmd_ActivateChargeBlink(4);
+					else CallCmd_ActivateChargeBlink(4);
 				}
 				if (chargeLevel >= chargeLevel45 && !barrierMade) {
 					//make a barrier shield
@@ -452,7 +464,7 @@ public class playerOneFire : NetworkBehaviour
 							bulletShrinkScript = (bulletShrink)circle20SidedThing.GetComponent(typeof(bulletShrink));
 							bulletShrinkScript.forCharge = true;
 							if(!Globals.UnetMultiplayer) this.DisableChargeBlink();
-							else this.Cmd_DisableChargeBlink();
+							else this.CallCmd_DisableChargeBlink();
 						}
 
 						RaycastHit hit;
@@ -463,7 +475,7 @@ public class playerOneFire : NetworkBehaviour
 					
 						if(!Globals.UnetMultiplayer) this.MakeBarrier();
 						else{
-							Cmd_MakeBarrier();
+							CallCmd_MakeBarrier();
 							barrierMade = true;
 							barrierTouchRelease = true;
 						}
@@ -487,12 +499,12 @@ public class playerOneFire : NetworkBehaviour
 	[Command]
 	public virtual void Cmd_MakeBarrier() {
 		this.MakeBarrier();
-		this.Rpc_SetBarrierObj();
+		this.CallRpc_SetBarrierObj();
 	}
 
 	[Command]
 	public virtual void Cmd_KillClientBarrierGraphic() {
-		this.Rpc_KillClientBarrierGraphic();
+		this.CallRpc_KillClientBarrierGraphic();
 	}
 
 	[ClientRpc]
@@ -547,9 +559,9 @@ public class playerOneFire : NetworkBehaviour
 
 	
 	public virtual void ReleaseFire (){
-		if(Globals.UnetMultiplayer && !isServer) Cmd_UnetKillCharge();
+		if(Globals.UnetMultiplayer && !isServer) CallCmd_UnetKillCharge();
 		if(!Globals.UnetMultiplayer) DisableChargeBlink();
-		else Cmd_DisableChargeBlink();
+		else CallCmd_DisableChargeBlink();
 
 		if (chargeLevel >= chargeLevel12 && chargeLevel < chargeLevel23 && lastShotTime > SetVariables.TapShotCooldown && !barrierTouchRelease) {
 			SpawnBullet(1);
@@ -594,7 +606,7 @@ public class playerOneFire : NetworkBehaviour
 		ServerRTT = sentRTT;
 
 		this.SpawnBulletLocal(level);
-		this.Rpc_Recoil(level);
+		this.CallRpc_Recoil(level);
 	}
 
 	[ClientRpc]
@@ -606,7 +618,7 @@ public class playerOneFire : NetworkBehaviour
 		if(!Globals.UnetMultiplayer) this.SpawnBulletLocal(level);
 		else{
 			if(!isServer && makeTracer) this.SpawnBulletTracer(level);
-			this.Cmd_MakeBullet(level, roundTripScript.roundTripTime);
+			this.CallCmd_MakeBullet(level, roundTripScript.roundTripTime);
 		}
 
 	}
@@ -762,4 +774,289 @@ public class playerOneFire : NetworkBehaviour
 		netP2ScorePrev = displayScores.P2Score;
 	}
 
+	protected static void InvokeCmdCmd_DisableChargeBlink(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_DisableChargeBlink called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_DisableChargeBlink();
+	}
+
+	protected static void InvokeCmdCmd_ActivateChargeBlink(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_ActivateChargeBlink called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_ActivateChargeBlink((int)reader.ReadPackedUInt32());
+	}
+
+	protected static void InvokeCmdCmd_UnetKillCharge(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_UnetKillCharge called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_UnetKillCharge();
+	}
+
+	protected static void InvokeCmdCmd_MakeBarrier(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_MakeBarrier called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_MakeBarrier();
+	}
+
+	protected static void InvokeCmdCmd_KillClientBarrierGraphic(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_KillClientBarrierGraphic called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_KillClientBarrierGraphic();
+	}
+
+	protected static void InvokeCmdCmd_MakeBullet(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkServer.active) {
+			Debug.LogError("Command Cmd_MakeBullet called on client.");
+			return;
+		}
+		((playerOneFire)obj).Cmd_MakeBullet((int)reader.ReadPackedUInt32(), reader.ReadSingle());
+	}
+
+	protected static void InvokeRpcRpc_DisableChargeBlink(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_DisableChargeBlink called on server.");
+			return;
+		}
+		((playerOneFire)obj).Rpc_DisableChargeBlink();
+	}
+
+	protected static void InvokeRpcRpc_ActivateAchargeBlink(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_ActivateAchargeBlink called on server.");
+			return;
+		}
+		((playerOneFire)obj).Rpc_ActivateAchargeBlink((int)reader.ReadPackedUInt32());
+	}
+
+	protected static void InvokeRpcRpc_KillClientBarrierGraphic(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_KillClientBarrierGraphic called on server.");
+			return;
+		}
+		((playerOneFire)obj).Rpc_KillClientBarrierGraphic();
+	}
+
+	protected static void InvokeRpcRpc_SetBarrierObj(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_SetBarrierObj called on server.");
+			return;
+		}
+		((playerOneFire)obj).Rpc_SetBarrierObj();
+	}
+
+	protected static void InvokeRpcRpc_Recoil(NetworkBehaviour obj, NetworkReader reader) {
+		if (!NetworkClient.active) {
+			Debug.LogError("RPC Rpc_Recoil called on server.");
+			return;
+		}
+		((playerOneFire)obj).Rpc_Recoil((int)reader.ReadPackedUInt32());
+	}
+
+	public void CallCmd_DisableChargeBlink() {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_DisableChargeBlink called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_DisableChargeBlink();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_DisableChargeBlink);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "Cmd_DisableChargeBlink");
+	}
+
+	public void CallCmd_ActivateChargeBlink(int chargeLevel) {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_ActivateChargeBlink called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_ActivateChargeBlink(chargeLevel);
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_ActivateChargeBlink);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.WritePackedUInt32((uint)chargeLevel);
+		SendCommandInternal(networkWriter, 0, "Cmd_ActivateChargeBlink");
+	}
+
+	public void CallCmd_UnetKillCharge() {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_UnetKillCharge called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_UnetKillCharge();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_UnetKillCharge);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "Cmd_UnetKillCharge");
+	}
+
+	public void CallCmd_MakeBarrier() {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_MakeBarrier called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_MakeBarrier();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_MakeBarrier);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "Cmd_MakeBarrier");
+	}
+
+	public void CallCmd_KillClientBarrierGraphic() {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_KillClientBarrierGraphic called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_KillClientBarrierGraphic();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_KillClientBarrierGraphic);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendCommandInternal(networkWriter, 0, "Cmd_KillClientBarrierGraphic");
+	}
+
+	public void CallCmd_MakeBullet(int level, float sentRTT) {
+		if (!NetworkClient.active) {
+			Debug.LogError("Command function Cmd_MakeBullet called on server.");
+			return;
+		}
+		if (isServer) {
+			Cmd_MakeBullet(level, sentRTT);
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)5);
+		networkWriter.WritePackedUInt32((uint)kCmdCmd_MakeBullet);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.WritePackedUInt32((uint)level);
+		networkWriter.Write(sentRTT);
+		SendCommandInternal(networkWriter, 0, "Cmd_MakeBullet");
+	}
+
+	public void CallRpc_DisableChargeBlink() {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_DisableChargeBlink called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_DisableChargeBlink);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "Rpc_DisableChargeBlink");
+	}
+
+	public void CallRpc_ActivateAchargeBlink(int chargeLevel) {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_ActivateAchargeBlink called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_ActivateAchargeBlink);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.WritePackedUInt32((uint)chargeLevel);
+		SendRPCInternal(networkWriter, 0, "Rpc_ActivateAchargeBlink");
+	}
+
+	public void CallRpc_KillClientBarrierGraphic() {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_KillClientBarrierGraphic called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_KillClientBarrierGraphic);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "Rpc_KillClientBarrierGraphic");
+	}
+
+	public void CallRpc_SetBarrierObj() {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_SetBarrierObj called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_SetBarrierObj);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		SendRPCInternal(networkWriter, 0, "Rpc_SetBarrierObj");
+	}
+
+	public void CallRpc_Recoil(int level) {
+		if (!NetworkServer.active) {
+			Debug.LogError("RPC Function Rpc_Recoil called on client.");
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write((short)0);
+		networkWriter.Write((short)2);
+		networkWriter.WritePackedUInt32((uint)kRpcRpc_Recoil);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+		networkWriter.WritePackedUInt32((uint)level);
+		SendRPCInternal(networkWriter, 0, "Rpc_Recoil");
+	}
+
+	static playerOneFire() {
+		kCmdCmd_DisableChargeBlink = -1754429109;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_DisableChargeBlink, InvokeCmdCmd_DisableChargeBlink);
+		kCmdCmd_ActivateChargeBlink = 1765886762;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_ActivateChargeBlink, InvokeCmdCmd_ActivateChargeBlink);
+		kCmdCmd_UnetKillCharge = 1616571557;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_UnetKillCharge, InvokeCmdCmd_UnetKillCharge);
+		kCmdCmd_MakeBarrier = -6290434;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_MakeBarrier, InvokeCmdCmd_MakeBarrier);
+		kCmdCmd_KillClientBarrierGraphic = -532233115;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_KillClientBarrierGraphic, InvokeCmdCmd_KillClientBarrierGraphic);
+		kCmdCmd_MakeBullet = 987914203;
+		NetworkBehaviour.RegisterCommandDelegate(typeof(playerOneFire), kCmdCmd_MakeBullet, InvokeCmdCmd_MakeBullet);
+		kRpcRpc_DisableChargeBlink = 538188075;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerOneFire), kRpcRpc_DisableChargeBlink, InvokeRpcRpc_DisableChargeBlink);
+		kRpcRpc_ActivateAchargeBlink = -1347775483;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerOneFire), kRpcRpc_ActivateAchargeBlink, InvokeRpcRpc_ActivateAchargeBlink);
+		kRpcRpc_KillClientBarrierGraphic = -1191580603;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerOneFire), kRpcRpc_KillClientBarrierGraphic, InvokeRpcRpc_KillClientBarrierGraphic);
+		kRpcRpc_SetBarrierObj = 703426743;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerOneFire), kRpcRpc_SetBarrierObj, InvokeRpcRpc_SetBarrierObj);
+		kRpcRpc_Recoil = 1328667629;
+		NetworkBehaviour.RegisterRpcDelegate(typeof(playerOneFire), kRpcRpc_Recoil, InvokeRpcRpc_Recoil);
+		NetworkCRC.RegisterBehaviour("playerOneFire", 0);
+	}
 }

@@ -51,8 +51,11 @@ public class recordsDeleteScript : MonoBehaviour {
 		VideoballPrefs.DeleteKey(savedTeamStats.CreateTeamName(initials, initialsSelector.GetInitialsList()[j].ToString()));
 	
 		// Each all-time stat is stored under the initials followed by one of these suffixes.
-		for(int j = 0; j < allTimeStats.Instance().suffixes.Length; j++)
+		// The cached stats go too, or re-registered initials would get them back.
+		for(int j = 0; j < allTimeStats.Instance().suffixes.Length; j++) {
 			VideoballPrefs.DeleteKey(initials + allTimeStats.Instance().suffixes[j]);
+			savedPlayerStats.allPlayerStats.Remove(initials + allTimeStats.Instance().suffixes[j]);
+		}
 		
 		// update Initials list and resort
 		

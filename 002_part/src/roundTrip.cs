@@ -82,6 +82,23 @@ public partial class roundTrip : NetworkBehaviour {
 		((roundTrip)(obj)).Rpc_SendHome();
 	}
 
+	public void CallCmd_SendToServer() {
+		if ((NetworkClient.active == false)) {
+			Debug.LogError(("Command function Cmd_SendToServer called on server."));
+			return;
+		}
+		if (this.isServer) {
+			this.Cmd_SendToServer();
+			return;
+		}
+		NetworkWriter networkWriter = new NetworkWriter();
+		networkWriter.Write(((short)(0)));
+		networkWriter.Write(((short)(5)));
+		networkWriter.WritePackedUInt32(((uint)(kCmdCmd_SendToServer)));
+		networkWriter.Write(this.GetComponent<NetworkIdentity>().netId);
+		this.SendCommandInternal(networkWriter, 0, "Cmd_SendToServer");
+	}
+
 	public void CallRpc_SendHome() {
 		if ((NetworkServer.active == false)) {
 			Debug.LogError(("RPC Function Rpc_SendHome called on client."));

@@ -8,6 +8,7 @@ public class theStick : MonoBehaviour {
 
 [System.NonSerialized]
 public static bool stickFlag;
+public static bool ku;
 
 public virtual void Update () {
 }

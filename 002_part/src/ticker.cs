@@ -7,6 +7,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript;
 using UnityScript.Lang;
+using Array = System.Array;
 
 /// <summary>
 /// Scrolls a row of text meshes left; a mesh whose left edge passes the right screen edge is moved

@@ -5,6 +5,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript;
 using UnityScript.Lang;
+using Array = System.Array;
 
 [Serializable]
 public class tickerStrings : UnityEngine.MonoBehaviour

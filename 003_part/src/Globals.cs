@@ -135,14 +135,15 @@ public class Globals : MonoBehaviour
     [System.NonSerialized]
     public static float BoundaryMod = 1;
 
+    // Online arena lists (read by LobbyInfo, MessageSender); SetVariables.Start replaces them.
     [System.NonSerialized]
-    public static string[] LevelSet1v1;
+    public static string[] LevelSet1v1 = { "basic" };
 
     [System.NonSerialized]
-    public static string[] LevelSet2v2;
+    public static string[] LevelSet2v2 = { "basic" };
 
     [System.NonSerialized]
-    public static string[] LevelSet3v3;
+    public static string[] LevelSet3v3 = { "basic" };
 
     /// <summary>
     /// Per-slot arrays are sized 6, so slot indices run 0 to 5; any code that allows more players

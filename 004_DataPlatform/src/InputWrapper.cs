@@ -9,6 +9,11 @@ public class InputWrapper : MonoBehaviour
 {
     const int MAX_PLAYERS = 6;
 
+    public static class ButtonActions
+    {
+        public const string Shoot = "Shoot";
+    }
+
     public static bool keyboardMode;
     public GameObject controllerDisconnectedNotification;
 

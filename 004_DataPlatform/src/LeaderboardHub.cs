@@ -24,7 +24,9 @@ public class LeaderboardHub : MonoBehaviour
 	{
 		OLGS_Win = 0,
 		OLGS_Loss = 1,
-		OLGS_Draw = 2
+		OLGS_Draw = 2,
+		LEFT_PLAYER_WON = 0,
+		RIGHT_PLAYER_WON = 1
 	}
 
 	private const int maxPlayersOnline = 3;
