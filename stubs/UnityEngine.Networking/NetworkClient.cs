@@ -32,8 +32,6 @@ namespace UnityEngine.Networking
 		public static bool active { get { return s_IsActive; } }
 		public NetworkConnection connection { get { return m_Connection; } }
 		public bool isConnected { get { return m_AsyncConnect == ConnectState.Connected; } }
-		public string serverIp { get { return m_ServerIp; } }
-		public int serverPort { get { return m_ServerPort; } }
 		internal NetworkMessageHandlers handlers { get { return m_MessageHandlers; } }
 
 		/// <summary>Marks client networking active and registers the spawn/rpc/state handlers.</summary>
@@ -102,7 +100,6 @@ namespace UnityEngine.Networking
 		}
 		public bool Send(short msgType, MessageBase msg) { return CanSend() && m_Connection.Send(msgType, msg); }
 		public bool SendByChannel(short msgType, MessageBase msg, int channelId) { return CanSend() && m_Connection.SendByChannel(msgType, msg, channelId); }
-		public bool SendUnreliable(short msgType, MessageBase msg) { return SendByChannel(msgType, msg, Channels.DefaultUnreliable); }
 		public bool SendWriter(NetworkWriter writer, int channelId) { return CanSend() && m_Connection.SendWriter(writer, channelId); }
 
 		public void RegisterHandler(short msgType, NetworkMessageDelegate handler) { m_MessageHandlers.RegisterHandler(msgType, handler); }
@@ -192,7 +189,6 @@ namespace UnityEngine.Networking
 
 		public static Dictionary<NetworkInstanceId, NetworkIdentity> objects { get { return s_Objects; } }
 		public static List<PlayerController> localPlayers { get { return s_LocalPlayers; } }
-		public static Dictionary<NetworkHash128, GameObject> prefabs { get { return s_GuidToPrefab; } }
 		public static bool ready { get { return s_IsReady; } }
 		public static NetworkConnection readyConnection { get { return s_ReadyConnection; } }
 
@@ -253,9 +249,6 @@ namespace UnityEngine.Networking
 			s_SpawnHandlers[assetId] = spawnHandler;
 			s_UnspawnHandlers[assetId] = unspawnHandler;
 		}
-
-		public static void UnregisterSpawnHandler(NetworkHash128 assetId) { s_SpawnHandlers.Remove(assetId); s_UnspawnHandlers.Remove(assetId); }
-		public static void ClearSpawners() { s_GuidToPrefab.Clear(); s_SpawnHandlers.Clear(); s_UnspawnHandlers.Clear(); }
 
 		public static GameObject FindLocalObject(NetworkInstanceId netId)
 		{

@@ -22,26 +22,11 @@ namespace UnityEngine.Networking
 		public bool isReady;
 		public string address = "";
 		public float lastMessageTime;
-		public NetworkError lastError;
-		public bool logNetworkMessages;
 
 		public List<PlayerController> playerControllers { get { return m_PlayerControllers; } }
 		public HashSet<NetworkInstanceId> clientOwnedObjects { get { return m_ClientOwnedObjects; } }
-		public HashSet<NetworkIdentity> visList { get { return m_VisList; } }
 		public bool isConnected { get { return hostId != -1; } }
 		internal float maxDelay { get { return m_MaxDelay; } }
-
-		/// <summary>Sets up channels the way a transport host would (one buffer per channel of the config).</summary>
-		public virtual void Initialize(string networkAddress, int networkHostId, int networkConnectionId, ConnectionConfig config)
-		{
-			address = networkAddress;
-			hostId = networkHostId;
-			connectionId = networkConnectionId;
-			config = config ?? new ConnectionConfig();
-			m_Channels = new ChannelBuffer[config.Channels.Count];
-			for (int i = 0; i < m_Channels.Length; i++)
-				m_Channels[i] = new ChannelBuffer(this, config.PacketSize, (byte)i, config.Channels[i] == QosType.Reliable);
-		}
 
 		public void SetHandlers(NetworkMessageHandlers handlers) { m_MessageHandlers = handlers; }
 		public void SetMaxDelay(float seconds) { m_MaxDelay = seconds; }
@@ -68,8 +53,6 @@ namespace UnityEngine.Networking
 			return true;
 		}
 
-		public bool InvokeHandler(NetworkMessage netMsg) { return InvokeHandler(netMsg.msgType, netMsg.reader, netMsg.channelId); }
-
 		/// <summary>Splits a packet into messages ([ushort length][short msgType][body]) and dispatches each.</summary>
 		protected internal void HandleBytes(byte[] buffer, int receivedSize, int channelId)
 		{
@@ -85,7 +68,6 @@ namespace UnityEngine.Networking
 				}
 				byte[] body = reader.ReadBytes(size);
 				lastMessageTime = Time.time;
-				if (logNetworkMessages) Debug.Log("ConnectionRecv con:" + connectionId + " msgType:" + MsgType.MsgTypeToString(msgType) + " size:" + size);
 				InvokeHandler(msgType, new NetworkReader(body), channelId);
 			}
 		}
@@ -96,12 +78,10 @@ namespace UnityEngine.Networking
 		public virtual bool SendBytes(byte[] bytes, int numBytes, int channelId)
 		{
 			if (LogFilter.logError) Debug.LogError("NetworkConnection " + connectionId + ": no transport to send " + numBytes + " bytes on");
-			lastError = NetworkError.WrongConnection;
 			return false;
 		}
 
 		public virtual bool Send(short msgType, MessageBase msg) { return SendByChannel(msgType, msg, Channels.DefaultReliable); }
-		public virtual bool SendUnreliable(short msgType, MessageBase msg) { return SendByChannel(msgType, msg, Channels.DefaultUnreliable); }
 
 		public virtual bool SendByChannel(short msgType, MessageBase msg, int channelId)
 		{
@@ -120,7 +100,6 @@ namespace UnityEngine.Networking
 			if (channelId < 0 || channelId >= m_Channels.Length)
 			{
 				Debug.LogError("NetworkConnection " + connectionId + ": no channel " + channelId);
-				lastError = NetworkError.WrongChannel;
 				return false;
 			}
 			return m_Channels[channelId].SendBytes(seg.Array, seg.Count);
@@ -189,7 +168,7 @@ namespace UnityEngine.Networking
 
 	/// <summary>Collects a channel's messages into packets of up to bufferSize bytes and hands each full
 	/// packet to the connection's SendBytes on flush.</summary>
-	public class ChannelBuffer : IDisposable
+	public class ChannelBuffer
 	{
 		readonly NetworkConnection m_Connection;
 		readonly byte m_ChannelId;
@@ -208,9 +187,6 @@ namespace UnityEngine.Networking
 			m_ChannelId = cid;
 			m_IsReliable = isReliable;
 		}
-
-		public int numMsgsOut, numBytesOut;
-		public bool isReliable { get { return m_IsReliable; } }
 
 		public bool SetOption(ChannelOption option, int value)
 		{
@@ -238,7 +214,6 @@ namespace UnityEngine.Networking
 			}
 			Array.Copy(bytes, 0, m_Packet, m_PacketPos, bytesToSend);
 			m_PacketPos += bytesToSend;
-			numMsgsOut++;
 			return true;
 		}
 
@@ -251,7 +226,7 @@ namespace UnityEngine.Networking
 			m_PacketPos = 0;
 		}
 
-		bool Transmit(byte[] bytes, int n) { numBytesOut += n; return m_Connection.SendBytes(bytes, n, m_ChannelId); }
+		bool Transmit(byte[] bytes, int n) { return m_Connection.SendBytes(bytes, n, m_ChannelId); }
 
 		public bool Flush()
 		{
@@ -260,8 +235,6 @@ namespace UnityEngine.Networking
 			while (m_Pending.Count > 0) { byte[] p = m_Pending.Dequeue(); ok &= Transmit(p, p.Length); }
 			return ok;
 		}
-
-		public void Dispose() { m_Pending.Clear(); m_PacketPos = 0; }
 	}
 
 	public class PlayerController
@@ -278,7 +251,6 @@ namespace UnityEngine.Networking
 			this.playerControllerId = playerControllerId;
 		}
 		public bool IsValid { get { return playerControllerId != -1; } }
-		public override string ToString() { return "ID=" + playerControllerId + " NetworkIdentity NetID=" + (unetView != null ? unetView.netId.ToString() : "null") + " Player=" + (gameObject != null ? gameObject.name : "null"); }
 	}
 
 	/// <summary>Server side of the host's own client: packets are queued for the LocalClient, which reads them in its Update.</summary>

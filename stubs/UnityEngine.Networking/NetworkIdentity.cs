@@ -84,13 +84,6 @@ namespace UnityEngine.Networking
 			}
 		}
 
-		internal static NetworkIdentity Find(NetworkInstanceId id)
-		{
-			NetworkIdentity uv = NetworkServer.FindLocalObjectIdentity(id);
-			if (uv == null) ClientScene.objects.TryGetValue(id, out uv);
-			return uv;
-		}
-
 		internal void SetNetworkInstanceId(NetworkInstanceId newNetId) { m_NetId = newNetId; }
 		internal void SetConnectionToServer(NetworkConnection conn) { m_ConnectionToServer = conn; }
 		internal void SetConnectionToClient(NetworkConnection conn) { m_ConnectionToClient = conn; }
@@ -270,7 +263,6 @@ namespace UnityEngine.Networking
 		public bool isServer { get { return myView.isServer; } }
 		public bool isClient { get { return myView.isClient; } }
 		public bool isLocalPlayer { get { return myView.isLocalPlayer; } }
-		public bool isServerOnly { get { return isServer && !isClient; } }
 		public bool hasAuthority { get { return myView.hasAuthority; } }
 		public NetworkInstanceId netId { get { return myView.netId; } }
 		public NetworkConnection connectionToServer { get { return myView.connectionToServer; } }
@@ -345,17 +337,6 @@ namespace UnityEngine.Networking
 			}
 			writer.FinishMessage();
 			NetworkServer.SendWriterToObservers(myView, writer, channelId, true);
-		}
-
-		protected void SendTargetRPCInternal(NetworkConnection conn, NetworkWriter writer, int channelId, string rpcName)
-		{
-			if (!isServer || conn == null)
-			{
-				Debug.LogWarning("TargetRpc " + rpcName + " called on un-spawned object or without a connection: " + name);
-				return;
-			}
-			writer.FinishMessage();
-			conn.SendWriter(writer, channelId);
 		}
 
 		protected void SetSyncVar<T>(T value, ref T fieldValue, uint dirtyBit)
@@ -446,10 +427,6 @@ namespace UnityEngine.Networking
 			if (Callback != null) Callback(op, itemIndex);
 		}
 
-		/// <summary>Adds without sending (for reading the initial state).</summary>
-		public void AddInternal(T item) { m_Objects.Add(item); }
-		public void ClearInternal() { m_Objects.Clear(); }
-
 		public void Add(T item) { m_Objects.Add(item); SendMsg(Operation.OP_ADD, m_Objects.Count - 1, item); }
 		public void Clear() { m_Objects.Clear(); SendMsg(Operation.OP_CLEAR, 0, default(T)); }
 		public bool Contains(T item) { return m_Objects.Contains(item); }
@@ -480,10 +457,7 @@ namespace UnityEngine.Networking
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	}
 
-	public abstract class SyncListStruct<T> : SyncList<T> where T : struct
-	{
-		public T GetItem(int i) { return this[i]; }
-	}
+	public abstract class SyncListStruct<T> : SyncList<T> where T : struct { }
 
 	/// <summary>Keeps an object's position and rotation in step: the server (or the client with authority,
 	/// through LocalPlayerTransform messages) sends them at most every sendInterval when they changed.</summary>
@@ -504,13 +478,16 @@ namespace UnityEngine.Networking
 			return (p - m_LastPos).sqrMagnitude > 1e-8f || Math.Abs(q.x - m_LastRot.x) + Math.Abs(q.y - m_LastRot.y) + Math.Abs(q.z - m_LastRot.z) + Math.Abs(q.w - m_LastRot.w) > 1e-6f;
 		}
 
+		static bool Remote(NetworkConnection c) { return c != null && !(c is ULocalConnectionToClient); }
+
 		void Remember() { m_LastPos = transform.position; m_LastRot = transform.rotation; m_LastSend = Time.time; }
 
 		void FixedUpdate()
 		{
 			if (Time.time - m_LastSend < m_SendInterval) return;
 			NetworkIdentity id = netIdentity;
-			if (isServer && !(id.localPlayerAuthority && id.connectionToClient != null && !(id.connectionToClient is ULocalConnectionToClient)) && id.clientAuthorityOwner == null)
+			bool remoteOwned = (id.localPlayerAuthority && Remote(id.connectionToClient)) || Remote(id.clientAuthorityOwner);
+			if (isServer && !remoteOwned)
 			{
 				if (Moved()) { Remember(); SetDirtyBit(1); }
 			}

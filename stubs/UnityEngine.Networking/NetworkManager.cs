@@ -28,8 +28,6 @@ namespace UnityEngine.Networking
 		static string s_PendingLoad, s_LoadingScene;
 		static NetworkManager s_LoadingManager;
 
-		public bool runInBackground { get { return m_RunInBackground; } set { m_RunInBackground = value; } }
-
 		/// <summary>UNET runs from the engine's frame: every frame the server, then the clients, then a pending
 		/// network scene load. Idempotent; called whenever a server, client or manager starts.</summary>
 		internal static void EnsurePump()

@@ -83,17 +83,13 @@ namespace UnityEngine.Networking
 			Array.Resize(ref m_Buffer, Math.Max(m_Pos + n, m_Buffer.Length * 2));
 		}
 		public void Write(byte value) { Room(1); m_Buffer[m_Pos++] = value; }
-		public void Write(sbyte value) { Write((byte)value); }
 		public void Write(bool value) { Write((byte)(value ? 1 : 0)); }
-		public void Write(char value) { Write((ushort)value); }
 		public void Write(short value) { Write((ushort)value); }
 		public void Write(ushort value) { Write((byte)value); Write((byte)(value >> 8)); }
 		public void Write(int value) { Write((uint)value); }
 		public void Write(uint value) { for (int i = 0; i < 4; i++) Write((byte)(value >> (8 * i))); }
-		public void Write(long value) { Write((ulong)value); }
 		public void Write(ulong value) { for (int i = 0; i < 8; i++) Write((byte)(value >> (8 * i))); }
 		public void Write(float value) { Write(BitConverter.SingleToUInt32Bits(value)); }
-		public void Write(double value) { Write(BitConverter.DoubleToUInt64Bits(value)); }
 		public void Write(string value)
 		{
 			byte[] b = Encoding.UTF8.GetBytes(value ?? "");
@@ -101,7 +97,6 @@ namespace UnityEngine.Networking
 			Write((ushort)b.Length);
 			Write(b, 0, b.Length);
 		}
-		public void Write(byte[] buffer, int count) { Write(buffer, 0, count); }
 		public void Write(byte[] buffer, int offset, int count) { Room(count); Array.Copy(buffer, offset, m_Buffer, m_Pos, count); m_Pos += count; }
 		public void WriteBytesAndSize(byte[] buffer, int count)
 		{
@@ -125,19 +120,8 @@ namespace UnityEngine.Networking
 		public void Write(NetworkInstanceId value) { WritePackedUInt32(value.Value); }
 		public void Write(NetworkSceneId value) { WritePackedUInt32(value.Value); }
 		public void Write(NetworkHash128 value) { Write(value.hi); Write(value.lo); }
-		public void Write(Vector2 value) { Write(value.x); Write(value.y); }
 		public void Write(Vector3 value) { Write(value.x); Write(value.y); Write(value.z); }
-		public void Write(Vector4 value) { Write(value.x); Write(value.y); Write(value.z); Write(value.w); }
 		public void Write(Quaternion value) { Write(value.x); Write(value.y); Write(value.z); Write(value.w); }
-		public void Write(Color value) { Write(value.r); Write(value.g); Write(value.b); Write(value.a); }
-		public void Write(NetworkIdentity value) { Write(value != null ? value.netId : NetworkInstanceId.Zero); }
-		public void Write(GameObject value)
-		{
-			NetworkIdentity id = value != null ? value.GetComponent<NetworkIdentity>() : null;
-			Write(id != null ? id.netId : NetworkInstanceId.Zero);
-		}
-		public void Write(Transform value) { Write(value != null ? value.gameObject : null); }
-		public void Write(MessageBase msg) { msg.Serialize(this); }
 
 		public void StartMessage(short msgType) { SeekZero(); Write((short)0); Write(msgType); }
 		/// <summary>Fills the body length (everything after the 4-byte header) at the start.</summary>
@@ -158,26 +142,20 @@ namespace UnityEngine.Networking
 		internal NetworkReader(byte[] buffer, int length) { m_Buffer = buffer; m_Length = length; }
 		public NetworkReader(NetworkWriter writer) : this(writer.AsArray(), writer.Position) { }
 		public uint Position { get { return (uint)m_Pos; } }
-		public int Length { get { return m_Length; } }
 		public void SeekZero() { m_Pos = 0; }
-		internal void Replace(byte[] buffer, int length) { m_Buffer = buffer; m_Length = length; m_Pos = 0; }
 
 		public byte ReadByte()
 		{
 			if (m_Pos >= m_Length) throw new IndexOutOfRangeException("NetworkReader: read past end (" + m_Length + ")");
 			return m_Buffer[m_Pos++];
 		}
-		public sbyte ReadSByte() { return (sbyte)ReadByte(); }
 		public bool ReadBoolean() { return ReadByte() != 0; }
-		public char ReadChar() { return (char)ReadUInt16(); }
 		public ushort ReadUInt16() { return (ushort)(ReadByte() | (ReadByte() << 8)); }
 		public short ReadInt16() { return (short)ReadUInt16(); }
 		public uint ReadUInt32() { uint v = 0; for (int i = 0; i < 4; i++) v |= (uint)ReadByte() << (8 * i); return v; }
 		public int ReadInt32() { return (int)ReadUInt32(); }
 		public ulong ReadUInt64() { ulong v = 0; for (int i = 0; i < 8; i++) v |= (ulong)ReadByte() << (8 * i); return v; }
-		public long ReadInt64() { return (long)ReadUInt64(); }
 		public float ReadSingle() { return BitConverter.UInt32BitsToSingle(ReadUInt32()); }
-		public double ReadDouble() { return BitConverter.UInt64BitsToDouble(ReadUInt64()); }
 		public string ReadString() { return Encoding.UTF8.GetString(ReadBytes(ReadUInt16())); }
 		public byte[] ReadBytes(int count)
 		{
@@ -202,18 +180,8 @@ namespace UnityEngine.Networking
 		public NetworkInstanceId ReadNetworkId() { return new NetworkInstanceId(ReadPackedUInt32()); }
 		public NetworkSceneId ReadSceneId() { return new NetworkSceneId(ReadPackedUInt32()); }
 		public NetworkHash128 ReadNetworkHash128() { return new NetworkHash128 { hi = ReadUInt64(), lo = ReadUInt64() }; }
-		public Vector2 ReadVector2() { return new Vector2(ReadSingle(), ReadSingle()); }
 		public Vector3 ReadVector3() { return new Vector3(ReadSingle(), ReadSingle(), ReadSingle()); }
-		public Vector4 ReadVector4() { return new Vector4(ReadSingle(), ReadSingle(), ReadSingle(), ReadSingle()); }
 		public Quaternion ReadQuaternion() { return new Quaternion(ReadSingle(), ReadSingle(), ReadSingle(), ReadSingle()); }
-		public Color ReadColor() { return new Color(ReadSingle(), ReadSingle(), ReadSingle(), ReadSingle()); }
-		public NetworkIdentity ReadNetworkIdentity()
-		{
-			NetworkInstanceId id = ReadNetworkId();
-			return id.IsEmpty() ? null : NetworkIdentity.Find(id);
-		}
-		public GameObject ReadGameObject() { NetworkIdentity i = ReadNetworkIdentity(); return i != null ? i.gameObject : null; }
-		public Transform ReadTransform() { GameObject g = ReadGameObject(); return g != null ? g.transform : null; }
 		public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new() { TMsg m = new TMsg(); m.Deserialize(this); return m; }
 	}
 
@@ -250,12 +218,6 @@ namespace UnityEngine.Networking
 		public const short Scene = 39;
 		public const short Animation = 40;
 		public const short Highest = 47;
-		public static string MsgTypeToString(short value)
-		{
-			foreach (var f in typeof(MsgType).GetFields())
-				if ((short)f.GetValue(null) == value && f.Name != "Highest") return f.Name;
-			return "[" + value + "]";
-		}
 	}
 
 	public class NetworkMessage
@@ -265,7 +227,6 @@ namespace UnityEngine.Networking
 		public NetworkReader reader;
 		public int channelId;
 		public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new() { TMsg m = new TMsg(); m.Deserialize(reader); return m; }
-		public void ReadMessage<TMsg>(TMsg msg) where TMsg : MessageBase { msg.Deserialize(reader); }
 	}
 
 	public delegate void NetworkMessageDelegate(NetworkMessage netMsg);
@@ -301,15 +262,8 @@ namespace UnityEngine.Networking
 
 	public enum ChannelOption { MaxPendingBuffers = 1 }
 
-	public enum QosType { Reliable = 0, Unreliable = 1 }
-
-	/// <summary>Channel layout a connection is created with: channel i has QoS Channels[i].</summary>
-	public class ConnectionConfig
-	{
-		public List<QosType> Channels = new List<QosType> { QosType.Reliable, QosType.Unreliable };
-		public ushort PacketSize = 1400;
-		public byte AddChannel(QosType value) { Channels.Add(value); return (byte)(Channels.Count - 1); }
-	}
+	/// <summary>Transport channel setup; only handed through StartClient here (there is no socket transport to configure).</summary>
+	public class ConnectionConfig { }
 
 	public enum NetworkError
 	{
@@ -321,9 +275,7 @@ namespace UnityEngine.Networking
 	{
 		public enum FilterLevel { Developer = 0, Debug = 1, Info = 2, Warn = 3, Error = 4, Fatal = 5 }
 		public static int currentLogLevel = (int)FilterLevel.Info;
-		public static bool logDev { get { return currentLogLevel <= (int)FilterLevel.Developer; } }
 		public static bool logDebug { get { return currentLogLevel <= (int)FilterLevel.Debug; } }
-		public static bool logInfo { get { return currentLogLevel <= (int)FilterLevel.Info; } }
 		public static bool logWarn { get { return currentLogLevel <= (int)FilterLevel.Warn; } }
 		public static bool logError { get { return currentLogLevel <= (int)FilterLevel.Error; } }
 	}
@@ -354,8 +306,6 @@ namespace UnityEngine.Networking
 	[AttributeUsage(AttributeTargets.Field)] public class SyncVarAttribute : Attribute { public string hook; }
 	[AttributeUsage(AttributeTargets.Method)] public class CommandAttribute : Attribute { public int channel = Channels.DefaultReliable; }
 	[AttributeUsage(AttributeTargets.Method)] public class ClientRpcAttribute : Attribute { public int channel = Channels.DefaultReliable; }
-	[AttributeUsage(AttributeTargets.Method)] public class TargetRpcAttribute : Attribute { public int channel = Channels.DefaultReliable; }
-	[AttributeUsage(AttributeTargets.Field)] public class SyncEventAttribute : Attribute { public int channel = Channels.DefaultReliable; }
 	[AttributeUsage(AttributeTargets.Method)] public class ServerAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Method)] public class ServerCallbackAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Method)] public class ClientAttribute : Attribute { }
@@ -366,11 +316,7 @@ namespace UnityEngine.Networking
 namespace UnityEngine.Networking.Match
 {
 	/// <summary>Matchmaker result handed to StartClient; the project passes null or its own values.</summary>
-	public class MatchInfo
-	{
-		public string address;
-		public int port;
-	}
+	public class MatchInfo { }
 }
 
 namespace UnityEngine.Networking.NetworkSystem

@@ -49,7 +49,6 @@ namespace UnityEngine.Networking
 		public static bool localClientActive { get { return s_Instance != null && s_Instance.m_LocalConnection != null; } }
 		public static Dictionary<NetworkInstanceId, NetworkIdentity> objects { get { return instance.m_Objects; } }
 		public static ReadOnlyCollection<NetworkConnection> connections { get { return instance.AllConnections().AsReadOnly(); } }
-		public static NetworkMessageHandlers handlers { get { return instance.m_MessageHandlers; } }
 		public static float maxDelay { get { return instance.m_MaxDelay; } set { instance.m_MaxDelay = value; } }
 		internal static NetworkConnection localConnection { get { return s_Instance != null ? s_Instance.m_LocalConnection : null; } }
 
@@ -111,8 +110,6 @@ namespace UnityEngine.Networking
 		}
 
 		public static void RegisterHandler(short msgType, NetworkMessageDelegate handler) { instance.m_MessageHandlers.RegisterHandler(msgType, handler); }
-		public static void UnregisterHandler(short msgType) { instance.m_MessageHandlers.UnregisterHandler(msgType); }
-		public static void ClearHandlers() { instance.m_MessageHandlers.ClearMessageHandlers(); }
 
 		/// <summary>Connects the host's own client: its server-side connection is id 0 and gets the Connect handler at once.</summary>
 		internal static ULocalConnectionToClient AddLocalClient(LocalClient localClient)
@@ -161,13 +158,6 @@ namespace UnityEngine.Networking
 		{
 			bool ok = true;
 			foreach (NetworkConnection c in instance.AllConnections()) ok &= c.Send(msgType, msg);
-			return ok;
-		}
-
-		public static bool SendToReady(GameObject contextObj, short msgType, MessageBase msg)
-		{
-			bool ok = true;
-			foreach (NetworkConnection c in instance.AllConnections()) if (c.isReady) ok &= c.Send(msgType, msg);
 			return ok;
 		}
 
@@ -264,13 +254,15 @@ namespace UnityEngine.Networking
 				uv.OnStartClient();
 				if (uv.clientAuthorityOwner != null && IsLocal(uv.clientAuthorityOwner)) uv.ForceAuthority(true);
 			}
-			if (uv.serverOnly) return true;
-			foreach (NetworkConnection c in instance.AllConnections())
-			{
-				if (!c.isReady) continue;
-				uv.AddObserver(c);
-				SendSpawnMessage(uv, c);
-			}
+			if (!uv.serverOnly)
+				foreach (NetworkConnection c in instance.AllConnections())
+				{
+					if (!c.isReady) continue;
+					uv.AddObserver(c);
+					SendSpawnMessage(uv, c);
+				}
+			// The spawn message carried the full state.
+			foreach (NetworkBehaviour b in uv.behaviours) b.ClearAllDirtyBits();
 			return true;
 		}
 
@@ -285,12 +277,6 @@ namespace UnityEngine.Networking
 			if (!SpawnObject(obj)) { uv.ClearClientOwner(); return false; }
 			conn.AddOwnedObject(uv);
 			return true;
-		}
-
-		public static bool SpawnWithClientAuthority(GameObject obj, GameObject player)
-		{
-			NetworkIdentity p = player != null ? player.GetComponent<NetworkIdentity>() : null;
-			return p != null && SpawnWithClientAuthority(obj, p.connectionToClient);
 		}
 
 		/// <summary>Spawns the scene objects marked with a scene id that are not spawned yet.</summary>
@@ -327,13 +313,6 @@ namespace UnityEngine.Networking
 			return true;
 		}
 
-		public static bool ReplacePlayerForConnection(NetworkConnection conn, GameObject player, short playerControllerId)
-		{
-			PlayerController old;
-			if (conn.GetPlayerController(playerControllerId, out old)) conn.RemovePlayerController(playerControllerId);
-			return AddPlayerForConnection(conn, player, playerControllerId);
-		}
-
 		public static void DestroyPlayersForConnection(NetworkConnection conn)
 		{
 			foreach (PlayerController pc in conn.playerControllers)
@@ -353,8 +332,11 @@ namespace UnityEngine.Networking
 			if (s_Instance != null) s_Instance.m_Objects.Remove(uv.netId);
 			if (uv.clientAuthorityOwner != null) uv.clientAuthorityOwner.RemoveOwnedObject(uv);
 			ObjectDestroyMessage msg = new ObjectDestroyMessage { netId = uv.netId };
+			bool toLocal = false;
 			foreach (NetworkConnection c in new List<NetworkConnection>(uv.observers))
-				if (c.isReady) c.Send(MsgType.ObjectDestroy, msg);
+				if (c.isReady) { c.Send(MsgType.ObjectDestroy, msg); toLocal |= IsLocal(c); }
+			// The host's client drops the object when the message is read (after any rpc sent before it), or now.
+			if (!toLocal) ClientScene.ForgetObject(uv);
 			uv.OnNetworkDestroy();
 			if (destroyServerObject) Object.Destroy(uv.gameObject);
 			else uv.ResetState();
