@@ -40,6 +40,11 @@ public static class Boot
 		ControllerNotificationPrefab();
 		EngineHost.RegisterScene("splash", Splash);
 		EngineHost.RegisterScene("title", Title);
+		MatchScenes.Register();
+		MenusScenes.Register();
+		RecordsScenes.Register();
+		OnlineScenes.Register();
+		TutorialScenes.Register();
 	}
 
 	static void AnnouncerPrefab(string path)

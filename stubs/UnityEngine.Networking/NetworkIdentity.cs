@@ -88,7 +88,7 @@ namespace UnityEngine.Networking
 		internal void SetConnectionToServer(NetworkConnection conn) { m_ConnectionToServer = conn; }
 		internal void SetConnectionToClient(NetworkConnection conn) { m_ConnectionToClient = conn; }
 		internal void SetLocalPlayerId(short id) { m_PlayerId = id; }
-		internal void SetClientOwner(NetworkConnection conn) { m_ClientAuthorityOwner = conn; conn.AddOwnedObject(this); }
+		internal void SetClientOwner(NetworkConnection conn) { m_ClientAuthorityOwner = conn; }
 		internal void ClearClientOwner() { m_ClientAuthorityOwner = null; }
 		internal bool IsOwnedBy(NetworkConnection conn) { return conn != null && (m_ConnectionToClient == conn || m_ClientAuthorityOwner == conn); }
 
