@@ -495,10 +495,7 @@ public class LobbyInfo : NetworkBehaviour
 	{
 		if (initialState)
 		{
-			while (mList.Count > 0)
-			{
-				mList.RemoveAt(mList.Count - 1);
-			}
+			mList.Clear();
 			int count = (int)reader.ReadPackedUInt32();
 			for (int i = 0; i < count; i++)
 			{

@@ -26,7 +26,6 @@ namespace UnityEngine.Networking
 		public List<PlayerController> playerControllers { get { return m_PlayerControllers; } }
 		public HashSet<NetworkInstanceId> clientOwnedObjects { get { return m_ClientOwnedObjects; } }
 		public bool isConnected { get { return hostId != -1; } }
-		internal float maxDelay { get { return m_MaxDelay; } }
 
 		public void SetHandlers(NetworkMessageHandlers handlers) { m_MessageHandlers = handlers; }
 		public void SetMaxDelay(float seconds) { m_MaxDelay = seconds; }

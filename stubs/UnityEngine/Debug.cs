@@ -6,18 +6,11 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Out.WriteLine(message);
-		public static void Log(object message, Object context) => Console.Out.WriteLine(message);
 		public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
 		// No scene view: lines have nowhere to be drawn.
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 }

@@ -31,7 +31,7 @@ namespace UnityEngine
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Scenes.Clear(); s_SceneOrder.Clear(); s_Prefabs.Clear(); s_Assets.Clear();
 			s_DestroyQueue.Clear(); s_PendingLoads.Clear(); s_FixedAccumulator = 0; Exceptions.Clear();
 			Scheduler.Reset(); Time.Reset(); Input.Reset(); PlayerPrefs.Reset(); Application.Reset(); Resources.Reset();
-			Physics.Reset(); LayerMask.Reset(); Random.Reset(); AudioListener.Reset();
+			Physics.Reset(); LayerMask.Reset(); Random.Reset();
 		}
 
 		public static void RegisterScene(string name, Action build)
@@ -45,7 +45,7 @@ namespace UnityEngine
 
 		public static GameObject CreatePrefab(string resourcePath, string name)
 		{
-			var go = new GameObject(name, true) { m_IsAsset = true };
+			var go = new GameObject(name, true);
 			if (resourcePath != null) s_Prefabs[resourcePath] = go;
 			return go;
 		}
@@ -63,16 +63,15 @@ namespace UnityEngine
 			{
 				s_FixedAccumulator -= Time.fixedDeltaTime;
 				Time.s_InFixed = true;
-				foreach (var b in s_Behaviours.ToArray()) if (Runs(b)) { EnsureStarted(b); Messages.Call(b, "FixedUpdate", null, false); }
+				foreach (var b in s_Behaviours.ToArray()) if (Runs(b)) { EnsureStarted(b); Messages.Call(b, "FixedUpdate"); }
 				foreach (var go in s_Objects.ToArray())
 					if (!go.m_Destroyed && go.activeInHierarchy) foreach (var rb in go.m_Components.OfType<Rigidbody>().ToArray()) rb.Step(Time.fixedDeltaTime);
-				Scheduler.Run(1);
+				Scheduler.Run(true);
 				Time.s_InFixed = false;
 			}
-			foreach (var b in s_Behaviours.ToArray()) if (Runs(b)) { EnsureStarted(b); Messages.Call(b, "Update", null, false); }
-			Scheduler.Run(0);
-			foreach (var b in s_Behaviours.ToArray()) if (Runs(b) && b.m_Started) Messages.Call(b, "LateUpdate", null, false);
-			Scheduler.Run(2);
+			foreach (var b in s_Behaviours.ToArray()) if (Runs(b)) { EnsureStarted(b); Messages.Call(b, "Update"); }
+			Scheduler.Run(false);
+			foreach (var b in s_Behaviours.ToArray()) if (Runs(b) && b.m_Started) Messages.Call(b, "LateUpdate");
 			EndOfFrame();
 			Input.EndFrame();
 		}
@@ -85,7 +84,7 @@ namespace UnityEngine
 		{
 			if (b.m_Started) return;
 			b.m_Started = true;
-			Messages.Call(b, "Start", null, false);
+			Messages.Call(b, "Start");
 		}
 
 		static void EndOfFrame()
@@ -107,7 +106,7 @@ namespace UnityEngine
 			Application.s_LoadedLevelName = name;
 			Application.s_LoadedLevel = s_SceneOrder.IndexOf(name);
 			if (s_Scenes.TryGetValue(name, out var build) && build != null) Guard(build);
-			if (op != null) { op.m_Progress = 1; op.m_IsDone = true; }
+			if (op != null) op.m_IsDone = true;
 			int index = Application.s_LoadedLevel;
 			foreach (var b in s_Behaviours.ToArray())
 				if (!b.m_Destroyed && b.m_Awoken && b.m_GameObject.activeInHierarchy && Messages.FindMethod(b.GetType(), "OnLevelWasLoaded", 1) != null)
@@ -120,7 +119,7 @@ namespace UnityEngine
 		{
 			if (go.m_IsAsset) return;
 			s_Objects.Add(go);
-			foreach (var c in go.m_Components) if (c is MonoBehaviour b && !s_Behaviours.Contains(b)) s_Behaviours.Add(b);
+			foreach (var c in go.m_Components) if (c is MonoBehaviour b) s_Behaviours.Add(b);
 		}
 
 		internal static IEnumerable<GameObject> Subtree(GameObject go)
@@ -151,8 +150,8 @@ namespace UnityEngine
 
 		static void Wake(MonoBehaviour b)
 		{
-			if (!b.m_Awoken) { b.m_Awoken = true; Messages.Call(b, "Awake", null, false); }
-			if (b.m_Enabled && !b.m_Destroyed && b.m_GameObject.activeInHierarchy) Messages.Call(b, "OnEnable", null, false);
+			if (!b.m_Awoken) { b.m_Awoken = true; Messages.Call(b, "Awake"); }
+			if (b.m_Enabled && !b.m_Destroyed && b.m_GameObject.activeInHierarchy) Messages.Call(b, "OnEnable");
 		}
 
 		// Awake/OnEnable for the components of a GameObject that just became active in the scene.
@@ -167,7 +166,7 @@ namespace UnityEngine
 			foreach (var c in go.m_Components.ToArray())
 				if (c is MonoBehaviour b && b.m_Awoken && !b.m_Destroyed)
 				{
-					if (b.m_Enabled) Messages.Call(b, "OnDisable", null, false);
+					if (b.m_Enabled) Messages.Call(b, "OnDisable");
 					Scheduler.StopAll(b);
 				}
 		}
@@ -186,7 +185,7 @@ namespace UnityEngine
 		{
 			if (b.m_GameObject == null || b.m_GameObject.m_IsAsset || !b.m_GameObject.activeInHierarchy) return;
 			if (!b.m_Awoken) return;
-			Messages.Call(b, b.m_Enabled ? "OnEnable" : "OnDisable", null, false);
+			Messages.Call(b, b.m_Enabled ? "OnEnable" : "OnDisable");
 		}
 
 		// ----- destruction -----
@@ -205,7 +204,7 @@ namespace UnityEngine
 				foreach (var g in all) if (!g.m_IsAsset && g.activeInHierarchy) Deactivate(g);
 				foreach (var g in all)
 					foreach (var c in g.m_Components.ToArray())
-						if (c is MonoBehaviour b && b.m_Awoken && !g.m_IsAsset) Messages.Call(b, "OnDestroy", null, false);
+						if (c is MonoBehaviour b && b.m_Awoken && !g.m_IsAsset) Messages.Call(b, "OnDestroy");
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
 				go.transform.m_Parent = null;
 				foreach (var g in all)
@@ -222,8 +221,8 @@ namespace UnityEngine
 				GameObject owner = c.m_GameObject;
 				if (c is MonoBehaviour b && owner != null && !owner.m_IsAsset && b.m_Awoken)
 				{
-					if (b.m_Enabled && owner.activeInHierarchy) Messages.Call(b, "OnDisable", null, false);
-					Messages.Call(b, "OnDestroy", null, false);
+					if (b.m_Enabled && owner.activeInHierarchy) Messages.Call(b, "OnDisable");
+					Messages.Call(b, "OnDestroy");
 				}
 				c.m_Destroyed = true;
 				owner?.m_Components.Remove(c);

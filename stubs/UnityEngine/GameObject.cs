@@ -15,10 +15,10 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { EngineHost.Register(this); }
-		public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
-		internal GameObject(string name, bool unregistered)
+		// Not yet in the scene: a prefab asset (asset = true) or a copy that Instantiate registers when complete.
+		internal GameObject(string name, bool asset)
 		{
-			this.name = name;
+			this.name = name; m_IsAsset = asset;
 			m_Transform = new Transform { m_GameObject = this };
 			m_Components.Add(m_Transform);
 		}
@@ -26,7 +26,6 @@ namespace UnityEngine
 		public Transform transform => m_Transform;
 		public GameObject gameObject => this;
 		public string tag { get => m_Tag; set => m_Tag = value ?? "Untagged"; }
-		public bool CompareTag(string tag) => m_Tag == tag;
 		public bool activeSelf => m_ActiveSelf;
 		public bool activeInHierarchy => m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy);
 		[Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
@@ -47,8 +46,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var r in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (r != null && GetComponent(r) == null) AddComponent(r);
+				if (GetComponent(rc.m_Type) == null) AddComponent(rc.m_Type);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
@@ -60,11 +58,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(string type) => m_Components.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type);
-		public Component[] GetComponents(Type type) => m_Components.Where(c => type.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
-		public Component GetComponentInChildren(Type type) => GetComponentsInChildren(type, false).FirstOrDefault();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => InChildren(type, includeInactive).ToArray();
+		public Component GetComponentInChildren(Type type) => InChildren(type, false).FirstOrDefault();
+		public T GetComponentInChildren<T>() => InChildren(typeof(T), false).Cast<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => InChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
@@ -73,25 +69,9 @@ namespace UnityEngine
 			foreach (var ch in m_Transform.m_Children.ToArray())
 				foreach (var c in ch.gameObject.InChildren(type, includeInactive)) yield return c;
 		}
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
-			return null;
-		}
-		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
 
-		public void SendMessage(string methodName) => Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value) => Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => Messages.Send(this, methodName, value, true, options);
-		public void BroadcastMessage(string methodName) => Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value) => Messages.Broadcast(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => Messages.Broadcast(this, methodName, null, false, options);
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Messages.Broadcast(this, methodName, value, true, options);
-		public void SendMessageUpwards(string methodName) => Messages.Upwards(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => Messages.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Messages.Upwards(this, methodName, value, true, options);
+		public void SendMessage(string methodName) => Messages.Send(this, methodName, null, false);
+		public void SendMessage(string methodName, object value) => Messages.Send(this, methodName, value, true);
 
 		public static GameObject Find(string name)
 		{
@@ -112,6 +92,4 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
 			EngineHost.s_Objects.Where(g => !g.m_Destroyed && g.m_Tag == tag && g.activeInHierarchy).ToArray();
 	}
-
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 }

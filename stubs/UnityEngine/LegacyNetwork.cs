@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RPCMode { Server = 0, Others = 1, OthersBuffered = 5, All = 2, AllBuffered = 6 }
+	public enum RPCMode { All }
 
 	public static class Network
 	{
@@ -16,10 +16,9 @@ namespace UnityEngine
 	public sealed class NetworkView : Behaviour
 	{
 		public bool isMine => true;
-		// Only this peer exists: modes that include the sender run the method here.
+		// Only this peer exists: the method runs here.
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
-			if (mode != RPCMode.All && mode != RPCMode.AllBuffered) return;
 			foreach (var c in gameObject.m_Components.ToArray())
 				if (c is MonoBehaviour b)
 				{
@@ -33,12 +32,8 @@ namespace UnityEngine
 	{
 		readonly Queue<object> m_Values = new Queue<object>();
 		public bool isWriting { get; internal set; } = true;
-		public bool isReading => !isWriting;
 		public void Serialize(ref Vector3 value) { if (isWriting) m_Values.Enqueue(value); else if (m_Values.Count > 0) value = (Vector3)m_Values.Dequeue(); }
 	}
 
-	public struct NetworkMessageInfo
-	{
-		public double timestamp;
-	}
+	public struct NetworkMessageInfo { }
 }

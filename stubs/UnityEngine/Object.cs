@@ -26,9 +26,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => EngineHost.QueueDestroy(obj, 0);
 		public static void Destroy(Object obj, float t) => EngineHost.QueueDestroy(obj, t);
-		public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
 		[Obsolete] public static void DestroyObject(Object obj) => Destroy(obj);
-		[Obsolete] public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;

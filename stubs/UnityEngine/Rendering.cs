@@ -10,64 +10,44 @@ namespace UnityEngine
 		public static Shader Find(string name) => new Shader { name = name };
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
+	// A blank texture: every pixel is white.
 	public class Texture2D : Texture
 	{
-		readonly Color[] m_Pixels;
-		public Texture2D(int width, int height) { this.width = Math.Max(width, 1); this.height = Math.Max(height, 1); m_Pixels = Enumerable.Repeat(Color.white, this.width * this.height).ToArray(); }
-		public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
-		public Color GetPixelBilinear(float u, float v)
-		{
-			float x = u * width - 0.5f, y = v * height - 0.5f;
-			int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y); float fx = x - x0, fy = y - y0;
-			Color a = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx), b = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx);
-			return Color.Lerp(a, b, fy);
-		}
-		internal override Object CloneSelf() { var t = new Texture2D(width, height) { name = name }; Array.Copy(m_Pixels, t.m_Pixels, m_Pixels.Length); return t; }
+		public Color GetPixelBilinear(float u, float v) => Color.white;
 	}
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
 		internal Renderer m_Owner;
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.m_Props) m_Props[kv.Key] = kv.Value; }
+		internal Material() { }
+		internal Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.m_Props) m_Props[kv.Key] = kv.Value; }
 		public Shader shader { get; set; }
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+		public Color color { get => m_Props.TryGetValue("_Color", out var v) ? v is Vector4 q ? (Color)q : (Color)v : Color.white; set => SetColor("_Color", value); }
 		public Texture mainTexture { get => m_Props.TryGetValue("_MainTex", out var t) ? t as Texture : null; set => m_Props["_MainTex"] = value; }
 		public void SetColor(string name, Color value) => m_Props[name] = value;
-		public Color GetColor(string name) => m_Props.TryGetValue(name, out var v) ? v is Vector4 q ? (Color)q : v is Color c ? c : Color.white : Color.white;
 		public void SetVector(string name, Vector4 value) => m_Props[name] = value;
-		public Vector4 GetVector(string name) => m_Props.TryGetValue(name, out var v) ? v is Color c ? (Vector4)c : v is Vector4 q ? q : Vector4.zero : Vector4.zero;
-		public void SetFloat(string name, float value) => m_Props[name] = value;
-		public float GetFloat(string name) => m_Props.TryGetValue(name, out var v) && v is float f ? f : 0;
 		internal override Object CloneSelf() => new Material(this);
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material[] m_Materials = { new Material((Shader)null) { name = "Default-Material" } };
-		public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
-		public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])(value ?? new Material[0]).Clone(); }
-		// Reading material(s) gives this renderer its own copies, as the engine does.
-		public Material material { get => Own(0); set => sharedMaterial = value; }
-		public Material[] materials { get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return (Material[])m_Materials.Clone(); } set => sharedMaterials = value; }
-		Material Own(int i)
+		Material m_Material = new Material { name = "Default-Material" };
+		// Reading material gives this renderer its own copy of a shared one, as the engine does.
+		public Material material
 		{
-			if (i >= m_Materials.Length || m_Materials[i] == null) return null;
-			if (!ReferenceEquals(m_Materials[i].m_Owner, this))
-				m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)", m_Owner = this };
-			return m_Materials[i];
+			get
+			{
+				if (m_Material != null && !ReferenceEquals(m_Material.m_Owner, this))
+					m_Material = new Material(m_Material) { name = m_Material.name + " (Instance)", m_Owner = this };
+				return m_Material;
+			}
+			set => m_Material = value;
 		}
-		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
+		public Bounds bounds => Bounds.Of(transform);
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -79,7 +59,7 @@ namespace UnityEngine
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public int[] triangles { get; set; } = new int[0];
-		public Vector3[] normals { get; private set; } = new Vector3[0];
+		internal Vector3[] normals = new Vector3[0];
 		public void RecalculateNormals()
 		{
 			var n = new Vector3[vertices.Length];
@@ -99,7 +79,6 @@ namespace UnityEngine
 	public sealed class MeshFilter : Component
 	{
 		Mesh m_Mesh;
-		public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
 		// Reading mesh gives this filter its own copy of a shared mesh, as the engine does.
 		public Mesh mesh
 		{
@@ -115,24 +94,16 @@ namespace UnityEngine
 
 	public class Font : Object { }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-
 	public sealed class TextMesh : Component
 	{
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
 		public float characterSize { get; set; } = 1;
 		public Font font { get; set; }
-		public int fontSize { get; set; }
-		public TextAnchor anchor { get; set; }
-		public TextAlignment alignment { get; set; }
 	}
 
 	public class GUIText : Behaviour
 	{
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class Camera : Behaviour
@@ -140,7 +111,6 @@ namespace UnityEngine
 		public static Camera main => EngineHost.s_Objects.Where(g => !g.m_Destroyed && g.m_Tag == "MainCamera" && g.activeInHierarchy)
 			.SelectMany(g => g.m_Components.OfType<Camera>()).FirstOrDefault(c => c.enabled && !c.m_Destroyed);
 		public float orthographicSize { get; set; } = 5;
-		public bool orthographic { get; set; } = true;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0);
 		float m_Aspect = -1;
 		public float aspect { get => m_Aspect > 0 ? m_Aspect : pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1; set => m_Aspect = value; }
@@ -153,7 +123,7 @@ namespace UnityEngine
 		// Plain orthographic mapping: the camera looks along its forward axis, the view is 2*size high.
 		public Vector3 ViewportToWorldPoint(Vector3 v) =>
 			transform.position + transform.rotation * new Vector3((v.x - 0.5f) * 2 * orthographicSize * aspect, (v.y - 0.5f) * 2 * orthographicSize, v.z);
-		public Vector3 WorldToViewportPoint(Vector3 p)
+		Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			return new Vector3(l.x / (2 * orthographicSize * aspect) + 0.5f, l.y / (2 * orthographicSize) + 0.5f, l.z);
@@ -165,7 +135,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width => 1920;
-		public static int height => 1080;
+		internal static int height => 1080;
 	}
 
 	public static class Cursor

@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal static void Reset() => s_Cache.Clear();
 
 		public static Object Load(string path) => Load(path, null);
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 		public static Object Load(string path, Type type)
 		{
 			if (EngineHost.s_Prefabs.TryGetValue(path, out var prefab) && prefab)
@@ -41,21 +40,19 @@ namespace UnityEngine
 		static Object Placeholder(Type type, string name)
 		{
 			Object o = type == typeof(AudioClip) ? new AudioClip(name, 1f)
-				: type == typeof(Texture) || type == typeof(Texture2D) ? new Texture2D(2, 2)
-				: type == typeof(Font) ? new Font()
-				: type == typeof(Material) ? new Material((Shader)null)
+				: type == typeof(Texture) || type == typeof(Texture2D) ? new Texture2D()
 				: null;
 			if (o != null) o.name = name;
 			return o;
 		}
 
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-		public static ResourceRequest LoadAsync(string path, Type type) =>
-			new ResourceRequest { m_Asset = Load(path, type), m_IsDone = true, m_Progress = 1 };
+		static ResourceRequest LoadAsync(string path, Type type) =>
+			new ResourceRequest { m_Asset = Load(path, type), m_IsDone = true };
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			s_Cache.Clear();
-			return new AsyncOperation { m_IsDone = true, m_Progress = 1 };
+			return new AsyncOperation { m_IsDone = true };
 		}
 	}
 
@@ -70,7 +67,6 @@ namespace UnityEngine
 		readonly byte[] m_Bytes;
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 		public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
-		public byte[] bytes => m_Bytes;
 		public override string ToString() => text;
 	}
 }

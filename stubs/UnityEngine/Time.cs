@@ -4,11 +4,11 @@ namespace UnityEngine
 	public static class Time
 	{
 		static double s_Time, s_Unscaled;
-		static float s_Delta, s_UnscaledDelta, s_FixedDelta = -1, s_TimeScale = 1;
+		static float s_Delta, s_UnscaledDelta, s_TimeScale = 1;
 		static int s_Frame;
 		internal static bool s_InFixed;
 
-		internal static void Reset() { s_Time = s_Unscaled = s_Delta = s_UnscaledDelta = 0; s_FixedDelta = -1; s_TimeScale = 1; s_Frame = 0; s_InFixed = false; }
+		internal static void Reset() { s_Time = s_Unscaled = s_Delta = s_UnscaledDelta = 0; s_TimeScale = 1; s_Frame = 0; s_InFixed = false; }
 		internal static void BeginFrame(float step)
 		{
 			s_Frame++;
@@ -19,10 +19,10 @@ namespace UnityEngine
 		public static float time => (float)s_Time;
 		internal static double timeExact => s_Time;
 		public static float deltaTime => s_InFixed ? fixedDeltaTime : s_Delta;
-		public static float fixedDeltaTime { get => s_FixedDelta > 0 ? s_FixedDelta : EngineHost.FixedStep; set => s_FixedDelta = value; }
+		internal static float fixedDeltaTime => EngineHost.FixedStep;
 		public static float timeScale { get => s_TimeScale; set => s_TimeScale = value < 0 ? 0 : value; }
 		public static float unscaledDeltaTime => s_UnscaledDelta;
-		public static float unscaledTime => (float)s_Unscaled;
+		internal static float unscaledTime => (float)s_Unscaled;
 		public static float realtimeSinceStartup => (float)s_Unscaled;
 		public static int frameCount => s_Frame;
 	}
