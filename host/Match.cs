@@ -6,4 +6,9 @@ public static class MatchScenes
 	public static void Register()
 	{
 	}
+
+	/// <summary>Starts this group's option of the host, if given.</summary>
+	public static void StartFromArgs(string[] args)
+	{
+	}
 }

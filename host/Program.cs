@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// The start: plays Unity's part. It registers the scenes and prefabs, loads the first scene and runs
 /// frames at a fixed step, printing each scene load and the text the screen shows.
-/// Options: --seconds N (how long to run, default 15).
+/// Options: --seconds N (how long to run, default 15); MatchScenes and OnlineScenes read their own.
 /// </summary>
 public static class Program
 {
@@ -19,7 +19,11 @@ public static class Program
 			if (args[i] == "--seconds") seconds = float.Parse(args[++i], CultureInfo.InvariantCulture);
 		Boot.RegisterAll();
 		EngineHost.SceneLoaded += name => Console.WriteLine($"[{Time.realtimeSinceStartup:0.00}] scene loaded: {name}");
+		// The first scene's persistent objects come first; a match or online option then takes over from there.
 		Application.LoadLevel("splash");
+		EngineHost.Frame();
+		MatchScenes.StartFromArgs(args);
+		OnlineScenes.StartFromArgs(args);
 		var shown = new Dictionary<Component, string>();
 		for (float t = 0; t < seconds; t += EngineHost.FixedStep)
 		{
