@@ -45,6 +45,7 @@ public static class Boot
 		RecordsScenes.Register();
 		OnlineScenes.Register();
 		TutorialScenes.Register();
+		LeaderboardScenes.Register();
 	}
 
 	static void AnnouncerPrefab(string path)

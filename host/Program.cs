@@ -24,6 +24,7 @@ public static class Program
 		EngineHost.Frame();
 		MatchScenes.StartFromArgs(args);
 		OnlineScenes.StartFromArgs(args);
+		RecordsScenes.StartFromArgs(args);
 		var shown = new Dictionary<Component, string>();
 		for (float t = 0; t < seconds; t += EngineHost.FixedStep)
 		{

@@ -29,8 +29,7 @@ class NetworkServerSteam : NetworkServer
     protected override void InternalUpdate()
     {
         int count = 0;
-        // Caps the packets handled per update, but count is never incremented, so the loop only
-        // ends when no packets remain.
+        // Caps the packets handled per update; unread packets wait for the next update.
         int max = 500;
 
         uint packetSize = 0;
@@ -70,6 +69,7 @@ class NetworkServerSteam : NetworkServer
                     connection.TransportRecieve(dataWithoutHeader, dataWithoutHeader.Length, channelId);
                 }
 
+                count++;
                 if (count > max)
                     break;
             }

@@ -695,9 +695,8 @@ public class VideoBallNetworkManager : NetworkManagerSteam
 
 	void ShufflePlayers()
 	{
-		// The Fisher-Yates pass starts at 1, so the player at index 0 can be swapped later but
-		// never picks first. Each later index swaps with a random index from itself to the end.
-		for( int i=1; i<playerList.Count; i++ )
+		// Fisher-Yates: each index swaps with a random index from itself to the end.
+		for( int i=0; i<playerList.Count; i++ )
 		{
 			VideoballPlayer localObjTemp = playerList[i];
 			int randomIndex = Random.Range(i, playerList.Count);
@@ -750,9 +749,11 @@ public class VideoBallNetworkManager : NetworkManagerSteam
 		NetworkServer.SetClientReady(conn);
 
 		// The online match starts once every player is ready in the match scene: the host spawns
-		// each player's ship with that player's authority, then sends the start signal.
+		// the in-match message sender and each player's ship with that player's authority, then
+		// sends the start signal.
 		if( IsHosting && Application.loadedLevelName == "sceneOne" && playerList.TrueForAll( p => p.connectionToClient.isReady ) )
 		{
+			NetworkServer.Spawn( (GameObject) Instantiate( Resources.Load( "OnlinePrefabs/MessageSender" ) ) );
 			foreach( VideoballPlayer player in playerList )
 			{
 				GameObject ship = (GameObject) Instantiate( Resources.Load( "OnlinePrefabs/playerOne" ) );

@@ -384,16 +384,17 @@ public class BotBrain : UnityEngine.MonoBehaviour {
         if (balls.Count != 0) {
             foreach (UnityEngine.GameObject ball in balls) {
                 float ballX = ball.transform.position.x;
-                // The zones split the field at plus or minus FieldLineDistance. Home and Opponent
-                // keep only balls beyond the line at the matching end, and Neutral keeps balls
-                // strictly between the lines. Any other zone string skips no balls.
-                if (zone == "Home") if (!preferHigherX && ballX < Globals.FieldLineDistance || preferHigherX && ballX > -Globals.FieldLineDistance) {
+                // The zones split the field at plus or minus FieldLineDistance. Home keeps only balls
+                // beyond the line at the bot's own end and Opponent at the other end, whichever goal
+                // is asked for; Neutral keeps balls strictly between the lines. Any other zone string
+                // skips no balls.
+                if (zone == "Home") if (botMove.sideLeft && ballX < Globals.FieldLineDistance || !botMove.sideLeft && ballX > -Globals.FieldLineDistance) {
                     continue;
                 }
                 if (zone == "Neutral") if (ballX >= Globals.FieldLineDistance || ballX <= -Globals.FieldLineDistance) {
                     continue;
                 }
-                if (zone == "Opponent") if (preferHigherX && ballX < Globals.FieldLineDistance || !preferHigherX && ballX > -Globals.FieldLineDistance) {
+                if (zone == "Opponent") if (!botMove.sideLeft && ballX < Globals.FieldLineDistance || botMove.sideLeft && ballX > -Globals.FieldLineDistance) {
                     continue;
                 }
                 if (best != null) {

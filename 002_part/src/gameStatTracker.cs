@@ -877,10 +877,8 @@ public class gameStatTracker : MonoBehaviour
 					individualStats[lastHitByPlayer - 1].IncTouchdowns();
 				}
 			}
-			// A count of 6 is left out here because TrackMultigoal would queue a HEXAGOAL pop-up
-			// for it; it is still added to career goals below. Sound plays only if the goal type
-			// has not already played one.
-			if (multigoalCount > 1 && multigoalCount != 6)
+			// Sound plays only if the goal type has not already played one.
+			if (multigoalCount > 1)
 			{
 				TrackMultigoal(lastHitByPlayer, multigoalCount, !soundPlayed);
 				soundPlayed = true;

@@ -244,13 +244,12 @@ public class initialCursor : MonoBehaviour
     }
 
     /// <summary>
-    /// The vertical value is added to the previous frame's yAxis and clamped to ±1, so it builds up
-    /// over frames and has to fall back inside ±0.2 before yReset allows the next letter change.
+    /// The stick has to fall back inside ±0.2 before yReset allows the next letter change.
     /// </summary>
     public virtual void InputAmounts()
     {
         posAdder = InputWrapper.GetMoveHorizontal(whichPlayer);
-        yAxis = Mathf.Clamp(InputWrapper.GetMoveVertical(whichPlayer) + yAxis, -1, 1);
+        yAxis = InputWrapper.GetMoveVertical(whichPlayer);
     }
 
     /// <summary>

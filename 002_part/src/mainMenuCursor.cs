@@ -131,14 +131,12 @@ public class mainMenuCursor : MonoBehaviour {
                   
                   StartCoroutine(PlayChallenge());
               }
-           }
             
-            // These two checks sit outside the dialog branch, so they run whenever Shoot is
-            // released on entry 3 or 4, even while a dialog is open.
             if(currentPos == 3) StartCoroutine(Options());
             
             //records
             if(currentPos == 4) StartCoroutine(Records());
+           }
            
        }
 
@@ -251,9 +249,6 @@ public class mainMenuCursor : MonoBehaviour {
             if(cursorJumpCount > 0.3f)
             {
                 currentPos--;
-                // Holding up skips entry 1 by jumping straight to entry 0; holding down does not
-                // skip it.
-                if(currentPos == 1) currentPos = 0;
                 cursorJumpCount = 0.2f;
                 AudioSource.PlayClipAtPoint(menuUpDown, Vector3.zero, SfxManager.GetSoundVolume()); 
             }

@@ -45,7 +45,7 @@ public class messagePopupManager : MonoBehaviour {
 	
 	public int sequenceIndex;
 	private float sequenceEndTime;
-	private int sequenceLength = 9;
+	private int sequenceLength = 10;
 	public float sequenceResetTime = 30;
 	
 	public int topic;

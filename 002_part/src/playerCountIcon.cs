@@ -40,7 +40,7 @@ public class playerCountIcon : MonoBehaviour
 
   public virtual void Update()
   {
-    // Updates are skipped while the right team count is 0, leaving the dots as last set.
+    // Updates are skipped while a side's team count is 0, leaving its dots as last set.
     if (!sideLeft && Globals.ShipSelectRightTeam != 0)
     {
       GetComponent<Renderer>().enabled = false;
@@ -52,8 +52,7 @@ public class playerCountIcon : MonoBehaviour
         GetComponent<Renderer>().enabled = true;
     }
 
-    // The left side is also gated on the right team count, not the left.
-    if (!sideLeft || Globals.ShipSelectRightTeam == 0)
+    if (!sideLeft || Globals.ShipSelectLeftTeam == 0)
       return;
     GetComponent<Renderer>().enabled = false;
     if (Globals.ShipSelectLeftTeam >= 1 && whichDot == 1)

@@ -29,6 +29,19 @@ public class savedPlayerStatsDisplay : MonoBehaviour {
   }
   
   public virtual void DisplayPlayerStats ( string initials ) {
+    savedPlayerStats stats = savedPlayerStats.GetPlayerStatsForCurrentMode(initials);
+    initialMesh.text = initials;
+    totalGamesPlayed.text = stats.GamesPlayed().ToString();
+    wins.text = stats.TotalWins().ToString();
+    losses.text = stats.TotalLosses().ToString();
+    totalShotsFired.text = stats.GetTotalShots().ToString();
+    longestStreak.text = stats.longestStreak.ToString();
+    totalGoals.text = stats.TotalGoals().ToString();
+    // The side with more games played; sides are named as in allTimeStats (west is left).
+    int leftGames = stats.WinsFromLeft() + stats.LossesFromLeft() + stats.TiesFromLeft();
+    favoriteSide.text = leftGames >= stats.GamesPlayed() - leftGames ? "West" : "East";
+    // The team panel pairs the initials shown on both player panels.
+    teamStat.DisplayTeamStats();
   }
   
   public virtual void ClearDisplay () {

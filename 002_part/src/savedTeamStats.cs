@@ -18,14 +18,17 @@ public class savedTeamStats {
     // Empty or missing JSON leaves all fields at 0.
     if ( json == null || json == string.Empty ) { return; }
 
-    // Only w, l, t and g are read and written; the side counters and streak are not in the JSON,
-    // so they are lost between loads.
+    // The streak is not in the JSON, so it is lost between loads.
     System.Collections.Generic.Dictionary<string, object> results = (MiniJSON.Json.Deserialize(json) as System.Collections.Generic.Dictionary<string, object>);
 
     wins = SafeGet(results, "w");
     losses = SafeGet(results, "l");
     ties = SafeGet(results, "t");
     goals = SafeGet(results, "g");
+    leftGames = SafeGet(results, "lg");
+    rightGames = SafeGet(results, "rg");
+    leftWins = SafeGet(results, "lw");
+    rightWins = SafeGet(results, "rw");
   }
 
   public virtual string ToJSON () {
@@ -34,6 +37,10 @@ public class savedTeamStats {
     temp.Add("l", losses);
     temp.Add("t", ties);
     temp.Add("g", goals);
+    temp.Add("lg", leftGames);
+    temp.Add("rg", rightGames);
+    temp.Add("lw", leftWins);
+    temp.Add("rw", rightWins);
     return MiniJSON.Json.Serialize(temp);
   }
 

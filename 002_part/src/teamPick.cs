@@ -74,8 +74,8 @@ public class teamPick : MonoBehaviour {
 						transform.position = Globals.PgramsPositions[j] + new Vector3(0, 0, 200);
 					}
 					clone = (Transform)Instantiate(teamPickObj, Globals.PgramsPositions[j + 1] + new Vector3(0, 0, 200), Quaternion.identity);
-					Globals.TeamPickObjects[j + 1] = clone.transform;
 				}
+				Globals.TeamPickObjects[j + 1] = clone.transform;
 				teamPick clonePick = (teamPick)clone.GetComponent(typeof(teamPick));
 				clonePick.whichPlayer = j + 2;
 				start += separation;
@@ -90,6 +90,10 @@ public class teamPick : MonoBehaviour {
 	
 	
 	public void Update () {
+		// Player 1's selector gives a pressed unclaimed pad to the next player without one; an open
+		// controller prompt claims presses for its own player.
+		if(whichPlayer == 1 && !ControllerDisconnectedNotification.DialogOpen)
+			InputWrapper.PollForInputAndAssignNextAvailablePlayer(false);
 		LevelLoading();
 	}
 	

@@ -66,9 +66,9 @@ public class tut8Control : UnityEngine.MonoBehaviour {
 			}
 		}
 		if (steps == 5) {
+			// A 0.5 s pause; the charge is left for the release to fire (the button is up, so it
+			// does not grow).
 			waitCount += 1 * UnityEngine.Time.deltaTime;
-			// Clears charge so the next short shot starts from zero; the pause is 0.5 s.
-			shootScript1.chargeLevel = 0;
 			if (waitCount > 0.5f) {
 				waitCount = 0;
 				steps = 6;
@@ -87,7 +87,6 @@ public class tut8Control : UnityEngine.MonoBehaviour {
 		}
 		if (steps == 7) {
 			waitCount += 1 * UnityEngine.Time.deltaTime;
-			shootScript1.chargeLevel = 0;
 			if (waitCount > 0.5f) {
 				waitCount = 0;
 				steps = 8;

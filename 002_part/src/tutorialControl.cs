@@ -20,6 +20,8 @@ public class tutorialControl : MonoBehaviour {
 	public virtual void Start () {
 		Globals.TutorialMode = true;
 		Time.timeScale = 1;
+		// The demo ships (players 1 and 2) draw their shots and barriers from the pools.
+		ObjectPool.current.InitializePools(2, 1);
 		ShowScreen(currentScreen);
 	}
 

@@ -122,6 +122,7 @@ namespace UnityEngine.Networking
 			foreach (NetworkClient c in clients) { c.Disconnect(); c.Shutdown(); }
 			s_IsActive = false;
 			ClientScene.Shutdown();
+			NetworkManager.CancelSceneLoad();
 		}
 	}
 

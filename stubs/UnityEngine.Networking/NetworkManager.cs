@@ -49,6 +49,13 @@ namespace UnityEngine.Networking
 			Application.LoadLevel(scene);
 		}
 
+		/// <summary>Forgets a network scene change not yet loaded (the server or every client stopped).</summary>
+		internal static void CancelSceneLoad()
+		{
+			s_PendingLoad = s_LoadingScene = null;
+			s_LoadingManager = null;
+		}
+
 		static void OnSceneLoaded(string scene)
 		{
 			if (s_LoadingScene == null || scene != s_LoadingScene) return;

@@ -375,20 +375,23 @@ namespace UnityEngine.Networking
 		/// are closed and the instance is dropped, so the next start may install another subclass.</summary>
 		public static void Shutdown()
 		{
-			if (s_Instance != null)
+			// Inactive first: a destroy callback that stops the server again finds nothing left to stop.
+			NetworkServer s = s_Instance;
+			s_Active = false;
+			if (s != null)
 			{
-				foreach (NetworkIdentity uv in new List<NetworkIdentity>(s_Instance.m_Objects.Values))
+				foreach (NetworkIdentity uv in new List<NetworkIdentity>(s.m_Objects.Values))
 				{
 					if (uv == null) continue;
 					uv.OnNetworkDestroy();
 					ClientScene.ForgetObject(uv);
 					if (uv.sceneId.IsEmpty()) Object.Destroy(uv.gameObject); else uv.ResetState();
 				}
-				s_Instance.m_Objects.Clear();
+				s.m_Objects.Clear();
 				DisconnectAll();
 			}
-			lock (s_Sync) s_Instance = null;
-			s_Active = false;
+			lock (s_Sync) if (s_Instance == s) s_Instance = null;
+			NetworkManager.CancelSceneLoad();
 		}
 	}
 }

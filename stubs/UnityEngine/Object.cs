@@ -48,7 +48,10 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(go)) list.Add(go);
 				foreach (var c in go.m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) list.Add(c);
 			}
-			return list.ToArray();
+			// The array's element type is the type asked for, so callers may cast it (as BackgroundSelector[]).
+			var found = Array.CreateInstance(type, list.Count);
+			for (int i = 0; i < list.Count; i++) found.SetValue(list[i], i);
+			return (Object[])found;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 

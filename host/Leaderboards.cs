@@ -1,0 +1,126 @@
+using UnityEngine;
+using static Boot;
+
+/// <summary>The leaderboards screen, as the engine's scene file would hold it.</summary>
+public static class LeaderboardScenes
+{
+	public const int Rows = 8;
+
+	public static void Register()
+	{
+		EngineHost.RegisterScene("onlineLeaderboard", () => Screen(true));
+	}
+
+	/// <summary>
+	/// The board screen: the hub with eight rows (rank, name, score, wins, losses), the top cursor over
+	/// back / board / view and the row cursor. The online scene shows the ranked boards; the same
+	/// screen with isOnline off shows the challenge time boards.
+	/// </summary>
+	public static LeaderboardHub Screen(bool online)
+	{
+		InputObject();
+		var root = Node("leaderboards");
+		var hub = root.gameObject.AddComponent<LeaderboardHub>();
+		hub.isOnline = online;
+		hub.rankTexts = new TextMesh[Rows];
+		hub.playerNameTexts = new TextMesh[Rows];
+		hub.scoreTexts = new TextMesh[Rows];
+		hub.onlineWinsTexts = new TextMesh[Rows];
+		hub.onlineLossesTexts = new TextMesh[Rows];
+		for (int i = 0; i < Rows; i++)
+		{
+			var row = Node("row" + i, root);
+			row.position = new Vector3(0, 0, -2 * i);
+			hub.rankTexts[i] = Text("rank", row);
+			hub.playerNameTexts[i] = Text("name", row);
+			hub.scoreTexts[i] = Text("score", row);
+			hub.onlineWinsTexts[i] = Text("wins", row);
+			hub.onlineLossesTexts[i] = Text("losses", row);
+		}
+		hub.boardModeText = Text("boardMode", root);
+		hub.boardNameText = Text("boardName", root);
+		hub.loadingObject = Text("loading", root).gameObject;
+		hub.notificationStrip = Node("notificationStrip", root).gameObject;
+		hub.notificationStrip.SetActive(false);
+		hub.playerHighlight = Node("highlight", root).gameObject.AddComponent<LBPlayerHighlight>();
+		hub.playerHighlight.gameObject.AddComponent<MeshRenderer>();
+
+		var top = Node("cursor", root).gameObject;
+		var rows = Node("listCursor", root).gameObject;
+		var cursor = top.AddComponent<cursorLeaderboards>();
+		cursor.leaderboardHub = hub;
+		cursor.cursorPositions = new Transform[5];
+		for (int i = 0; i < 5; i++) cursor.cursorPositions[i] = Node("slot" + i, root);
+		cursor.myCursor = Rendered("myCursor", top.transform);
+		cursor.smallCursor = Rendered("smallCursor", top.transform);
+		cursor.blinkCursor = Rendered("blinkCursor", top.transform);
+		cursor.myWobbleScript = top.AddComponent<wobbleGeneral>();
+		cursor.swipeInObj = EngineHost.CreatePrefab(null, "swipeIn").transform;
+		cursor.listCursor = rows.transform;
+
+		rows.AddComponent<MeshRenderer>();
+		rows.AddComponent<wobbleGeneral>();
+		var list = rows.AddComponent<cursorLeaderboardsVert>();
+		list.leaderboardHub = hub;
+		list.offset = -2;
+		list.blinkObj = Rendered("blink", rows.transform);
+		list.topCursor = top.transform;
+		rows.SetActive(false);
+		return hub;
+	}
+
+	static Transform Rendered(string name, Transform parent)
+	{
+		var t = Node(name, parent);
+		t.gameObject.AddComponent<MeshRenderer>();
+		return t;
+	}
+}
+
+/// <summary>
+/// The results panels of the post-game screen (the postGameStats prefab timerScript instantiates at the end):
+/// per team the streak and possession texts and three player panels, and the MVP marker over their columns.
+/// </summary>
+public static class PostGameScreen
+{
+	// Each MVPMarker column and the player panel text it reads.
+	static readonly string[] Columns =
+	{
+		"totalGoals:goalsScored", "slamDunks", "jams", "homeRuns:homeruns", "grandSlams:grandslams", "downtowns", "doubles", "triples",
+		"bestStreak:longestStreak", "assists", "ownGoals", "totalShots:totalShotsFired", "shotsOnBall", "lvl1Shots:level1Shots",
+		"lvl2Shots:level2Shots", "lvl3Shots:level3Shots", "slams", "reversals:counters", "accuracy", "tackles:tacklesMade",
+		"tackled:tacklesReceived", "friendlyTackles", "touchedBall:tackledByBall", "barriersMade", "barriersDestroyed"
+	};
+
+	public static void Panels(postGameStats p)
+	{
+		// Columns run across the screen: the left team's panels outermost first, then the right team's.
+		var columns = new individualStatsDisplay[6];
+		p.teamStatsDisplays = new teamStatsDisplay[2];
+		for (int t = 0; t < 2; t++)
+		{
+			var team = p.teamStatsDisplays[t] = Node("team" + t, p.transform).gameObject.AddComponent<teamStatsDisplay>();
+			team.longestStreak = Text("longestStreak", team.transform);
+			team.possessionProportion = Text("possession", team.transform);
+			team.individualStats = new individualStatsDisplay[3];
+			for (int k = 0; k < 3; k++)
+			{
+				var d = team.individualStats[k] = columns[t == 0 ? 2 - k : 3 + k] = Node("player" + k, team.transform).gameObject.AddComponent<individualStatsDisplay>();
+				foreach (var f in typeof(individualStatsDisplay).GetFields())
+					if (f.FieldType == typeof(TextMesh)) f.SetValue(d, Text(f.Name, d.transform));
+			}
+		}
+		var mvp = p.mvpMarker = p.gameObject.AddComponent<MVPMarker>();
+		mvp.fakeBall = EngineHost.CreatePrefab(null, "fakeBall").transform;
+		foreach (string c in Columns)
+		{
+			string[] names = (c + ":" + c).Split(':');
+			var field = typeof(individualStatsDisplay).GetField(names[1]);
+			typeof(MVPMarker).GetField(names[0]).SetValue(mvp, System.Array.ConvertAll(columns, d => (TextMesh)field.GetValue(d)));
+		}
+		mvp.leftTeamStreak = p.teamStatsDisplays[0].longestStreak;
+		mvp.rightTeamStreak = p.teamStatsDisplays[1].longestStreak;
+		mvp.leftTeamPossession = p.teamStatsDisplays[0].possessionProportion;
+		mvp.rightTeamPossession = p.teamStatsDisplays[1].possessionProportion;
+	}
+}
