@@ -24,11 +24,11 @@ public static class MatchScenes
 	public static void Register()
 	{
 		ring = RingPrefab(ShipPrefab("Prefabs/playerOne").transform);
+		pauseMenu = PauseMenuPrefab();
 		countdown = CountdownPrefab();
 		ball = BallPrefab();
 		shots = new[] { ShotPrefab("bullet2"), ShotPrefab("bullet3"), ShotPrefab("bullet5") };
 		barrierPrefab = BarrierPrefab();
-		pauseMenu = PauseMenuPrefab();
 		gameSplash = EngineHost.CreatePrefab(null, "gameSplash").transform;
 		gameStrip = GameStripPrefab();
 		postGame = PostGameStatsPrefab();
@@ -39,7 +39,8 @@ public static class MatchScenes
 
 	/// <summary>
 	/// --match [arena] [seconds] [score limit] [balls]: a local match through GameRuleset.CreateGame, players 1
-	/// and 2 (left) against 3 and 4, every slot a bot as the team-select screens make them (MotherBrain.SetBehavior).
+	/// and 2 (left) against 3 and 4, every slot a bot (no initials) as the team-select screens make them
+	/// (MotherBrain.SetBehavior); the host plays the physics engine's contacts and prints the score.
 	/// </summary>
 	public static void StartFromArgs(string[] args)
 	{
@@ -50,7 +51,15 @@ public static class MatchScenes
 		// RulesSetup clears the bots, then loads the arena: the slots are made bots once it is in.
 		EngineHost.SceneLoaded += name => { if (name == arena) Bots(); };
 		EngineHost.EarlyUpdate += Contacts.Step;
-		GameRuleset.CreateGame(new[] { "AAA", "BBB", "CCC", "DDD" }, arena, float.Parse(Arg(2, "60"), CultureInfo.InvariantCulture),
+		// The score is shown by the scoreboard cubes; the host prints it when it changes.
+		int shown = 0;
+		EngineHost.EarlyUpdate += () =>
+		{
+			if (displayScores.P1Score * 1000 + displayScores.P2Score == shown) return;
+			shown = displayScores.P1Score * 1000 + displayScores.P2Score;
+			Console.WriteLine($"[{Time.realtimeSinceStartup:0.00}] score: left {displayScores.P1Score} - right {displayScores.P2Score}");
+		};
+		GameRuleset.CreateGame(null, arena, float.Parse(Arg(2, "60"), CultureInfo.InvariantCulture),
 			int.Parse(Arg(4, "2")), int.Parse(Arg(3, "5")), Clip("bgm", 120));
 	}
 
@@ -111,7 +120,12 @@ public static class MatchScenes
 		foreach (float z in new[] { -WallZ, WallZ }) Solid("wall", new Vector3(0, 0, z), level);
 		Node("ZoneLine", level).gameObject.tag = "ZoneLine";
 		level.Find("ZoneLine").position = new Vector3(LineX, 0, 0);
-		foreach (float x in new[] { LineX, -LineX }) Node("fieldLine", level).gameObject.AddComponent<fieldLinePosition>().transform.position = new Vector3(x, 0, 0);
+		foreach (float x in new[] { LineX, -LineX })
+		{
+			var line = Node("fieldLine", level);
+			line.position = new Vector3(x, 0, 0);
+			line.gameObject.AddComponent<fieldLinePosition>();
+		}
 		var spawns = Node("spawnPositions", level).gameObject.AddComponent<spawnPositions>();
 		Transform Spawn(string n, float x, float z) { var t = Node(n, spawns.transform); t.position = new Vector3(x, 20, z); return t; }
 		spawns.p1L = Spawn("p1L", 24, 8); spawns.p1R = Spawn("p1R", -24, 8);
@@ -132,6 +146,14 @@ public static class MatchScenes
 		wall.transform.position = new Vector3(x, 0, 0);
 		wall.transform.localScale = new Vector3(2, 4, 2 * WallZ);
 		wall.AddComponent<BoxCollider>().isTrigger = true;
+		// The net: particles along the goal that flop as the goal's floppers pass out of them.
+		for (int i = -2; i <= 2; i++)
+		{
+			var net = Node("net", wobble.transform);
+			net.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			net.gameObject.AddComponent<goalParticleFlopper>().graphic = Node("graphic", net);
+			net.position = new Vector3(x, 0, i * WallZ / 3);
+		}
 	}
 
 	static GameObject Solid(string tag, Vector3 at, Transform parent)
@@ -302,7 +324,7 @@ public static class MatchScenes
 	/// <summary>The countdown RulesSetup makes: it counts from the jingle to Go, then spawns the rings and the ball.</summary>
 	static Transform CountdownPrefab()
 	{
-		var go = EngineHost.CreatePrefab(null, "countdown");
+		var go = EngineHost.CreatePrefab("Prefabs/countdown", "countdown");
 		var c = go.AddComponent<countdownHandler>();
 		go.AddComponent<GamePauser>().pauseMenu = pauseMenu;
 		c.myParent = go;
@@ -352,6 +374,7 @@ public static class MatchScenes
 		var flopper = EngineHost.CreatePrefab(null, "goalFlopper");
 		flopper.tag = "goalFlopper";
 		flopper.AddComponent<goalFlopperPower>();
+		flopper.AddComponent<BoxCollider>().isTrigger = true;
 		goal.goalFlopperObj = flopper.transform;
 		goal.scoreEnhanceObj = EngineHost.CreatePrefab(null, "scoreEnhance").transform;
 		var hit = go.AddComponent<hitByChargedBullet2>();
@@ -443,7 +466,7 @@ public static class MatchScenes
 		return go.transform;
 	}
 
-	/// <summary>The end strip timerScript makes at the end: the results menu (gameObjScript, cursorStatsOrRestart).</summary>
+	/// <summary>The end strip timerScript makes at the end: the results menu (gameObjScript, cursorStatsOrRestart), with the challenge notification.</summary>
 	static Transform GameStripPrefab()
 	{
 		var go = EngineHost.CreatePrefab(null, "titleStripInGame");
@@ -455,6 +478,10 @@ public static class MatchScenes
 		var c = g.cursorStatsScript = cursor.gameObject.AddComponent<cursorStatsOrRestart>();
 		cursor.gameObject.AddComponent<cursorConfirmArena>();
 		c.gameObjMoverScript = g.gameObjMoverScript;
+		c.positions = new Vector3[6];
+		c.swipeInObj = EngineHost.CreatePrefab(null, "swipeIn").transform;
+		// After a challenge round, the level select comes back (the menus' arena select).
+		c.arenaObj = MenusScenes.ArenaSelectPrefab(countdown).transform;
 		c.shuffleText = Text("shuffle", menu);
 		c.notificationStrip = Node("notification", menu).gameObject;
 		c.notificationHeaderText = Text("header", c.notificationStrip.transform);
@@ -532,7 +559,12 @@ public static class MatchScenes
 				int by = shot.GetComponent<bulletCollisions>().firedByPlayer;
 				foreach (var t in targets)
 					if (t.activeInHierarchy && shot.activeInHierarchy && (t.GetComponent<playerOneMove>()?.whichPlayer ?? 0) != by && Near(from, to, t.transform.position, 2))
+					{
+						// The shot meets the target on its way in, not where this frame's step ended.
+						Vector3 path = to - from;
+						if (path.sqrMagnitude > 0 && !touching.Contains((shot, t))) shot.transform.position = Closest(from, to, t.transform.position) - path.normalized * 1.5f;
 						Touch(shot, t, now);
+					}
 			}
 			foreach (var b in balls)
 				foreach (var s in ships)
@@ -560,11 +592,14 @@ public static class MatchScenes
 		}
 
 		/// <summary>Whether the path from a to b passes within r of c.</summary>
-		static bool Near(Vector3 a, Vector3 b, Vector3 c, float r)
+		static bool Near(Vector3 a, Vector3 b, Vector3 c, float r) => (Closest(a, b, c) - c).magnitude < r;
+
+		/// <summary>The point of the path from a to b nearest to c.</summary>
+		static Vector3 Closest(Vector3 a, Vector3 b, Vector3 c)
 		{
 			Vector3 ab = b - a;
 			float k = ab.sqrMagnitude > 0 ? Mathf.Clamp01(((c.x - a.x) * ab.x + (c.y - a.y) * ab.y + (c.z - a.z) * ab.z) / ab.sqrMagnitude) : 0;
-			return (a + ab * k - c).magnitude < r;
+			return a + ab * k;
 		}
 
 		static void Touch(GameObject a, GameObject b, System.Collections.Generic.HashSet<(GameObject, GameObject)> now)

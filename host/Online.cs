@@ -50,7 +50,7 @@ public static class OnlineScenes
 	/// <summary>Links items top to bottom and gives the screen its holder.</summary>
 	static Transform Screen(string name, Transform parent, params menuItem[] items)
 	{
-		var screen = parent.Find(name) ?? Boot.Node(name, parent);
+		var screen = Boot.Node(name, parent);
 		screen.gameObject.AddComponent<menuHolderScript>();
 		for (int i = 0; i < items.Length; i++)
 		{

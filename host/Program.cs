@@ -39,7 +39,9 @@ public static class Program
 	static void PrintText(Dictionary<Component, string> shown)
 	{
 		foreach (var tm in UnityEngine.Object.FindObjectsOfType<TextMesh>()) Show(shown, tm, tm.text);
-		foreach (var gt in UnityEngine.Object.FindObjectsOfType<GUIText>()) Show(shown, gt, gt.text);
+		// DebugText's lines are already printed by Debug.Log as they arrive.
+		foreach (var gt in UnityEngine.Object.FindObjectsOfType<GUIText>())
+			if (!(gt.transform.parent && gt.transform.parent.GetComponent<DebugText>())) Show(shown, gt, gt.text);
 	}
 
 	static void Show(Dictionary<Component, string> shown, Component c, string text)

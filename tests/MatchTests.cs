@@ -127,7 +127,8 @@ public class MatchTests
 		Assert.True(ball.GetComponent<Rigidbody>().velocity.x < -1);
 		Assert.Equal(2, ball.lastHitByPlayer);
 		var popups = messagePopupManager.Instance;
-		string Scored(string goalTag, params (int level, int player, Vector3 from, Vector3 ballAt)[] hits)
+		string Scored(string goalTag, params (int level, int player, Vector3 from, Vector3 ballAt)[] hits) => ScoredShown(goalTag, false, hits);
+		string ScoredShown(string goalTag, bool overRight, params (int level, int player, Vector3 from, Vector3 ballAt)[] hits)
 		{
 			var b = Ball(hits[0].ballAt);
 			foreach (var h in hits)
@@ -137,15 +138,22 @@ public class MatchTests
 				EngineHost.Frame();
 			}
 			IntoGoal(b, goalTag);
-			// Goal types show over the scoring team, an own goal over the team that made it: here always team 0.
-			return popups.leftUpper.text.text;
+			// Goal types show over the scoring team, an own goal over the team that made it.
+			return (overRight ? popups.rightUpper : popups.leftUpper).text.text;
 		}
 		var far = new Vector3(-20, 0, 0);
 		var home = new Vector3(20, 0, 0);
 		// Team 0 (players 1, 2) scores into "rightwall" at low x; its home zone is high x.
 		Assert.Equal("Slam dunk", Scored("rightwall", (3, 1, Vector3.zero, new Vector3(0, 0, 2))));
 		Assert.Equal(1, displayScores.P1Score);
-		EngineHost.Frame();
+		// The goal's floppers fly out along the net; a net particle they pass out of flops.
+		var flopper = Object.FindObjectsOfType<goalFlopperPower>().First();
+		var net = GameObject.FindWithTag("rightwall").transform.parent.GetComponentsInChildren<goalParticleFlopper>()[2];
+		net.SendMessage("OnTriggerExit", flopper.GetComponent<Collider>());
+		EngineHost.RunFor(0.1f);
+		Assert.True(net.graphic.localPosition.x > 0.1f);
+		EngineHost.RunFor(1);
+		Assert.Equal(0, net.graphic.localPosition.x);
 		Assert.Equal("AAA   Slam dunk", popups.teamSliders[0].textMesh.text);
 		Assert.Equal("Touchdown", Scored("rightwall", (1, 1, new Vector3(2, 0, 0), Vector3.zero), (2, 2, new Vector3(2, 0, 0), Vector3.zero)));
 		Assert.Equal("Jam", Scored("rightwall", (1, 1, Vector3.zero, new Vector3(-2, 0, 0)), (3, 1, far + new Vector3(2, 0, 0), far)));
@@ -159,8 +167,14 @@ public class MatchTests
 		var stats = gameStatTracker.Instance.individualStats;
 		Assert.Equal(1, stats[0].ownGoals);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { stats[0].slamdunks, stats[0].jams, stats[1].downtowns, stats[1].homeruns, stats[1].grandslams });
-		// Goals in a row by one team are a double, a triple ... unless the ball went back to that team's home zone.
+		// Goals in a row by one team are a double, a triple ... unless a ball went back to that team's home zone
+		// in between (the own goal counted for team 1).
 		Assert.True(stats[0].doubles + stats[1].doubles > 0);
+		var back = Ball(Vector3.zero);
+		back.transform.position = new Vector3(-20, 0, 0);
+		EngineHost.Frame();
+		Assert.Equal("Touchdown", ScoredShown("leftwall", true, (1, 4, Vector3.zero, new Vector3(2, 0, 0)), (2, 3, Vector3.zero, new Vector3(2, 0, 0))));
+		Assert.Equal(0, stats[2].doubles);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -398,6 +412,111 @@ public class MatchTests
 		EngineHost.Frame();
 		Assert.True(brain.botShoot.botCharging);
 		Assert.Empty(Object.FindObjectsOfType<bulletCollisions>().Except(shots));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ABallStrayingOutIsDrawnBackAlikeOnEitherSide()
+	{
+		StartMatch(balls: 0);
+		ToPlay();
+		var left = Ball(new Vector3(10, 0, 15)).GetComponent<Rigidbody>();
+		var right = Ball(new Vector3(-10, 0, 15)).GetComponent<Rigidbody>();
+		left.velocity = right.velocity = Vector3.zero;
+		left.transform.position = new Vector3(10, 0, 15);
+		right.transform.position = new Vector3(-10, 0, 15);
+		EngineHost.RunFor(0.2f);
+		Assert.True(left.velocity.x < 0 && right.velocity.x > 0 && left.velocity.z < 0);
+		Assert.Equal(-right.velocity.x, left.velocity.x, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheBallCountRisesEachMinuteOfTheClock()
+	{
+		StartMatch(seconds: 121);
+		ToPlay();
+		new GameObject("ballAmount").AddComponent<setBallAmount>();
+		EngineHost.RunFor(0.6f);
+		Assert.True(timerScript.myTime > 120);
+		Assert.Equal(1, SetVariables.TotalAsteroids);
+		EngineHost.RunFor(0.8f);
+		Assert.True(timerScript.myTime < 120 && timerScript.myTime > 119);
+		Assert.Equal(2, SetVariables.TotalAsteroids);
+		EngineHost.RunFor(30);
+		Assert.True(timerScript.myTime < 90 && timerScript.myTime > 89);
+		Assert.Equal(3, SetVariables.TotalAsteroids);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AChallengeClearedAgainstBotsKeepsTheBestTimePerLevelAndShowsIt()
+	{
+		StartMatch();
+		// The main menu's challenge entry: player 1 alone against the level's bots, from the level select.
+		Globals.ChallengeMode = true;
+		Globals.MakeLevelSelectOnStart = true;
+		cursorLevelSelect.loadLevelSelectAtLevel = -1;
+		arenaSelectMenu.arcadeSlotOne = 1;
+		arenaSelectMenu.arcadeSlotTwo = -1;
+		var pad = Pad(1);
+		World.Load("sceneOne");
+		EngineHost.Frames(3);
+		World.Find<arenaSelectMenu>().selectArena(null);
+		EngineHost.Frames(2);
+		Assert.Equal("challenge01", Globals.CurrentLevelName);
+		Assert.Equal(new[] { false, false, true, true }, Enumerable.Range(1, 4).Select(MotherBrain.IsBotControlled));
+		ToPlay();
+		Launch(pad);
+		Assert.Equal(new[] { 1, 3, 4 }, MotherBrain.GetPlayers().Select(s => s.GetComponent<playerOneMove>().whichPlayer).OrderBy(p => p));
+		EngineHost.RunFor(3);
+		while (displayScores.P1Score < displayScores.ScoreLimit)
+		{
+			var ball = Ball(Vector3.zero);
+			Hit(ball, 2, 1, new Vector3(5, 0, 0));
+			IntoGoal(ball, "rightwall");
+		}
+		EngineHost.RunFor(10);
+		float clear = timerScript.myTime;
+		Assert.True(clear > 3 && clear < 6);
+		Assert.Equal(clear, VideoballPrefs.GetFloat("ch1time"));
+		Assert.Equal(2, VideoballPrefs.GetInt("currentChallengeLvl"));
+		var end = World.Find<cursorStatsOrRestart>();
+		Assert.Equal("Stage clear", end.notificationHeaderText.text);
+		Assert.Equal("Time: " + clear, end.notificationEtcText.text);
+		// Back to the level select, which shows the level's best time.
+		void Shoot() { pad.SetButton(0, true); EngineHost.Frames(2); pad.SetButton(0, false); EngineHost.Frames(2); }
+		Shoot();
+		Shoot();
+		EngineHost.RunFor(1.5f);
+		Assert.Null(World.Find<gameObjScript>());
+		Assert.Empty(MotherBrain.GetPlayers());
+		// It opens on the level just unlocked; one step back is the level cleared, with its best time.
+		var levels = World.Find<cursorLevelSelect>();
+		Assert.Equal(1, levels.currentPos);
+		Assert.Equal("", levels.bestTimeText.text);
+		pad.SetAxis(0, 1);
+		EngineHost.Frames(2);
+		pad.SetAxis(0, 0);
+		EngineHost.Frames(2);
+		Assert.Equal(0, levels.currentPos);
+		Assert.Equal("Best time: " + clear.ToString("F2"), levels.bestTimeText.text);
+		// A slower clear of the same level keeps the best time.
+		World.Find<arenaSelectMenu>().selectArena(null);
+		ToPlay();
+		Launch(pad);
+		Assert.Equal(3, MotherBrain.GetPlayers().Count);
+		EngineHost.RunFor(clear + 1);
+		while (displayScores.P1Score < displayScores.ScoreLimit)
+		{
+			var ball = Ball(Vector3.zero);
+			Hit(ball, 2, 1, new Vector3(5, 0, 0));
+			IntoGoal(ball, "rightwall");
+		}
+		EngineHost.RunFor(10);
+		Assert.True(timerScript.myTime > clear + 1);
+		Assert.Equal(clear, VideoballPrefs.GetFloat("ch1time"));
+		Assert.False(World.Find<cursorStatsOrRestart>().notificationStrip.activeSelf);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

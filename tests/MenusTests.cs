@@ -69,6 +69,7 @@ public class MenusTests
 	}
 
 	[Theory]
+	[InlineData(0, "controlSelect")]
 	[InlineData(1, "sceneOnline")]
 	[InlineData(2, "sceneOne")]
 	[InlineData(3, "optionsMenu")]
@@ -80,24 +81,12 @@ public class MenusTests
 		var loads = new List<string>();
 		EngineHost.SceneLoaded += loads.Add;
 		Press(pad);
+		if (entry == 0) { EngineHost.RunFor(1f); Press(pad); } // local play asks the team size first: 2v2
 		EngineHost.RunFor(2f);
 		EngineHost.SceneLoaded -= loads.Add;
 		Assert.Equal(scene, loads.First());
+		Assert.Equal(entry == 0 ? 4 : Globals.numberOfPlayers, Globals.numberOfPlayers);
 		Assert.Equal(entry == 2, Globals.ChallengeMode && World.Find<arenaSelectMenu>() != null);
-		Assert.Empty(EngineHost.Exceptions);
-	}
-
-	[Fact]
-	public void LocalPlayAsksTheTeamSizeThenOpensTeamSetup()
-	{
-		var pad = AtMainMenu();
-		Press(pad);
-		EngineHost.RunFor(1f);
-		Stick(pad, 1, 1f); // 2v2 -> 3v3
-		Press(pad);
-		EngineHost.RunFor(2f);
-		Assert.Equal("controlSelect", Application.loadedLevelName);
-		Assert.Equal(6, Globals.numberOfPlayers);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -33,11 +33,6 @@ public class goalParticleFlopper : MonoBehaviour {
 	public virtual void Update ()
 	{
 	
-		// The flag is cleared here before the branch below tests it, so the animation block never
-		// runs.
-		if (gotTriggered)
-			gotTriggered = false;
-	
 		if (gotTriggered)
 		{
 			counter += 1 * Time.deltaTime;

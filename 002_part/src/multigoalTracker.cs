@@ -39,9 +39,8 @@ public class multigoalTracker : MonoBehaviour {
 	}
 
 	public virtual void BallMovedToZone(FieldZone newZone) {
-		if (multigoalCounter > 1) {
-			// A run of two or more is cancelled when the ball enters the scoring team's own home
-			// zone.
+		if (multigoalCounter > 0) {
+			// A run is cancelled when a ball enters the scoring team's own home zone.
 			if (fieldZone.AbsoluteZoneToRelativeZone(teamThatScored ,newZone) == RelativeFieldZone.Homezone) { // if the ball is in the team that scored's zone they dont get credit
 				ResetTracking();
 			}

@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -9,7 +10,9 @@ using UnityEngine.Networking;
 [System.Serializable]
 public class playerOneMove : NetworkBehaviour
 {
+	[SyncVar]
 	public int whichPlayer = 1;
+	[SyncVar]
 	public bool sideLeft = true;
 	public float speed = 10;
 	public float drag = 0.4f;
@@ -95,6 +98,12 @@ public class playerOneMove : NetworkBehaviour
 
 	public virtual void Update()
 	{
+		// The end of a match clears the field, as the rings, balls and barriers clear themselves.
+		if (Globals.RestartKillStuff)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		stunTimer -= Time.deltaTime;
 		myVelocity = myRigidbody.velocity.magnitude;
 		int layer = blinking ? 22 : 12;
@@ -243,5 +252,85 @@ public class playerOneMove : NetworkBehaviour
 		obj.transform.position = position;
 		obj.transform.rotation = rotation;
 		obj.SetActiveRecursively(true);
+	}
+
+	private void UNetVersion()
+	{
+	}
+
+	public int NetworkwhichPlayer
+	{
+		get
+		{
+			return this.whichPlayer;
+		}
+		[param: In]
+		set
+		{
+			base.SetSyncVar<int>(value, ref this.whichPlayer, 1U);
+		}
+	}
+
+	public bool NetworksideLeft
+	{
+		get
+		{
+			return this.sideLeft;
+		}
+		[param: In]
+		set
+		{
+			base.SetSyncVar<bool>(value, ref this.sideLeft, 2U);
+		}
+	}
+
+	public override bool OnSerialize(NetworkWriter writer, bool forceAll)
+	{
+		if (forceAll)
+		{
+			writer.WritePackedUInt32((uint)this.whichPlayer);
+			writer.Write(this.sideLeft);
+			return true;
+		}
+		bool flag = false;
+		if ((this.syncVarDirtyBits & 1U) != 0U)
+		{
+			writer.WritePackedUInt32(this.syncVarDirtyBits);
+			flag = true;
+			writer.WritePackedUInt32((uint)this.whichPlayer);
+		}
+		if ((this.syncVarDirtyBits & 2U) != 0U)
+		{
+			if (!flag)
+			{
+				writer.WritePackedUInt32(this.syncVarDirtyBits);
+				flag = true;
+			}
+			writer.Write(this.sideLeft);
+		}
+		if (!flag)
+		{
+			writer.WritePackedUInt32(this.syncVarDirtyBits);
+		}
+		return flag;
+	}
+
+	public override void OnDeserialize(NetworkReader reader, bool initialState)
+	{
+		if (initialState)
+		{
+			this.whichPlayer = (int)reader.ReadPackedUInt32();
+			this.sideLeft = reader.ReadBoolean();
+			return;
+		}
+		int num = (int)reader.ReadPackedUInt32();
+		if ((num & 1) != 0)
+		{
+			this.whichPlayer = (int)reader.ReadPackedUInt32();
+		}
+		if ((num & 2) != 0)
+		{
+			this.sideLeft = reader.ReadBoolean();
+		}
 	}
 }

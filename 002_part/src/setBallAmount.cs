@@ -18,12 +18,10 @@ public class setBallAmount : MonoBehaviour {
 		if (timerScript.myTime > 120)
 		SetVariables.TotalAsteroids = minuteOneBalls;
 		
-		// Values in the gaps between 119 and 120, and between 89 and 90, match no range and keep
-		// the previous count.
-		if (timerScript.myTime > 90 && timerScript.myTime <= 119)
+		if (timerScript.myTime > 90 && timerScript.myTime <= 120)
 		SetVariables.TotalAsteroids = minuteTwoBalls;
 		
-		if (timerScript.myTime > 0 && timerScript.myTime <= 89)
+		if (timerScript.myTime > 0 && timerScript.myTime <= 90)
 		SetVariables.TotalAsteroids = minuteThreeBalls;
 		
 		

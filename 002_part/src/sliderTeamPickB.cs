@@ -819,6 +819,7 @@ public class sliderTeamPickB : MonoBehaviour
 			Globals.TempEnabledPlayersHold[(int)whichPlayer-1] = false;
 
 			RemoveFromCaptainOrder((int)whichPlayer);
+			float leaverPos = Globals.PlayerOrder[(int)whichPlayer].x;
 			
 			if (leftSide)
 			{
@@ -827,11 +828,10 @@ public class sliderTeamPickB : MonoBehaviour
 				Globals.PlayerOrder[(int)whichPlayer].x = 0;
 				
 				// PlayerOrder holds the join position in x and the team in y, with 0 for left.
-				// Players on the same side with a position above 1 move down by one. This also
-				// lowers positions that came before the leaving player.
+				// Players on the same side who joined after the leaving player move down by one.
 				for (int i = 1; i < 7; i++)
 				{
-					if (Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x != 1 && Globals.PlayerOrder[i].y == 0)
+					if (Globals.PlayerOrder[i].x > leaverPos && Globals.PlayerOrder[i].y == 0)
 					{
 						Globals.PlayerOrder[i].x = Globals.PlayerOrder[i].x - 1;
 					}
@@ -845,7 +845,7 @@ public class sliderTeamPickB : MonoBehaviour
 				
 				for (int i = 1; i < 7; i++)
 				{
-					if (Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x != 1 && Globals.PlayerOrder[i].y == 1)
+					if (Globals.PlayerOrder[i].x > leaverPos && Globals.PlayerOrder[i].y == 1)
 					{
 						Globals.PlayerOrder[i].x = Globals.PlayerOrder[i].x - 1;
 					}
@@ -886,6 +886,7 @@ public class sliderTeamPickB : MonoBehaviour
 			Globals.TempEnabledPlayersHold[(int)whichPlayer-1] = false;
 
 			RemoveFromCaptainOrder((int)whichPlayer);
+			float leaverPos = Globals.PlayerOrder[(int)whichPlayer].x;
 			
 			if (leftSide)
 			{
@@ -895,7 +896,7 @@ public class sliderTeamPickB : MonoBehaviour
 				
 				for (int i = 1; i < 7; i++)
 				{
-					if (Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x != 1 && Globals.PlayerOrder[i].y == 0)
+					if (Globals.PlayerOrder[i].x > leaverPos && Globals.PlayerOrder[i].y == 0)
 					{
 						Globals.PlayerOrder[i].x = Globals.PlayerOrder[i].x - 1;
 					}
@@ -909,7 +910,7 @@ public class sliderTeamPickB : MonoBehaviour
 				
 				for (int i = 1; i < 7; i++)
 				{
-					if (Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x != 1 && Globals.PlayerOrder[i].y == 1)
+					if (Globals.PlayerOrder[i].x > leaverPos && Globals.PlayerOrder[i].y == 1)
 					{
 						Globals.PlayerOrder[i].x = Globals.PlayerOrder[i].x - 1;
 					}
