@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -13,8 +14,8 @@ using static Boot;
 public static class MatchScenes
 {
 	/// <summary>Goals stand at x = ±GoalX (team 0, the left team, defends +x); field lines at ±LineX; walls at z = ±WallZ.</summary>
-	public const float GoalX = 38, LineX = 12, WallZ = 19;
-	public static readonly string[] Arenas = { "basic", "pro", "vallarioTest" };
+	const float GoalX = 38, LineX = 12, WallZ = 19;
+	static readonly string[] Arenas = { "basic", "pro", "vallarioTest" };
 
 	static Transform countdown, ring, pauseMenu, gameStrip, gameSplash;
 	static postGameStats postGame;
@@ -49,7 +50,8 @@ public static class MatchScenes
 		string Arg(int k, string def) => at + k < args.Length && !args[at + k].StartsWith("--") ? args[at + k] : def;
 		string arena = Arg(1, "basic");
 		// RulesSetup clears the bots, then loads the arena: the slots are made bots once it is in.
-		EngineHost.SceneLoaded += name => { if (name == arena) Bots(); };
+		string[] bots = { "Striker", "Sweeper", "Jammer", "Center" };
+		EngineHost.SceneLoaded += name => { if (name == arena) for (int i = 0; i < bots.Length; i++) MotherBrain.SetBehavior(i + 1, bots[i]); };
 		EngineHost.EarlyUpdate += Contacts.Step;
 		// The score is shown by the scoreboard cubes; the host prints it when it changes.
 		int shown = 0;
@@ -61,13 +63,6 @@ public static class MatchScenes
 		};
 		GameRuleset.CreateGame(null, arena, float.Parse(Arg(2, "60"), CultureInfo.InvariantCulture),
 			int.Parse(Arg(4, "2")), int.Parse(Arg(3, "5")), Clip("bgm", 120));
-	}
-
-	/// <summary>Every slot a bot, as the bot pickers do after RulesSetup has cleared them.</summary>
-	public static void Bots(params string[] types)
-	{
-		if (types.Length == 0) types = new[] { "Striker", "Sweeper", "Jammer", "Center" };
-		for (int i = 0; i < types.Length; i++) MotherBrain.SetBehavior(i + 1, types[i]);
 	}
 
 	// ----- scenes -----
@@ -82,7 +77,9 @@ public static class MatchScenes
 	/// <summary>The objects a match needs in the scene that holds it (settings, camera, pools, clock, scores, pop-ups, pauser).</summary>
 	public static void MatchObjects()
 	{
-		new GameObject("SetVariables").AddComponent<SetVariables>();
+		var settings = new GameObject("SetVariables").AddComponent<SetVariables>();
+		// The arenas an online match picks from, per team size (LobbyInfo).
+		settings.levelSet1v1 = settings.levelSet2v2 = settings.levelSet3v3 = new[] { "basic", "pro" };
 		InputObject();
 		var cam = Node("Main Camera", Node("1Elements"));
 		cam.gameObject.tag = "MainCamera";
@@ -359,11 +356,15 @@ public static class MatchScenes
 		return a;
 	}
 
-	/// <summary>The ball (pool "Ball"): goal handling, shot reactions, the pull back into the field.</summary>
+	/// <summary>
+	/// The ball (pool "Ball"): goal handling, shot reactions, the pull back into the field. Like the shots and the
+	/// barrier it is networked; its name gives it the asset id of OnlinePrefabs/asteroid (host/Online.cs).
+	/// </summary>
 	static GameObject BallPrefab()
 	{
-		var go = EngineHost.CreatePrefab("OnlinePrefabs/asteroid", "asteroid");
+		var go = EngineHost.CreatePrefab(null, "asteroid");
 		go.tag = "Asteroid";
+		go.AddComponent<UnityEngine.Networking.NetworkIdentity>();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<BoxCollider>();
 		var goal = go.AddComponent<asteroidHitSpikeBlackHole>();
@@ -397,6 +398,7 @@ public static class MatchScenes
 		var s = go.AddComponent<slamFollow>();
 		s.trailBallObj = Colored("trailBall", go.transform).transform;
 		s.cubeObj = Colored("cubeFollow", go.transform).transform;
+		Colored("underCube", s.cubeObj);
 		s.underBallObj = Colored("underBall", go.transform).transform;
 		s.impactWhite = EngineHost.CreatePrefab(null, "impactWhite").transform;
 		return go.transform;
@@ -405,8 +407,9 @@ public static class MatchScenes
 	/// <summary>A shot of one level (tag bullet2, bullet3 or bullet5), pooled as "Lvl1".."Lvl3".</summary>
 	static GameObject ShotPrefab(string tag)
 	{
-		var go = EngineHost.CreatePrefab("OnlinePrefabs/" + tag, tag);
+		var go = EngineHost.CreatePrefab(null, tag);
 		go.tag = tag;
+		go.AddComponent<UnityEngine.Networking.NetworkIdentity>();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<bulletCollisions>();
@@ -418,8 +421,9 @@ public static class MatchScenes
 	/// <summary>The barrier (pool "Barrier"): nine cubes, health, team colour, the limiter.</summary>
 	static GameObject BarrierPrefab()
 	{
-		var go = EngineHost.CreatePrefab("OnlinePrefabs/barrier1", "barrier1");
+		var go = EngineHost.CreatePrefab(null, "barrier1");
 		go.tag = "barrier1";
+		go.AddComponent<UnityEngine.Networking.NetworkIdentity>();
 		go.AddComponent<Rigidbody>();
 		var box = go.AddComponent<BoxCollider>();
 		var b = go.AddComponent<barrier>();
@@ -450,6 +454,10 @@ public static class MatchScenes
 		p.markersEnableScript = p.positionObjs[3].gameObject.AddComponent<markersEnable>();
 		p.markersEnableScript.display = Text("value", p.positionObjs[3]);
 		p.musicDisplay = Text("track", p.positionObjs[4]);
+		p.musicSelectionScript = p.positionObjs[4].gameObject.AddComponent<trackSelector>();
+		p.musicSelectionScript.mode = TrackSelectionMode.Pause;
+		p.musicSelectionScript.trackListText = (TextAsset)Resources.Load("shuffletracks");
+		p.musicSelectionScript.TrackDisplay = p.musicDisplay;
 		p.colorDisplayMesh = Text("color", p.positionObjs[5]);
 		p.bgmObj = p.positionObjs[4]; p.colorsObj = p.positionObjs[5]; p.quitObj = p.positionObjs[6];
 		p.holderObj = Node("holder", go.transform);
@@ -542,8 +550,8 @@ public static class MatchScenes
 	/// </summary>
 	static class Contacts
 	{
-		static readonly System.Collections.Generic.Dictionary<GameObject, Vector3> last = new System.Collections.Generic.Dictionary<GameObject, Vector3>();
-		static readonly System.Collections.Generic.HashSet<(GameObject, GameObject)> touching = new System.Collections.Generic.HashSet<(GameObject, GameObject)>();
+		static readonly Dictionary<GameObject, Vector3> last = new Dictionary<GameObject, Vector3>();
+		static readonly HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
 
 		public static void Step()
 		{
@@ -552,7 +560,7 @@ public static class MatchScenes
 			var balls = all.Where(g => g.tag == "Asteroid").ToList();
 			var ships = all.Where(g => g.GetComponent<playerOneMove>() != null).ToList();
 			var targets = balls.Concat(ships).Concat(all.Where(g => g.tag == "barrier1" && !g.GetComponent<Collider>().isTrigger)).ToList();
-			var now = new System.Collections.Generic.HashSet<(GameObject, GameObject)>();
+			var now = new HashSet<(GameObject, GameObject)>();
 			foreach (var shot in shots)
 			{
 				Vector3 to = shot.transform.position, from = last.TryGetValue(shot, out var p) ? p : to;
@@ -568,7 +576,7 @@ public static class MatchScenes
 			}
 			foreach (var b in balls)
 				foreach (var s in ships)
-					if (Near(b.transform.position, b.transform.position, s.transform.position, 2.5f))
+					if ((b.transform.position - s.transform.position).magnitude < 2.5f)
 					{
 						if (!touching.Contains((b, s))) b.GetComponent<Rigidbody>().velocity += (b.transform.position - s.transform.position).normalized * 15;
 						Touch(b, s, now);
@@ -602,7 +610,7 @@ public static class MatchScenes
 			return a + ab * k;
 		}
 
-		static void Touch(GameObject a, GameObject b, System.Collections.Generic.HashSet<(GameObject, GameObject)> now)
+		static void Touch(GameObject a, GameObject b, HashSet<(GameObject, GameObject)> now)
 		{
 			now.Add((a, b));
 			if (touching.Contains((a, b))) return;

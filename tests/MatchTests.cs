@@ -16,10 +16,11 @@ public class MatchTests
 		timerScript.madeSplash = timerScript.forceEnd = false;
 		displayScores.P1Score = displayScores.P2Score = 0;
 		Globals.GamePaused = 0;
+		trackSelector.lastPlayedIndex = trackSelector.lastSelectedIndex = 0;
 		World.Load("splash");
 		GameRuleset.CreateGame(new[] { "AAA", "BBB", "CCC", "DDD" }, arena, seconds, balls, scoreLimit, null);
 		EngineHost.Frames(2);
-		for (int i = 0; i < bots.Length; i++) if (bots[i] != null) MotherBrain.SetBehavior(i + 1, bots[i]);
+		for (int i = 0; i < bots.Length; i++) MotherBrain.SetBehavior(i + 1, bots[i]);
 	}
 
 	/// <summary>Runs the countdown to its end (Go, the ball, the rings; ship select over).</summary>
@@ -305,20 +306,26 @@ public class MatchTests
 		// Pause again: sound, music and markers rows toggle their settings, which are saved.
 		Press(1);
 		menu = World.Find<cursorPaused>();
-		Assert.True(SfxManager.GetSoundVolume() > 0 && SfxManager.GetMusicVolume() > 0);
+		bool sound = SfxManager.GetSoundVolume() > 0, music = SfxManager.GetMusicVolume() > 0;
 		Down();
 		Press(0);
-		Assert.Equal(0, SfxManager.GetSoundVolume());
-		Assert.Equal("off", menu.soundEnableScript.display.text);
+		Assert.Equal(!sound, SfxManager.GetSoundVolume() > 0);
+		Assert.Equal(sound ? "off" : "on", menu.soundEnableScript.display.text);
 		Down();
 		Press(0);
-		Assert.Equal(0, SfxManager.GetMusicVolume());
+		Assert.Equal(!music, SfxManager.GetMusicVolume() > 0);
 		Down();
 		bool markers = menu.markersEnableScript.IsOn();
 		Press(0);
 		Assert.Equal(!markers, menu.markersEnableScript.IsOn());
+		// The track row steps through random, non-stop and the track list.
+		Down();
+		Press(0);
+		Assert.Equal("Non-stop", menu.musicDisplay.text);
+		Press(0);
+		Assert.Equal("Shuffle One", menu.musicDisplay.text);
 		// Quit, then yes: back to the main menu.
-		Down(); Down(); Down();
+		Down(); Down();
 		Press(0);
 		Assert.False(menu.enabled);
 		EngineHost.RunFor(0.4f);
@@ -326,7 +333,7 @@ public class MatchTests
 		EngineHost.RunFor(1.2f);
 		Assert.Equal("sceneOne", Application.loadedLevelName);
 		Assert.Equal(0, Globals.GamePaused);
-		Assert.Equal(0f, VideoballPrefs.GetFloat("SoundVolume", 1));
+		Assert.Contains("\"SoundVolume\":" + SfxManager.GetSoundVolume(), PlayerPrefs.GetString("videoballPrefs"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -518,5 +525,7 @@ public class MatchTests
 		Assert.Equal(clear, VideoballPrefs.GetFloat("ch1time"));
 		Assert.False(World.Find<cursorStatsOrRestart>().notificationStrip.activeSelf);
 		Assert.Empty(EngineHost.Exceptions);
+		// The level select would open on the next level; later tests start from the first.
+		cursorLevelSelect.loadLevelSelectAtLevel = -1;
 	}
 }

@@ -10,7 +10,7 @@ public class fieldZone : MonoBehaviour
 	/// </summary>
 	public static FieldZone PositionToZone(Vector3 position)
 	{
-		FieldZone result = (position.x >= fieldLinePosition.rightFieldLineX) ? ((!(position.x <= fieldLinePosition.leftFieldLineX)) ? FieldZone.Middle : FieldZone.Left) : FieldZone.Right;
+		FieldZone result = (position.x >= fieldLinePosition.rightFieldLineX) ? ((!(position.x <= fieldLinePosition.leftFieldLineX)) ? FieldZone.Left : FieldZone.Middle) : FieldZone.Right;
 		return result;
 	}
 
