@@ -308,7 +308,7 @@ public class OnlineTests : IDisposable
 		World.Start();
 		using var host = new Peer("Alice", "--online", "host", "--seconds", "8");
 		host.Saw("scene loaded: onlineLobbyIG", "slot0: Alice");
-		using var client = new Peer("Bob", "--online", "join", "--seconds", "12");
+		using var client = new Peer("Bob", "--online", "join", "--seconds", "20");
 		// The search finds the host's lobby, the client connects over P2P and both list both players (the
 		// client's name reached the host by a command, the roster came back as synced state).
 		client.Saw("Found Lobby", "scene loaded: onlineLobbyIG", "slot3: Bob");

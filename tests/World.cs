@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -20,10 +23,42 @@ public static class World
 			service = SteamService.Server.Start(0);
 			Environment.SetEnvironmentVariable("STEAM_SERVICE_PORT", service.Port.ToString());
 		}
+		// The old world goes first, with the statics it ran on; then the statics start over.
+		EngineHost.Reset();
+		ResetGameStatics();
 		string prefs = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(prefs);
 		Environment.SetEnvironmentVariable("ENGINE_PREFS_DIR", prefs);
 		Boot.RegisterAll();
+	}
+
+	static List<(FieldInfo field, object value)> initialStatics;
+
+	/// <summary>
+	/// The game keeps its state in statics (Globals, caches, singletons); a test starts from them as a fresh
+	/// process would. The first call notes every static field's first value; later calls put fresh copies back.
+	/// </summary>
+	static void ResetGameStatics()
+	{
+		if (initialStatics == null)
+		{
+			initialStatics = new List<(FieldInfo, object)>();
+			const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (Type type in typeof(Globals).Assembly.GetTypes())
+				if (!type.IsGenericTypeDefinition && !type.Name.Contains('<'))
+					foreach (FieldInfo field in type.GetFields(all))
+						if (!field.IsLiteral && !field.IsInitOnly) initialStatics.Add((field, field.GetValue(null)));
+			return;
+		}
+		foreach (var (field, value) in initialStatics) field.SetValue(null, Fresh(value));
+	}
+
+	static object Fresh(object value)
+	{
+		if (value is Array array) return array.Clone();
+		if (value is ICollection && !(value is UnityEngine.Object))
+			return Activator.CreateInstance(value.GetType(), value.GetType().GetConstructor(new[] { value.GetType() }) != null ? new[] { value } : new object[0]);
+		return value;
 	}
 
 	/// <summary>Loads a scene as Application.LoadLevel does and runs the frame that builds it.</summary>
