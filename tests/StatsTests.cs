@@ -127,7 +127,6 @@ public class StatsTests
 	{
 		Match(hud: true);
 		var timer = World.Find<timerScript>();
-		if (timer.postGameStatsPrefab.teamStatsDisplays == null) PostGameScreen.Panels(timer.postGameStatsPrefab);
 		var tracker = gameStatTracker.Instance;
 		var ball = Ball(-20);
 		EngineHost.RunFor(1);
