@@ -405,7 +405,7 @@ public static class MatchScenes
 	}
 
 	/// <summary>A shot of one level (tag bullet2, bullet3 or bullet5), pooled as "Lvl1".."Lvl3".</summary>
-	static GameObject ShotPrefab(string tag)
+	public static GameObject ShotPrefab(string tag)
 	{
 		var go = EngineHost.CreatePrefab(null, tag);
 		go.tag = tag;

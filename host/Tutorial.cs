@@ -174,9 +174,9 @@ public static class TutorialScenes
 	static void Pool()
 	{
 		var pool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
-		pool.lvl1Prefab = Shot("bullet2");
-		pool.lvl2Prefab = Shot("bullet3");
-		pool.lvl3Prefab = Shot("bullet5");
+		pool.lvl1Prefab = MatchScenes.ShotPrefab("bullet2");
+		pool.lvl2Prefab = MatchScenes.ShotPrefab("bullet3");
+		pool.lvl3Prefab = MatchScenes.ShotPrefab("bullet5");
 		pool.maxLvl1sPerPlayer = pool.maxLvl2sPerPlayer = pool.maxLvl3sPerPlayer = 3;
 		pool.barrierPrefab = Barrier();
 		pool.maxBarriers = 2;
@@ -187,18 +187,6 @@ public static class TutorialScenes
 		var unused = EngineHost.CreatePrefab(null, "unused");
 		pool.ballPrefab = pool.playerTrailPrefab = pool.bulletTrailPrefab = pool.bulletShrinkSimplePrefab = pool.bulletShrinkPrefab = unused;
 		pool.wallBlobPrefab = pool.smartWallBlobPrefab = pool.explodestroidPrefab = pool.ballShrinkPrefab = pool.topPopperPrefab = unused;
-	}
-
-	static GameObject Shot(string tag)
-	{
-		var go = EngineHost.CreatePrefab(null, tag);
-		go.tag = tag;
-		go.AddComponent<Rigidbody>();
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<bulletCollisions>();
-		go.AddComponent<VelocityTracker>();
-		Colored("color", go.transform);
-		return go;
 	}
 
 	static GameObject Effect(string name)
