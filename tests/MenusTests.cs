@@ -166,6 +166,8 @@ public class MenusTests
 
 		// Everyone is ready: arena select; the first arena, yes, then the options window: 3 balls, start.
 		Assert.NotNull(World.Find<arenaSelectMenu>());
+		// The arena names come from their metadata files (Resources/basicData.json, proData.json).
+		Assert.Equal(new[] { "Basic", "Pro" }, World.Find<arenaSelectMenu>().itemsInRows.Take(2).Select(i => i.label.text));
 		Press(pad);
 		EngineHost.RunFor(0.6f);
 		Press(pad);
