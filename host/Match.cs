@@ -26,6 +26,8 @@ public static class MatchScenes
 	{
 		ring = RingPrefab(ShipPrefab("Prefabs/playerOne").transform);
 		pauseMenu = PauseMenuPrefab();
+		// The controller prompt (host/Boot.cs) pauses the match with the same menu.
+		((GameObject)Resources.Load("Prefabs/controllerDisconnected")).GetComponent<GamePauser>().pauseMenu = pauseMenu;
 		countdown = CountdownPrefab();
 		ball = BallPrefab();
 		shots = new[] { ShotPrefab("bullet2"), ShotPrefab("bullet3"), ShotPrefab("bullet5") };
@@ -251,7 +253,7 @@ public static class MatchScenes
 	/// wedges, the exhaust, the initials marker. Registered under <paramref name="path"/>; host/Online.cs builds
 	/// OnlinePrefabs/playerOne from it.
 	/// </summary>
-	public static GameObject ShipPrefab(string path)
+	public static GameObject ShipPrefab(string path, bool fireOnRoot = false)
 	{
 		var ship = EngineHost.CreatePrefab(path, "playerOne");
 		ship.tag = "playerOne";
@@ -264,7 +266,7 @@ public static class MatchScenes
 		Marker(ship);
 		var box = Node("shootBox", ship.transform);
 		box.localPosition = new Vector3(0, 0, 1);
-		var fire = Node("fire", ship.transform).gameObject.AddComponent<playerOneFire>();
+		var fire = (fireOnRoot ? ship.transform : Node("fire", ship.transform)).gameObject.AddComponent<playerOneFire>();
 		fire.parentScript = fire.otherScript = move;
 		fire.shootBoxObj = box;
 		fire.parentColor = graphic;

@@ -28,10 +28,13 @@ public static class OnlineScenes
 		return go;
 	}
 
-	/// <summary>The online ship: the match's ship with its network identity, setup and bridge.</summary>
+	/// <summary>
+	/// The online ship: the match's ship with its network identity, setup and bridge; its fire script sits on the
+	/// root beside them (playerNetworkSetup reads it there, and its commands go through the root's identity).
+	/// </summary>
 	static void ShipPrefab()
 	{
-		var ship = MatchScenes.ShipPrefab("OnlinePrefabs/playerOne");
+		var ship = MatchScenes.ShipPrefab("OnlinePrefabs/playerOne", fireOnRoot: true);
 		ship.AddComponent<NetworkIdentity>();
 		ship.AddComponent<playerBridge>();
 		ship.AddComponent<playerNetworkSetup>();

@@ -341,8 +341,6 @@ public class MenusTests
 		MotherBrain.SetBehavior(3, "Striker");
 		MotherBrain.SetBehavior(4, "Sweeper");
 		var pads = new[] { 1, 2 }.Select(p => { var j = ReInput.controllers.ConnectJoystick(); InputWrapper.AssignJoystickToPlayer(j, p); return j; }).ToArray();
-		// The prompt pauses through the match's pauser (its pause menu comes from the match scene).
-		((GameObject)Resources.Load("Prefabs/controllerDisconnected")).GetComponent<GamePauser>().pauseMenu = World.Find<GamePauser>().pauseMenu;
 		EngineHost.RunFor(9.2f);
 		Assert.Equal(1f, Time.timeScale);
 
