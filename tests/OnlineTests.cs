@@ -324,6 +324,20 @@ public class OnlineTests : IDisposable
 		client.Exit();
 	}
 
+	[Fact]
+	public void ALaunchArgumentConnectLobbyJoinsTheHostsLobby()
+	{
+		World.Start();
+		using var host = new Peer("Alice", "--online", "host", "--seconds", "12");
+		host.Saw("scene loaded: onlineLobbyIG", "slot0: Alice");
+		// The lobby id as Steam would put it on the command line of an invited player's game.
+		using var scout = OtherUser("Scout");
+		CSteamID lobby = Search(scout, Settings).Single();
+		using var invited = new Peer("Carol", "+connect_lobby", lobby.ToString(), "--seconds", "10");
+		invited.Saw("scene loaded: splash", "scene loaded: onlineLobbyIG", "slot3: Carol");
+		host.Saw("slot3: Carol");
+	}
+
 	/// <summary>The host creates a 1 on 1 match, a rival (rated 1000) joins, the host starts it and both peers are in it.</summary>
 	static VideoballPlayer HostMatchWithRival(string kind)
 	{

@@ -15,6 +15,7 @@ using Xunit;
 public static class World
 {
 	static SteamService.Server service;
+	static ulong steamUsers;
 
 	public static void Start()
 	{
@@ -23,6 +24,9 @@ public static class World
 			service = SteamService.Server.Start(0);
 			Environment.SetEnvironmentVariable("STEAM_SERVICE_PORT", service.Port.ToString());
 		}
+		// Each test is a new Steam user, so nothing that earlier tests' lobbies and peers still send reaches it.
+		Steamworks.SteamAPI.Shutdown();
+		Environment.SetEnvironmentVariable("STEAM_USER_ID", (76561199000000000UL + ++steamUsers).ToString());
 		// The old world goes first, with the statics it ran on; then the statics start over.
 		EngineHost.Reset();
 		ResetGameStatics();
@@ -36,7 +40,7 @@ public static class World
 
 	/// <summary>
 	/// The game keeps its state in statics (Globals, caches, singletons); a test starts from them as a fresh
-	/// process would. The first call notes every static field's first value; later calls put fresh copies back.
+	/// process would. The first call notes every static field's first value; every call puts fresh copies in place.
 	/// </summary>
 	static void ResetGameStatics()
 	{
@@ -48,8 +52,8 @@ public static class World
 				if (!type.IsGenericTypeDefinition && !type.Name.Contains('<'))
 					foreach (FieldInfo field in type.GetFields(all))
 						if (!field.IsLiteral && !field.IsInitOnly) initialStatics.Add((field, field.GetValue(null)));
-			return;
 		}
+		// Copies, so that the first values themselves are never changed in place.
 		foreach (var (field, value) in initialStatics) field.SetValue(null, Fresh(value));
 	}
 
