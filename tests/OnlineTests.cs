@@ -101,10 +101,10 @@ public class OnlineTests : IDisposable
 	static string Dialog => DialogSystem.Instance.dialogObject.gameObject.activeSelf ? DialogSystem.Instance.dialogObject.GetCurrentMessage() : null;
 
 	/// <summary>A remote peer's player as the host's server holds it (its connection stands for the peer).</summary>
-	static VideoballPlayer RemotePlayer(string name)
+	static VideoballPlayer RemotePlayer(string name, NetworkConnection link = null)
 	{
 		var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("OnlinePrefabs/OnlinePlayerPref"));
-		Assert.True(NetworkServer.AddPlayerForConnection(new NetworkConnection(), go, 0));
+		Assert.True(NetworkServer.AddPlayerForConnection(link ?? new NetworkConnection(), go, 0));
 		var player = go.GetComponent<VideoballPlayer>();
 		player.NetworkPlatformUserName = name;
 		return player;
@@ -339,14 +339,14 @@ public class OnlineTests : IDisposable
 	}
 
 	/// <summary>The host creates a 1 on 1 match, a rival (rated 1000) joins, the host starts it and both peers are in it.</summary>
-	static VideoballPlayer HostMatchWithRival(string kind)
+	static VideoballPlayer HostMatchWithRival(string kind, NetworkConnection link = null)
 	{
 		StartOnline();
 		Run(OnlineScenes.Choose("Solo", kind, "Create"));
 		Run(OnlineScenes.Push(1f));
 		Run(OnlineScenes.Choose("CreateMatch"));
 		Until(() => World.Find<LobbyInfo>() != null && World.Find<LobbyInfo>().GetNumPlayers() == 1);
-		VideoballPlayer rival = RemotePlayer("Rival");
+		VideoballPlayer rival = RemotePlayer("Rival", link);
 		rival.NetworkOnlineRating = 1000;
 		Until(() => World.Find<LobbyInfo>().GetNumPlayers() == 2);
 		Run(OnlineScenes.Choose("StartMatch"));
@@ -407,5 +407,64 @@ public class OnlineTests : IDisposable
 		rival.CmdSendReadyForRematch();
 		Until(() => loads.Contains("sceneOne"));
 		EngineHost.SceneLoaded -= loads.Add;
+	}
+
+	/// <summary>A peer's link that keeps the bytes the host's server sends it.</summary>
+	sealed class RecordingLink : NetworkConnection
+	{
+		public readonly List<byte[]> Packets = new List<byte[]>();
+		public override bool SendBytes(byte[] bytes, int numBytes, int channelId) { Packets.Add(bytes.Take(numBytes).ToArray()); return true; }
+		/// <summary>The rpc messages received ([ushort size][short 2][packed hash][netId][args]), each as its hash, target and a reader on its arguments.</summary>
+		public List<(int hash, NetworkInstanceId netId, NetworkReader args)> Rpcs()
+		{
+			var rpcs = new List<(int, NetworkInstanceId, NetworkReader)>();
+			foreach (byte[] packet in Packets)
+				for (var r = new NetworkReader(packet); r.Position + 4 <= packet.Length;)
+				{
+					ushort size = r.ReadUInt16();
+					short type = r.ReadInt16();
+					var body = new NetworkReader(r.ReadBytes(size));
+					if (type == MsgType.Rpc) rpcs.Add(((int)body.ReadPackedUInt32(), body.ReadNetworkId(), body));
+				}
+			return rpcs;
+		}
+	}
+
+	[Fact]
+	public void AnOwnGoalOnTheHostSendsTheAllTimeStatAndThePopUpToTheClientsThroughTheMessageSender()
+	{
+		var link = new RecordingLink();
+		HostMatchWithRival("Exhibition", link);
+		// The link is no transport connection of the server, so what was spawned after its ready
+		// (the message sender) reaches it when it readies again, as after a scene change.
+		NetworkServer.SetClientNotReady(link);
+		NetworkServer.SetClientReady(link);
+		// The countdown's "go" starts the stat tracking and the first ball comes in.
+		Until(() => gameStatTracker.Instance != null && UnityEngine.Object.FindObjectOfType<asteroidHitSpikeBlackHole>() != null, 30f);
+		// The rival's own ship puts the ball in its own goal.
+		int scorer = UnityEngine.Object.FindObjectsOfType<playerOneFire>().Single(s => s.GetComponent<NetworkIdentity>().clientAuthorityOwner == link).whichPlayer;
+		int team = gameStatTracker.Instance.individualStats[scorer - 1].team;
+		var ball = UnityEngine.Object.FindObjectOfType<asteroidHitSpikeBlackHole>();
+		ball.lastHitByPlayer = scorer;
+		link.Packets.Clear();
+		gameStatTracker.Instance.BallHitsGoal(ball, team);
+		int Hash(string rpc) => (int)typeof(MessageSender).GetField("kRpc" + rpc, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		var sent = link.Rpcs().Where(m => m.netId == MessageSender.Instance.netId).ToList();
+		Assert.Equal((uint)scorer, sent.Single(m => m.hash == Hash("Rpc_AllTimeStatsIncOwnGoals")).args.ReadPackedUInt32());
+		var popUp = sent.Single(m => m.hash == Hash("Rpc_QueueMessageLocalized")).args;
+		Assert.Equal(((uint)team, "OwnGoal", MessageSender.LOCALIZEKEY_PLACEHOLDER, 0u), (popUp.ReadPackedUInt32(), popUp.ReadString(), popUp.ReadString(), popUp.ReadPackedUInt32()));
+		// The same bytes reach a client's handlers: the host's own client (it got its copy already) stands
+		// for the rival's game, whose local player scored; it counts the own goal and shows the banner.
+		EngineHost.Frame();
+		int ownGoals = allTimeStats.Instance().ownGoals.Sum(), host = playerNetworkSetup.localPlayer;
+		touchDLeftPos Banner() => team == 0 ? messagePopupManager.Instance.leftUpper : messagePopupManager.Instance.rightUpper;
+		touchDLeftPos hostBanner = Banner();
+		playerNetworkSetup.localPlayer = scorer;
+		foreach (byte[] packet in link.Packets) VideoBallNetworkManager.Instance.client.connection.TransportRecieve(packet, packet.Length, 0);
+		playerNetworkSetup.localPlayer = host;
+		Assert.Equal(ownGoals + 1, allTimeStats.Instance().ownGoals.Sum());
+		Assert.NotSame(hostBanner, Banner());
+		Assert.Equal(LocalizationManager.Instance().GetLocalizedWordForKey("OwnGoal"), Banner().text.text);
+		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}
 }
