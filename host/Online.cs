@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -30,7 +31,8 @@ public static class OnlineScenes
 
 	/// <summary>
 	/// The online ship: the match's ship with its network identity, setup and bridge; its fire script sits on the
-	/// root beside them (playerNetworkSetup reads it there, and its commands go through the root's identity).
+	/// root beside them (playerNetworkSetup reads it there, and its commands go through the root's identity); its transform
+	/// is sent from its owner at SetNetworkSendRate's rate.
 	/// </summary>
 	static void ShipPrefab()
 	{
@@ -38,6 +40,8 @@ public static class OnlineScenes
 		ship.AddComponent<NetworkIdentity>();
 		ship.AddComponent<playerBridge>();
 		ship.AddComponent<playerNetworkSetup>();
+		ship.AddComponent<NetworkTransform>();
+		ship.AddComponent<SetNetworkSendRate>();
 	}
 
 	/// <summary>A menu entry: SendMessage(method) to script on Shoot; side pushes call left/right.</summary>
@@ -158,18 +162,20 @@ public static class OnlineScenes
 	}
 
 	/// <summary>
-	/// Host option --online host|join [--ranked]: this process is one online peer against the Steam service, in
+	/// Host option --online host|join|team [--ranked]: this process is one online peer against the Steam service, in
 	/// real time. It goes to the online screen as the main menu's online entry does; a player's pad picks solo,
 	/// exhibition (or ranked) and 1 on 1 and creates a match (host) or searches for one (join); the host starts
-	/// the match once both players are in its lobby.
+	/// the match once both players are in its lobby. team creates a 2 on 2 team lobby and quick matches once a
+	/// teammate (an invited peer, +connect_lobby) is in; the team that ends up hosting the match lobby starts it.
 	/// </summary>
 	public static void StartFromArgs(string[] args)
 	{
 		int at = Array.IndexOf(args, "--online");
-		if (at < 0 || at + 1 >= args.Length) return;
-		bool host = args[at + 1] == "host";
-		Application.LoadLevel("sceneOnline");
-		IEnumerator player = Player(host, Array.IndexOf(args, "--ranked") >= 0);
+		// An invited player's game (+connect_lobby) is an online peer too: it joins by itself and plays in real time.
+		bool invited = Array.IndexOf(args, "+connect_lobby") >= 0;
+		if (!invited && (at < 0 || at + 1 >= args.Length)) return;
+		if (!invited) Application.LoadLevel("sceneOnline");
+		IEnumerator player = Player(invited ? "invited" : args[at + 1], Array.IndexOf(args, "--ranked") >= 0);
 		var clock = System.Diagnostics.Stopwatch.StartNew();
 		float played = 0;
 		EngineHost.EarlyUpdate += () =>
@@ -181,23 +187,64 @@ public static class OnlineScenes
 		};
 	}
 
-	static IEnumerator Player(bool host, bool ranked)
+	static IEnumerator Player(string role, bool ranked)
 	{
-		for (var e = Choose("Solo", ranked ? "Ranked" : "Exhibition", host ? "Create" : "Search"); e.MoveNext();) yield return null;
-		// The create screen offers 2 on 2 first: one push left gives 1 on 1.
-		if (host) for (var e = Push(1f); e.MoveNext();) yield return null;
-		for (var e = Choose(host ? "CreateMatch" : "SearchMatch"); e.MoveNext();) yield return null;
+		bool host = role == "host", team = role == "team";
+		if (role != "invited")
+		{
+			for (var e = Choose(team ? "Team" : "Solo", ranked ? "Ranked" : "Exhibition", host || team ? "Create" : "Search"); e.MoveNext();) yield return null;
+			// The create screen offers 2 on 2 first: one push left gives 1 on 1.
+			if (host) for (var e = Push(1f); e.MoveNext();) yield return null;
+			for (var e = Choose(host || team ? "CreateMatch" : "SearchMatch"); e.MoveNext();) yield return null;
+		}
+		if (team)
+		{
+			// Once the teammate is in the team lobby, quick match; the match lobby either team ends in fills up.
+			for (var e = Players(2); e.MoveNext();) yield return null;
+			for (var e = Choose("QuickMatch"); e.MoveNext();) yield return null;
+			Console.WriteLine("quick match");
+			for (var e = Players(4); e.MoveNext();) yield return null;
+			host = VideoBallNetworkManager.Instance.IsHosting;
+			Console.WriteLine("four in lobby, hosting " + host);
+		}
 		if (host)
 		{
-			LobbyInfo lobby = null;
-			while (lobby == null || lobby.GetNumPlayers() < 2) { lobby = UnityEngine.Object.FindObjectOfType<LobbyInfo>(); yield return null; }
-			for (float wait = 1f; wait > 0; wait -= Time.deltaTime) yield return null;
+			for (var e = Players(team ? 4 : 2); e.MoveNext();) yield return null;
 			for (var e = Choose("StartMatch"); e.MoveNext();) yield return null;
 		}
 		// The host's start signal (an rpc) reaches this peer after the ships it spawned.
 		while (!AchievementsHub.bInOnlineGame) yield return null;
 		var ships = UnityEngine.Object.FindObjectsOfType<playerNetworkSetup>();
 		Console.WriteLine($"[{Time.realtimeSinceStartup:0.00}] online match started: {ships.Length} ships, {Array.FindAll(ships, s => s.hasAuthority).Length} mine, team {LeaderboardHub.localPlayerTeam}, message sender {(MessageSender.Instance != null ? "here" : "missing")}");
+		// Once the arena is in, each ship waits on its spawn point: its owner's position, sent to the other peer.
+		for (float wait = 1.5f; wait > 0; wait -= Time.deltaTime) yield return null;
+		PrintShips(ships);
+		// Once the countdown is over, Shoot breaks this peer's bubble and the stick flies its ship; the other peer's
+		// ship moves as its owner sends it.
+		while (Globals.ShipSelect) yield return null;
+		var pad = Pad();
+		pad.SetButton(0, true);
+		yield return null;
+		pad.SetButton(0, false);
+		pad.SetAxis(1, 1f);
+		for (float wait = 0.5f; wait > 0; wait -= Time.deltaTime) yield return null;
+		pad.SetAxis(1, 0f);
+		for (float wait = 1f; wait > 0; wait -= Time.deltaTime) yield return null;
+		PrintShips(ships);
+	}
+
+	/// <summary>Waits until the lobby lists this many players, then a second more.</summary>
+	static IEnumerator Players(int count)
+	{
+		LobbyInfo lobby = null;
+		while (lobby == null || lobby.GetNumPlayers() < count) { lobby = UnityEngine.Object.FindObjectOfType<LobbyInfo>(); yield return null; }
+		for (float wait = 1f; wait > 0; wait -= Time.deltaTime) yield return null;
+	}
+
+	static void PrintShips(playerNetworkSetup[] ships)
+	{
+		foreach (var ship in ships.Select(s => s.GetComponent<playerOneMove>()).OrderBy(m => m.whichPlayer))
+			Console.WriteLine($"ship {ship.whichPlayer} at ({ship.transform.position.x:0}, {ship.transform.position.y:0}, {ship.transform.position.z:0})");
 	}
 
 	/// <summary>Player 1's pad (connected on first use).</summary>

@@ -306,9 +306,9 @@ public class OnlineTests : IDisposable
 	public void TwoProcessesHostAndSearchMeetInTheLobbyPlayTheMatchAndTheClientIsToldWhenTheHostLeaves()
 	{
 		World.Start();
-		using var host = new Peer("Alice", "--online", "host", "--seconds", "8");
+		using var host = new Peer("Alice", "--online", "host", "--seconds", "18");
 		host.Saw("scene loaded: onlineLobbyIG", "slot0: Alice");
-		using var client = new Peer("Bob", "--online", "join", "--seconds", "20");
+		using var client = new Peer("Bob", "--online", "join", "--seconds", "30");
 		// The search finds the host's lobby, the client connects over P2P and both list both players (the
 		// client's name reached the host by a command, the roster came back as synced state).
 		client.Saw("Found Lobby", "scene loaded: onlineLobbyIG", "slot3: Bob");
@@ -316,8 +316,13 @@ public class OnlineTests : IDisposable
 		client.Saw("scene loaded: onlineLobbyIG", "TeamSizeText: Team size 1 on 1");
 		host.Saw("slot3: Bob");
 		// The host starts the match: both load it, each with its own ship, and the start signal (an rpc) arrives.
-		host.Saw("scene loaded: sceneOne", "online match started: 2 ships, 1 mine, team 0, message sender here");
-		client.Saw("scene loaded: sceneOne", "online match started: 2 ships, 1 mine, team 1, message sender here");
+		// Each ship waits on its team's spawn point; after the countdown each peer flies its own, and the other sees it move.
+		host.Saw("scene loaded: sceneOne", "online match started: 2 ships, 1 mine, team 0, message sender here", "ship 1 at (24, 0, 8)", "ship 2 at (-24, 0, 8)");
+		client.Saw("scene loaded: sceneOne", "online match started: 2 ships, 1 mine, team 1, message sender here", "ship 1 at (24, 0, 8)", "ship 2 at (-24, 0, 8)");
+		host.Saw("ship 2 at (-24, 0, 8)", "ship 1 at", "ship 2 at");
+		client.Saw("ship 2 at (-24, 0, 8)", "ship 1 at", "ship 2 at");
+		Assert.DoesNotContain("(-24, 0, 8)", host.Lines.Last(l => l.StartsWith("ship 2 at")));
+		Assert.DoesNotContain("(24, 0, 8)", client.Lines.Last(l => l.StartsWith("ship 1 at")));
 		host.Exit();
 		// The host is gone: the client shows the localized error and returns to the title.
 		client.Saw("online match started", "Showing message dialog - You were disconnected from the game.", "scene loaded: sceneOne", "message: You were disconnected from the game.");
@@ -336,6 +341,34 @@ public class OnlineTests : IDisposable
 		using var invited = new Peer("Carol", "+connect_lobby", lobby.ToString(), "--seconds", "10");
 		invited.Saw("scene loaded: splash", "scene loaded: onlineLobbyIG", "slot3: Carol");
 		host.Saw("slot3: Carol");
+	}
+
+	[Fact]
+	public void TwoTeamsOfTwoQuickMatchTheSecondTravelsToTheFirstAndBothPlayTheMatch()
+	{
+		World.Start();
+		using var scout = OtherUser("Scout");
+		// A leader creates a 2 on 2 team lobby, the teammate joins it by invite, and the full team quick matches.
+		(Peer, Peer) Team(string leader, string mate)
+		{
+			var host = new Peer(leader, "--online", "team", "--seconds", "14");
+			ulong id = s_NextUser;
+			host.Saw("scene loaded: onlinePregameLobbyIG", "slot0: " + leader);
+			var joined = new Peer(mate, "+connect_lobby", Search(scout, "HostName", id.ToString()).Single().ToString(), "--seconds", "14");
+			host.Saw("slot1: " + mate, "quick match");
+			return (host, joined);
+		}
+		var (ann, abe) = Team("Ann", "Abe");
+		using var _ann = ann;
+		using var _abe = abe;
+		// The first team finds no one and hosts for other teams; the second finds it and travels there, teammate first.
+		var (ben, bea) = Team("Ben", "Bea");
+		using var _ben = ben;
+		using var _bea = bea;
+		ann.Saw("scene loaded: onlineLobbyIG", "slot0: Ann", "slot1: Abe", "slot3: Bea", "slot4: Ben", "four in lobby, hosting True");
+		ben.Saw("scene loaded: onlineLobbyIG", "four in lobby, hosting False");
+		ann.Saw("online match started: 4 ships, 1 mine, team 0", "ship 1 at (24, 0, 8)", "ship 2 at (24, 0, -8)", "ship 3 at (-24, 0, 8)", "ship 4 at (-24, 0, -8)");
+		bea.Saw("scene loaded: onlineLobbyIG", "slot0: Ann", "online match started: 4 ships, 1 mine, team 1");
 	}
 
 	/// <summary>The host creates a 1 on 1 match, a rival (rated 1000) joins, the host starts it and both peers are in it.</summary>

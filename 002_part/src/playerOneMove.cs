@@ -132,6 +132,9 @@ public class playerOneMove : NetworkBehaviour
 				wallHitTime = 0;
 			}
 		}
+		// An online ship waits in its bubble where a ring on its team's spawn point would release it (the arena sets
+		// the points once it is in); its owner holds it there and the ship's transform carries it to the other peers.
+		if (stuckInSpawn && hasAuthority) transform.position = togglePlayers.current.GetPlayerSpawnPoint(sideLeft, whichPlayer) + Vector3.up * -20;
 		if (stuckInSpawn || (Globals.GamePaused != 0 && !Globals.UnetMultiplayer)) return;
 		BotBrain brain = (BotBrain)GetComponent(typeof(BotBrain));
 		if (brain != null && MotherBrain.IsBotControlled(whichPlayer))

@@ -263,7 +263,6 @@ namespace UnityEngine.Networking
 			foreach (NetworkIdentity uv in new List<NetworkIdentity>(s_Objects.Values))
 			{
 				if (uv == null) continue;
-				uv.OnNetworkDestroy();
 				UnSpawnObject(uv);
 			}
 			s_Objects.Clear();

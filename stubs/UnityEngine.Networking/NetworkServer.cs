@@ -246,14 +246,6 @@ namespace UnityEngine.Networking
 			if (uv == null) { Debug.LogError("SpawnObject " + obj + " has no NetworkIdentity. Please add a NetworkIdentity to " + obj); return false; }
 			uv.OnStartServer();
 			instance.m_Objects[uv.netId] = uv;
-			if (localClientActive && NetworkClient.active)
-			{
-				// The host's client uses the server's object itself.
-				ClientScene.SetLocalObject(uv.netId, uv);
-				uv.SetConnectionToServer(ClientScene.localConnection);
-				uv.OnStartClient();
-				if (uv.clientAuthorityOwner != null && IsLocal(uv.clientAuthorityOwner)) uv.ForceAuthority(true);
-			}
 			if (!uv.serverOnly)
 				foreach (NetworkConnection c in instance.AllConnections())
 				{
@@ -263,6 +255,16 @@ namespace UnityEngine.Networking
 				}
 			// The spawn message carried the full state.
 			foreach (NetworkBehaviour b in uv.behaviours) b.ClearAllDirtyBits();
+			if (localClientActive && NetworkClient.active)
+			{
+				// The host's client uses the server's object itself. It starts it after the remote spawn messages
+				// went out, as its own spawn message comes through its queue: what it changes then reaches the
+				// other clients as an update.
+				ClientScene.SetLocalObject(uv.netId, uv);
+				uv.SetConnectionToServer(ClientScene.localConnection);
+				uv.OnStartClient();
+				if (uv.clientAuthorityOwner != null && IsLocal(uv.clientAuthorityOwner)) uv.ForceAuthority(true);
+			}
 			return true;
 		}
 
@@ -383,7 +385,6 @@ namespace UnityEngine.Networking
 				foreach (NetworkIdentity uv in new List<NetworkIdentity>(s.m_Objects.Values))
 				{
 					if (uv == null) continue;
-					uv.OnNetworkDestroy();
 					ClientScene.ForgetObject(uv);
 					if (uv.sceneId.IsEmpty()) Object.Destroy(uv.gameObject); else uv.ResetState();
 				}
