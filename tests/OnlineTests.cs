@@ -365,8 +365,12 @@ public class OnlineTests : IDisposable
 		var (ben, bea) = Team("Ben", "Bea");
 		using var _ben = ben;
 		using var _bea = bea;
-		ann.Saw("scene loaded: onlineLobbyIG", "slot0: Ann", "slot1: Abe", "slot3: Bea", "slot4: Ben", "four in lobby, hosting True");
+		ann.Saw("scene loaded: onlineLobbyIG", "four in lobby, hosting True");
 		ben.Saw("scene loaded: onlineLobbyIG", "four in lobby, hosting False");
+		// The match lobby lists each team in its own column.
+		string Slot(int i) => ann.Lines.Last(l => l.Contains("] slot" + i + ": ")).Split(": ")[1];
+		Assert.Equal(("Ann", "Abe"), (Slot(0), Slot(1)));
+		Assert.Equal(new[] { "Bea", "Ben" }, new[] { Slot(3), Slot(4) }.OrderBy(n => n));
 		ann.Saw("online match started: 4 ships, 1 mine, team 0", "ship 1 at (24, 0, 8)", "ship 2 at (24, 0, -8)", "ship 3 at (-24, 0, 8)", "ship 4 at (-24, 0, -8)");
 		bea.Saw("scene loaded: onlineLobbyIG", "slot0: Ann", "online match started: 4 ships, 1 mine, team 1");
 	}
