@@ -205,6 +205,27 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void CancellingTheTeamSearchWhileHostingForOtherTeamsHostsTheTeamAloneAgain()
+	{
+		StartOnline();
+		using SteamClient carl = OtherUser("Carl");
+		Run(OnlineScenes.Choose("Team", "Exhibition", "Create", "CreateMatch"));
+		Until(() => Application.loadedLevelName == "onlinePregameLobbyIG" && World.Find<LobbyInfo>() != null);
+		var search = new SearchSessionProperties(OnlineSystem.Instance.SearchSessionProperties);
+		search.SessionGameStateSetting = SearchSessionProperties.SessionGameState.SGT_TeamSessionSearching;
+		OnlineSystem.Instance.StartSearching(search);
+		string[] state = { "HostName", SteamUser.GetSteamID().ToString(), "SessionGameState", "SGT_TeamSessionHosting" };
+		Until(() => Search(carl, state).Count > 0);
+		// The search dialog's Cancel while the team hosts for others: the hosting lobby goes and a forming one is hosted
+		// beside the team's own (kept), with no search left running.
+		OnlineSystem.Instance.CancelSearching();
+		Until(() => Search(carl, state).Count == 0 && !OnlineSystem.Instance.IsSearching());
+		state[3] = "SGT_TeamSessionForming";
+		Until(() => Search(carl, state).Count == 2);
+		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
+	}
+
+	[Fact]
 	public void AnInviteJoinsTheLobbyEvenDuringASearchAndAGoneLobbyShowsTheJoinErrorThenTheOnlineScreen()
 	{
 		StartOnline();

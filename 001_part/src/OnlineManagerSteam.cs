@@ -371,8 +371,8 @@ public class OnlineManagerSteam : OnlineManager
 
     override public void CancelSearching()
     {
-        // Throws if no search is active.
-        m_currentSearch.CancelSearch();
+        // While the team hosts for other teams there is no search object; CancelSearch then hosts the team alone.
+        if (m_currentSearch != null) m_currentSearch.CancelSearch();
         m_state = OnlineManagerState.OMS_CancelSearch;
     }
 

@@ -257,7 +257,8 @@ namespace UnityEngine.Networking
 			return s_Objects.TryGetValue(netId, out uv) && uv != null ? uv.gameObject : null;
 		}
 
-		/// <summary>Unspawns every object this client holds (spawn handlers' unspawn, else destroy; scene objects are hidden).</summary>
+		/// <summary>Unspawns every object this client holds (spawn handlers' unspawn, else destroy; scene objects are hidden),
+		/// with no OnNetworkDestroy: that is only for objects the server destroys.</summary>
 		public static void DestroyAllClientObjects()
 		{
 			foreach (NetworkIdentity uv in new List<NetworkIdentity>(s_Objects.Values))

@@ -373,8 +373,9 @@ namespace UnityEngine.Networking
 			RemoveLocalClient();
 		}
 
-		/// <summary>Stops serving: the spawned objects are unspawned (destroyed unless scene objects), connections
-		/// are closed and the instance is dropped, so the next start may install another subclass.</summary>
+		/// <summary>Stops serving: the spawned objects are dropped (destroyed unless scene objects, with no
+		/// OnNetworkDestroy), connections are closed and the instance is dropped, so the next start may install another
+		/// subclass.</summary>
 		public static void Shutdown()
 		{
 			// Inactive first: a destroy callback that stops the server again finds nothing left to stop.
