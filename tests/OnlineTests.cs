@@ -183,17 +183,22 @@ public class OnlineTests : IDisposable
 		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}
 
-	[Fact]
-	public void TeamSearchFindingNothingHostsForOtherTeamsAndRecordsTheTeamThatJoins()
+	/// <summary>A team lobby is created and searches as its quick match does, with a copy marked as searching.</summary>
+	static void TeamSearch()
 	{
 		StartOnline();
-		using SteamClient carl = OtherUser("Carl");
 		Run(OnlineScenes.Choose("Team", "Exhibition", "Create", "CreateMatch"));
 		Until(() => Application.loadedLevelName == "onlinePregameLobbyIG" && World.Find<LobbyInfo>() != null);
-		// The team lobby's quick match searches with a copy marked as searching.
 		var search = new SearchSessionProperties(OnlineSystem.Instance.SearchSessionProperties);
 		search.SessionGameStateSetting = SearchSessionProperties.SessionGameState.SGT_TeamSessionSearching;
 		OnlineSystem.Instance.StartSearching(search);
+	}
+
+	[Fact]
+	public void TeamSearchFindingNothingHostsForOtherTeamsAndRecordsTheTeamThatJoins()
+	{
+		TeamSearch();
+		using SteamClient carl = OtherUser("Carl");
 		string[] hosting = { "OnlineVersion", OnlineVersion.BuildNumber.ToString(), "SessionGameState", "SGT_TeamSessionHosting", "TeamSize", "TS_TwoVsTwo" };
 		Until(() => Search(carl, hosting).Count > 0);
 		CSteamID lobby = Search(carl, hosting).Single();
@@ -207,13 +212,8 @@ public class OnlineTests : IDisposable
 	[Fact]
 	public void CancellingTheTeamSearchWhileHostingForOtherTeamsHostsTheTeamAloneAgain()
 	{
-		StartOnline();
+		TeamSearch();
 		using SteamClient carl = OtherUser("Carl");
-		Run(OnlineScenes.Choose("Team", "Exhibition", "Create", "CreateMatch"));
-		Until(() => Application.loadedLevelName == "onlinePregameLobbyIG" && World.Find<LobbyInfo>() != null);
-		var search = new SearchSessionProperties(OnlineSystem.Instance.SearchSessionProperties);
-		search.SessionGameStateSetting = SearchSessionProperties.SessionGameState.SGT_TeamSessionSearching;
-		OnlineSystem.Instance.StartSearching(search);
 		string[] state = { "HostName", SteamUser.GetSteamID().ToString(), "SessionGameState", "SGT_TeamSessionHosting" };
 		Until(() => Search(carl, state).Count > 0);
 		// The search dialog's Cancel while the team hosts for others: the hosting lobby goes and a forming one is hosted
