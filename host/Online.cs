@@ -207,11 +207,8 @@ public static class OnlineScenes
 			host = VideoBallNetworkManager.Instance.IsHosting;
 			Console.WriteLine("four in lobby, hosting " + host);
 		}
-		if (host)
-		{
-			for (var e = Players(team ? 4 : 2); e.MoveNext();) yield return null;
-			for (var e = Choose("StartMatch"); e.MoveNext();) yield return null;
-		}
+		else if (host) for (var e = Players(2); e.MoveNext();) yield return null;
+		if (host) for (var e = Choose("StartMatch"); e.MoveNext();) yield return null;
 		// The host's start signal (an rpc) reaches this peer after the ships it spawned.
 		while (!AchievementsHub.bInOnlineGame) yield return null;
 		var ships = UnityEngine.Object.FindObjectsOfType<playerNetworkSetup>();
