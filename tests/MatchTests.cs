@@ -241,12 +241,17 @@ public class MatchTests
 			Assert.Equal(1, shot.firedByPlayer);
 			return shot.gameObject;
 		}
-		Assert.Equal("bullet2", Fire(1.2f).tag);
+		var levelOne = Fire(1.2f);
+		Assert.Equal("bullet2", levelOne.tag);
+		Vector3 level1 = levelOne.GetComponent<Rigidbody>().velocity;
 		Assert.Equal("bullet3", Fire(2.2f).tag);
 		var third = Fire(3.2f);
 		Assert.Equal("bullet5", third.tag);
 		Assert.True((third.GetComponent<Rigidbody>().velocity.normalized - ship.transform.forward).magnitude < 0.1f);
-		Assert.Equal(new[] { 1, 1, 1 }, gameStatTracker.Instance.individualStats[0].totalShotsFired);
+		// The first shot is back in its pool by now; taken again, it leaves as a new one does.
+		Assert.Same(levelOne, Fire(1.2f));
+		Assert.True((levelOne.GetComponent<Rigidbody>().velocity - level1).magnitude < 0.1f);
+		Assert.Equal(new[] { 2, 1, 1 }, gameStatTracker.Instance.individualStats[0].totalShotsFired);
 		// Held past level 3 the charge becomes a barrier carried in front of the ship, dropped on release.
 		barrier Build()
 		{

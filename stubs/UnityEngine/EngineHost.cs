@@ -164,7 +164,8 @@ namespace UnityEngine
 		static void Deactivate(GameObject go)
 		{
 			foreach (var c in go.m_Components.ToArray())
-				if (c is MonoBehaviour b && b.m_Awoken && !b.m_Destroyed)
+				if (c is Rigidbody body) body.Rest();
+				else if (c is MonoBehaviour b && b.m_Awoken && !b.m_Destroyed)
 				{
 					if (b.m_Enabled) Messages.Call(b, "OnDisable");
 					Scheduler.StopAll(b);

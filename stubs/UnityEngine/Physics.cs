@@ -64,6 +64,8 @@ namespace UnityEngine
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public void AddForce(Vector3 force) => m_PendingForce += force;
 		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
+		// Deactivating its GameObject takes the body out of the simulation: it comes back at rest.
+		internal void Rest() => velocity = angularVelocity = m_PendingForce = Vector3.zero;
 
 		// One fixed step (mass 1): forces change the velocity, drag slows it, the transform moves by it; kinematic bodies stay put.
 		internal void Step(float dt)
