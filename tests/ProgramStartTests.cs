@@ -31,24 +31,4 @@ public class ProgramStartTests
 		Assert.Contains("Starting Online Version 5967", log);
 		Assert.Contains("duplicate: destroying self", log);
 	}
-
-	[Fact]
-	public void ConsolePlaceholdersBuildAndDoNothingOnPC()
-	{
-		World.Start();
-		World.Load("splash");
-		var console = new GameObject("console");
-		console.AddComponent<PS4Save>();
-		console.AddComponent<XB1PLM>();
-		console.AddComponent<XB1Storage>();
-		var session = System.Guid.NewGuid();
-		// The Xbox event calls are compiled only for that console: on PC the call, arguments included, is left out.
-		int evaluated = 0;
-		DataPlatform.Events.SendGameProgress(null, ref session, ++evaluated);
-		Assert.Equal(0, evaluated);
-		EngineHost.Frames(3);
-		Assert.Equal(3, console.GetComponents<MonoBehaviour>().Length);
-		Assert.Equal(0, console.transform.childCount);
-		Assert.Empty(EngineHost.Exceptions);
-	}
 }

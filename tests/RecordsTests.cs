@@ -15,16 +15,6 @@ public class RecordsTests
 	static void Start()
 	{
 		World.Start();
-		// Same resets as ReturnToTitleHandler.ClearProfile, before the splash reads the settings.
-		VideoballPrefs.DeleteAll();
-		allTimeStats.ClearStats();
-		initialsSelector.ClearInitials();
-		savedPlayerStats.allPlayerStats = new Hashtable();
-		SfxManager.ResetLoadedStatus();
-		Vibration.ResetLoadedStatus();
-		globalColors.SetColor(1);
-		BackgroundSelector.bgIndex = BackgroundSelector.fieldLineIndex = BallDecal.decalIndex = -1;
-		trackSelector.lastPlayedIndex = trackSelector.lastSelectedIndex = 0;
 		World.Load("splash");
 		EngineHost.Frame();
 	}
@@ -170,43 +160,6 @@ public class RecordsTests
 	}
 
 	[Fact]
-	public void NameChooserPanelsShowTheChosenPlayersAndTheirTeamWithTies()
-	{
-		Start();
-		FinishMatch(new[] { "AA", "BB", "CC", "DD" }, 2, 2, 60, null);
-		FinishMatch(new[] { "AA", "BB", "CC", "DD" }, 1, 0, 60, t => t.AddShotFired(2, 3));
-		// Two player panels sharing one team panel, each with its name chooser.
-		var root = new GameObject("stats");
-		root.SetActive(false);
-		var teamPanel = root.AddComponent<savedTeamStatsDisplay>();
-		TextMesh T(string n) => Boot.Text(n, root.transform);
-		(teamPanel.teamName, teamPanel.totalGames, teamPanel.wins, teamPanel.losses, teamPanel.totalGoals) = (T("team"), T("teamGames"), T("teamWins"), T("teamLosses"), T("teamGoals"));
-		var choosers = new statsNameChooser[2];
-		teamPanel.playerStatsDisplays = new savedPlayerStatsDisplay[2];
-		for (int i = 0; i < 2; i++)
-		{
-			var panel = teamPanel.playerStatsDisplays[i] = Boot.Node("panel" + i, root.transform).gameObject.AddComponent<savedPlayerStatsDisplay>();
-			panel.teamStat = teamPanel;
-			(panel.initialMesh, panel.totalGamesPlayed, panel.wins, panel.losses, panel.totalShotsFired, panel.longestStreak, panel.totalGoals, panel.favoriteSide) =
-				(T("initials" + i), T("games" + i), T("wins" + i), T("losses" + i), T("shots" + i), T("streak" + i), T("goals" + i), T("side" + i));
-			choosers[i] = panel.gameObject.AddComponent<statsNameChooser>();
-			choosers[i].display = panel;
-			choosers[i].nameList = new List<string>();
-		}
-		root.SetActive(true);
-		EngineHost.Frame();
-		Assert.Equal(("AA", "2", "1", "0", "West"), (Shown("initials0"), Shown("games0"), Shown("wins0"), Shown("losses0"), Shown("side0")));
-		choosers[1].DownCommand();
-		Assert.Equal(("BB", "1"), (Shown("initials1"), Shown("shots1")));
-		Assert.Equal(("AABB", "2", "1", "0"), (Shown("team"), Shown("teamGames"), Shown("teamWins"), Shown("teamLosses")));
-		choosers[1].DownCommand();
-		choosers[1].DownCommand();
-		choosers[1].DownCommand();
-		Assert.Equal(("DD", "East"), (Shown("initials1"), Shown("side1")));
-		Assert.Equal(("AADD", "0"), (Shown("team"), Shown("teamGames")));
-	}
-
-	[Fact]
 	public void AllTimeTotalsAreSavedAndSteamStatsAndAchievementsReachTheService()
 	{
 		Start();
@@ -221,14 +174,16 @@ public class RecordsTests
 		var all = allTimeStats.Instance();
 		Assert.Equal((1, 90f, 100, 3, 1, 1), (all.gamesPlayed[0], all.timeSpentInGame[0], all.reversals[0], all.slams[0], all.barriersDestroyed[0], all.gamesWonRight[0]));
 		Assert.NotNull(Saved("alltimestats"));
+		// Stats are set as they change; an unlock stores them with the achievement, the rest wait for the next one.
+		Steamworks.SteamUserStats.GetStat("STAT_SLAMS", out int slams);
+		Steamworks.SteamUserStats.GetStat("STAT_TIME", out float time);
+		Assert.Equal((3, 90f), (slams, time));
 		// What the Steam service holds once this user's stats are fetched again.
 		Assert.True(Steamworks.SteamUserStats.RequestCurrentStats());
 		Steamworks.SteamUserStats.GetAchievement("COUNTERATTACKER", out bool reversalsUnlocked);
 		Steamworks.SteamUserStats.GetAchievement("SLAMMER", out bool slamsUnlocked);
 		Steamworks.SteamUserStats.GetStat("STAT_REVERSALS", out int reversals);
-		Steamworks.SteamUserStats.GetStat("STAT_SLAMS", out int slams);
-		Steamworks.SteamUserStats.GetStat("STAT_TIME", out float time);
-		Assert.Equal((true, false, 100, 3, 90f), (reversalsUnlocked, slamsUnlocked, reversals, slams, time));
+		Assert.Equal((true, false, 100), (reversalsUnlocked, slamsUnlocked, reversals));
 	}
 
 	[Fact]

@@ -51,7 +51,9 @@ public enum RelativeFieldZone {
 	Neutral = 1,
 	Endzone = 2,
 	NoZone = 3,
-	Defensive = 0, Middle = 1, Offensive = 2,
+	Defensive = 0,
+	Middle = 1,
+	Offensive = 2,
 }
 
 [System.Serializable]

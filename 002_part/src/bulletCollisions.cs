@@ -121,10 +121,6 @@ public class bulletCollisions : NetworkBehaviour
 		ObjectPool.current.DeactivatePoolObj(gameObject, "Lvl" + level);
 	}
 
-	private void UNetVersion()
-	{
-	}
-
 	public int NetworkfiredByPlayer
 	{
 		get

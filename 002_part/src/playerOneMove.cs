@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -255,36 +254,6 @@ public class playerOneMove : NetworkBehaviour
 		obj.transform.position = position;
 		obj.transform.rotation = rotation;
 		obj.SetActiveRecursively(true);
-	}
-
-	private void UNetVersion()
-	{
-	}
-
-	public int NetworkwhichPlayer
-	{
-		get
-		{
-			return this.whichPlayer;
-		}
-		[param: In]
-		set
-		{
-			base.SetSyncVar<int>(value, ref this.whichPlayer, 1U);
-		}
-	}
-
-	public bool NetworksideLeft
-	{
-		get
-		{
-			return this.sideLeft;
-		}
-		[param: In]
-		set
-		{
-			base.SetSyncVar<bool>(value, ref this.sideLeft, 2U);
-		}
 	}
 
 	public override bool OnSerialize(NetworkWriter writer, bool forceAll)

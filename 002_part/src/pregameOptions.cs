@@ -40,7 +40,6 @@ public class pregameOptions : MonoBehaviour
 		if (scoreLimit) displayScores.ScoreLimit = scoreLimit.currentValue == scoreLimit.min ? 0 : scoreLimit.currentValue;
 		if (timeLimit) timerScript.Instance.SetStartTime(timeLimit.currentValue == timeLimit.min ? float.PositiveInfinity : timeLimit.currentValue);
 		Globals.CurrentRules = RulesSetup.GetRulesText();
-		settingsConfigurationSet.firstLoad = true;
 		// A waiting countdown (opened from team select) is started; otherwise one is made, as
 		// arenaSelectMenu does for challenge levels.
 		if (countdownScript) {

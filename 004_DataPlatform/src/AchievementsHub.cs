@@ -261,13 +261,11 @@ public static class AchievementsHub
     }
 
     /// <summary>
-    /// Time is sent as a float, so the storefront stat must be a float type to accept it. Set once at
-    /// a match's end, it also stores the stats set during the match.
+    /// Time is sent as a float, so the storefront stat must be a float type to accept it.
     /// </summary>
     public static void SetSteamTimeInGame(float timeInGame)
     {
         SteamUserStats.SetStat("STAT_TIME", timeInGame);
-        SteamUserStats.StoreStats();
     }
 
     public static void SetSteamOnlineMatches( int onlineMatches )

@@ -28,7 +28,6 @@ namespace UnityEngine.Networking
 			NetworkManager.EnsurePump();
 		}
 
-		public static List<NetworkClient> allClients { get { return s_Clients; } }
 		public static bool active { get { return s_IsActive; } }
 		public NetworkConnection connection { get { return m_Connection; } }
 		public bool isConnected { get { return m_AsyncConnect == ConnectState.Connected; } }
@@ -276,13 +275,6 @@ namespace UnityEngine.Networking
 			else if (uv.sceneId.IsEmpty()) Object.Destroy(uv.gameObject);
 			else uv.gameObject.SetActive(false);
 			uv.ResetState();
-		}
-
-		internal static LocalClient ConnectLocalServer()
-		{
-			LocalClient c = new LocalClient();
-			c.InternalConnectLocalServer();
-			return c;
 		}
 
 		internal static void SetLocalObject(NetworkInstanceId netId, NetworkIdentity uv) { s_Objects[netId] = uv; }

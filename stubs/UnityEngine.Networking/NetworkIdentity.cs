@@ -55,8 +55,6 @@ namespace UnityEngine.Networking
 			}
 		}
 		public void SetAssetId(NetworkHash128 newAssetId) { m_AssetId = newAssetId; }
-		/// <summary>Marks a scene-placed object; the server spawns it when its scene loads and clients match it by this id.</summary>
-		public void ForceSceneId(int newSceneId) { m_SceneId = new NetworkSceneId((uint)newSceneId); }
 
 		void Awake()
 		{
@@ -159,11 +157,6 @@ namespace UnityEngine.Networking
 			conn.m_VisList.Add(this);
 		}
 		internal void RemoveObserverInternal(NetworkConnection conn) { m_Observers.Remove(conn); }
-		internal void ClearObservers()
-		{
-			foreach (NetworkConnection c in m_Observers) c.m_VisList.Remove(this);
-			m_Observers.Clear();
-		}
 
 		/// <summary>Full state: the count of behaviours, then each behaviour's OnSerialize(forceAll) as a sized block.</summary>
 		internal byte[] SerializeAll()
@@ -296,7 +289,6 @@ namespace UnityEngine.Networking
 		}
 		public static void RegisterCommandDelegate(Type invokeClass, int cmdHash, CmdDelegate func) { Register(UNetInvokeType.Command, invokeClass, cmdHash, func); }
 		public static void RegisterRpcDelegate(Type invokeClass, int cmdHash, CmdDelegate func) { Register(UNetInvokeType.ClientRpc, invokeClass, cmdHash, func); }
-		public static void RegisterEventDelegate(Type invokeClass, int cmdHash, CmdDelegate func) { Register(UNetInvokeType.SyncEvent, invokeClass, cmdHash, func); }
 		public static void RegisterSyncListDelegate(Type invokeClass, int cmdHash, CmdDelegate func) { Register(UNetInvokeType.SyncList, invokeClass, cmdHash, func); }
 
 		internal static bool InvokeHandler(UNetInvokeType kind, int hash, NetworkBehaviour target, NetworkReader reader)

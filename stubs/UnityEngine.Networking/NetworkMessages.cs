@@ -11,7 +11,6 @@ namespace UnityEngine.Networking
 		public NetworkInstanceId(uint value) { m_Value = value; }
 		public uint Value { get { return m_Value; } }
 		public bool IsEmpty() { return m_Value == 0; }
-		public static NetworkInstanceId Invalid = new NetworkInstanceId(uint.MaxValue);
 		public static NetworkInstanceId Zero = new NetworkInstanceId(0);
 		public bool Equals(NetworkInstanceId other) { return m_Value == other.m_Value; }
 		public override bool Equals(object obj) { return obj is NetworkInstanceId && Equals((NetworkInstanceId)obj); }
@@ -113,10 +112,6 @@ namespace UnityEngine.Networking
 		{
 			do { byte b = (byte)(value & 0x7f); value >>= 7; Write(value != 0 ? (byte)(b | 0x80) : b); } while (value != 0);
 		}
-		public void WritePackedUInt64(ulong value)
-		{
-			do { byte b = (byte)(value & 0x7f); value >>= 7; Write(value != 0 ? (byte)(b | 0x80) : b); } while (value != 0);
-		}
 		public void Write(NetworkInstanceId value) { WritePackedUInt32(value.Value); }
 		public void Write(NetworkSceneId value) { WritePackedUInt32(value.Value); }
 		public void Write(NetworkHash128 value) { Write(value.hi); Write(value.lo); }
@@ -206,7 +201,6 @@ namespace UnityEngine.Networking
 		public const short UpdateVars = 8;
 		public const short SyncList = 9;
 		public const short ObjectSpawnScene = 10;
-		public const short ObjectHide = 13;
 		public const short CRC = 14;
 		public const short Connect = 32;
 		public const short Disconnect = 33;
@@ -216,7 +210,6 @@ namespace UnityEngine.Networking
 		public const short AddPlayer = 37;
 		public const short RemovePlayer = 38;
 		public const short Scene = 39;
-		public const short Animation = 40;
 		public const short Highest = 47;
 	}
 
@@ -251,7 +244,6 @@ namespace UnityEngine.Networking
 			NetworkMessageDelegate d;
 			return m_Handlers.TryGetValue(msgType, out d) ? d : null;
 		}
-		public void ClearMessageHandlers() { m_Handlers.Clear(); }
 	}
 
 	public class Channels
@@ -276,7 +268,6 @@ namespace UnityEngine.Networking
 		public enum FilterLevel { Developer = 0, Debug = 1, Info = 2, Warn = 3, Error = 4, Fatal = 5 }
 		public static int currentLogLevel = (int)FilterLevel.Info;
 		public static bool logDebug { get { return currentLogLevel <= (int)FilterLevel.Debug; } }
-		public static bool logWarn { get { return currentLogLevel <= (int)FilterLevel.Warn; } }
 		public static bool logError { get { return currentLogLevel <= (int)FilterLevel.Error; } }
 	}
 

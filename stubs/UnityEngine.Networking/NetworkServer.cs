@@ -11,7 +11,6 @@ namespace UnityEngine.Networking
 	{
 		readonly SortedDictionary<int, NetworkConnection> m_Connections = new SortedDictionary<int, NetworkConnection>();
 		public int Count { get { return m_Connections.Count; } }
-		public int LocalIndex { get { return 0; } }
 		public int Add(int connId, NetworkConnection conn) { m_Connections[connId] = conn; return connId; }
 		public NetworkConnection Get(int connId)
 		{
