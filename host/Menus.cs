@@ -167,6 +167,7 @@ public static class MenusScenes
 		var cursor = Add<menuCursor>("cursor", root);
 		cursor.targetItem = menu.startingMenuItem;
 		cursor.focused = true;
+		cursor.forLevelConfirm = true;
 		cursor.enabled = false;
 
 		var level = Add<cursorLevelSelect>("cursorNewArenaSelect", root);

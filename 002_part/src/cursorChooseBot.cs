@@ -144,7 +144,7 @@ public class cursorChooseBot : MonoBehaviour {
             transform.localPosition = Vector3.Lerp(transform.localPosition, cursorSecondPos, 10 * Time.deltaTime);
     }
     public virtual void Inputs() {
-        float y = InputWrapper.GetMoveVertical(whichPlayer);
+        float y = InputWrapper.GetMoveVertical((int)sliderScriptB.whichPlayerInput);
         // canMove allows one step per stick push; it is set again only once the stick returns
         // within 0.2 of centre. The first push up just moves the cursor into the list.
         if (y > 0.5f && canMove) {
@@ -186,7 +186,7 @@ public class cursorChooseBot : MonoBehaviour {
         }
         // Shoot goes back when the cursor is above the list and picks the highlighted bot when it
         // is in the list.
-        if(InputWrapper.GetButtonUp("Shoot", whichPlayer)){
+        if(InputWrapper.GetButtonUp("Shoot", (int)sliderScriptB.whichPlayerInput)){
             buttonPressed = true;
             if(bottomMenu == false){
                 goBack = true;

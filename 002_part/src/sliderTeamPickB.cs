@@ -260,7 +260,7 @@ public class sliderTeamPickB : MonoBehaviour
 					// Starts the taken-over selector one slot to the right of this one, wrapped to
 					// this team size. The probe in its join step skips busy slots.
 					sliderScript.currentSlot= (currentSlot + 1) % Globals.numberOfPlayers;
-					menuActiveCursor.whichPlayerHijack= (int)whichPlayer;
+					sliderScript.menuActiveCursor.whichPlayerHijack= (int)whichPlayer;
 					}
 				}
 			}

@@ -146,6 +146,9 @@ public class teamPick : MonoBehaviour {
 			if(goSceneCount > 2){
 				// Cleared before loading so the next scene can create its own transition.
 				Globals.MadeTransitionObj = false;
+				// Players who did not join play no slot in the match.
+				for(int i = 0; i < 6; i++)
+					if(!Globals.TempEnabledPlayersHold[i]) Globals.WhichPlayerSlot[i] = -1;
 				
 				print("the player is " + whichPlayer);
 				Globals.MakeLevelSelectOnStart = true;
