@@ -81,11 +81,11 @@ public class MenusTests
 		var loads = new List<string>();
 		EngineHost.SceneLoaded += loads.Add;
 		Press(pad);
-		if (entry == 0) { EngineHost.RunFor(1f); Press(pad); } // local play asks the team size first: 2v2
+		if (entry == 0) { EngineHost.RunFor(1f); Stick(pad, 1, 1f); Press(pad); } // local play asks the team size first: 3v3
 		EngineHost.RunFor(2f);
 		EngineHost.SceneLoaded -= loads.Add;
 		Assert.Equal(scene, loads.First());
-		Assert.Equal(entry == 0 ? 4 : Globals.numberOfPlayers, Globals.numberOfPlayers);
+		if (entry == 0) Assert.Equal(6, Globals.numberOfPlayers);
 		Assert.Equal(entry == 2, Globals.ChallengeMode && World.Find<arenaSelectMenu>() != null);
 		Assert.Empty(EngineHost.Exceptions);
 	}
