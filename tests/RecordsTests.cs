@@ -273,9 +273,11 @@ public class RecordsTests
 		Assert.Equal(new[] { "English", "Français" }, LocalizationManager.Instance().GetLanguageList().Select(l => l.name));
 		Open("optionsMenu");
 		Assert.Equal(("English", "Back"), (Shown("languageValue"), Shown("label")));
+		// The rules for one ball read "1 " and this word.
+		Assert.Equal("ball", LocalizationManager.Instance().GetLocalizedWordForKey("balllower"));
 		Push(-1, 0);
 		Assert.Equal(("Français", "Retour"), (Shown("languageValue"), Shown("label")));
-		Assert.Equal("Musique coupée", LocalizationManager.Instance().GetLocalizedWordForKey("musicOff"));
+		Assert.Equal(("Musique coupée", "balle"), (LocalizationManager.Instance().GetLocalizedWordForKey("musicOff"), LocalizationManager.Instance().GetLocalizedWordForKey("balllower")));
 		Assert.Equal(1L, Saved("LANGUAGE_INDEX_KEY"));
 
 		string run = RunProgramAndOpen("optionsMenu");
