@@ -1,7 +1,11 @@
 using UnityEngine;
 using static Boot;
 
-/// <summary>The leaderboards screen, as the engine's scene file would hold it.</summary>
+/// <summary>
+/// The leaderboards screens, as the engine's scene files would hold them: the ranked boards ("onlineLeaderboard")
+/// and the challenge time boards. No scene name for the latter appears in the code: the host registers them as
+/// "challengeLeaderboard".
+/// </summary>
 public static class LeaderboardScenes
 {
 	public const int Rows = 8;
@@ -9,12 +13,13 @@ public static class LeaderboardScenes
 	public static void Register()
 	{
 		EngineHost.RegisterScene("onlineLeaderboard", () => Screen(true));
+		EngineHost.RegisterScene("challengeLeaderboard", () => Screen(false));
 	}
 
 	/// <summary>
 	/// The board screen: the hub with eight rows (rank, name, score, wins, losses), the top cursor over
-	/// back / board / view and the row cursor. The online scene shows the ranked boards; the same
-	/// screen with isOnline off shows the challenge time boards.
+	/// back / board / view and the row cursor. With isOnline on it shows the ranked boards, off the
+	/// challenge time boards.
 	/// </summary>
 	public static LeaderboardHub Screen(bool online)
 	{

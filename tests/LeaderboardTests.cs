@@ -194,7 +194,8 @@ public class LeaderboardTests
 		StartWithBoards();
 		// One past the last of the fourteen challenge boards.
 		LeaderboardHub.initialBoardIndex = 14;
-		var hub = LeaderboardScenes.Screen(false);
+		World.Load("challengeLeaderboard");
+		var hub = World.Find<LeaderboardHub>();
 		EngineHost.Frame();
 		Assert.Empty(EngineHost.Exceptions);
 		Assert.Equal("14 - challenge14", hub.boardNameText.text);
