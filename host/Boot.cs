@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// What the engine's scene and prefab files would hold for the start of the program: the first scene's
-/// persistent objects, the splash scenes, and the assets they load. The host and the tests share it.
+/// persistent objects, the splash scenes, the credits, and the assets they load. The host and the tests share it.
 /// </summary>
 public static class Boot
 {
@@ -40,6 +40,9 @@ public static class Boot
 		ControllerNotificationPrefab();
 		EngineHost.RegisterScene("splash", Splash);
 		EngineHost.RegisterScene("title", Title);
+		// No scene name for the credits appears in the code: the host registers them as "credits".
+		var swipe = EngineHost.CreatePrefab(null, "swipeIn").transform;
+		EngineHost.RegisterScene("credits", () => Credits(swipe));
 		MatchScenes.Register();
 		MenusScenes.Register();
 		RecordsScenes.Register();
@@ -134,5 +137,17 @@ public static class Boot
 		v.fadeObj.gameObject.SetActive(false);
 		v.logoJingle = Clip("jingle", 2f);
 		v.topFlashColorScript = Colored("flash", root);
+	}
+
+	/// <summary>"credits": the rolling credits (creditsText, from its start place) and creditsScript, which leaves to "sceneOne" on Shoot.</summary>
+	static void Credits(Transform swipeIn)
+	{
+		InputObject();
+		var credits = new GameObject("credits").AddComponent<creditsScript>();
+		credits.levelToLoad = "sceneOne";
+		credits.swipeInObj = swipeIn;
+		var roll = Node("creditsText", credits.transform);
+		roll.position = new Vector3(0, 0, 30);
+		roll.gameObject.AddComponent<creditsText>();
 	}
 }

@@ -55,14 +55,6 @@ public static class MatchScenes
 		string[] bots = { "Striker", "Sweeper", "Jammer", "Center" };
 		EngineHost.SceneLoaded += name => { if (name == arena) for (int i = 0; i < bots.Length; i++) MotherBrain.SetBehavior(i + 1, bots[i]); };
 		EngineHost.EarlyUpdate += Contacts.Step;
-		// The score is shown by the scoreboard cubes; the host prints it when it changes.
-		int shown = 0;
-		EngineHost.EarlyUpdate += () =>
-		{
-			if (displayScores.P1Score * 1000 + displayScores.P2Score == shown) return;
-			shown = displayScores.P1Score * 1000 + displayScores.P2Score;
-			Console.WriteLine($"[{Time.realtimeSinceStartup:0.00}] score: left {displayScores.P1Score} - right {displayScores.P2Score}");
-		};
 		GameRuleset.CreateGame(null, arena, float.Parse(Arg(2, "60"), CultureInfo.InvariantCulture),
 			int.Parse(Arg(4, "2")), int.Parse(Arg(3, "5")), Clip("bgm", 120));
 	}
@@ -80,6 +72,8 @@ public static class MatchScenes
 	public static void MatchObjects()
 	{
 		var settings = new GameObject("SetVariables").AddComponent<SetVariables>();
+		// A tap of Shoot fires a level 1 shot; levels 2 and 3 and the barrier need a hold.
+		settings.tapToShoot = true;
 		// The arenas an online match picks from, per team size (LobbyInfo).
 		settings.levelSet1v1 = settings.levelSet2v2 = settings.levelSet3v3 = new[] { "basic", "pro" };
 		InputObject();
@@ -96,7 +90,11 @@ public static class MatchScenes
 		timer.gameSplash = gameSplash;
 		timer.postGameStatsPrefab = postGame;
 		timer.endSplashDelayTime = 1;
-		new GameObject("scores").AddComponent<displayScores>();
+		// The score cubes: each shows one team's score on its text (team 1 is the left team).
+		var scores = new GameObject("scores").AddComponent<displayScores>();
+		displayScoresCube Cube(string side, int team) { var c = Text("score" + side, scores.transform).gameObject.AddComponent<displayScoresCube>(); c.whichTeam = team; c.wobbleScript = c.gameObject.AddComponent<wobbleGeneral>(); return c; }
+		scores.cubeScore1 = Cube("Left", 1);
+		scores.cubeScore2 = Cube("Right", 2);
 		new GameObject("multigoalTracker").AddComponent<multigoalTracker>();
 		Popups();
 		new GameObject("GamePauser").AddComponent<GamePauser>().pauseMenu = pauseMenu;
@@ -545,12 +543,12 @@ public static class MatchScenes
 	}
 
 	/// <summary>
-	/// The engine's contact pass for the host's match (the tests deliver contacts themselves), once a frame
-	/// before the scripts run: a shot's path this frame touching a ball, ship or barrier, a ball meeting a ship,
+	/// The engine's contact pass for the host's match and tutorial (the tests deliver contacts themselves), once a
+	/// frame before the scripts run: a shot's path this frame touching a ball, ship or barrier, a ball meeting a ship,
 	/// a ball crossing an end line (the goal trigger), balls and ships meeting the side and end walls. Each
 	/// touch is sent to both sides as OnCollisionEnter (OnTriggerEnter for goals), as the engine sends it.
 	/// </summary>
-	static class Contacts
+	public static class Contacts
 	{
 		static readonly Dictionary<GameObject, Vector3> last = new Dictionary<GameObject, Vector3>();
 		static readonly HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();

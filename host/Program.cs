@@ -25,6 +25,13 @@ public static class Program
 		MatchScenes.StartFromArgs(args);
 		OnlineScenes.StartFromArgs(args);
 		RecordsScenes.StartFromArgs(args);
+		// The tutorial's demo shots meet their targets through the same contact pass as a match (once a frame).
+		EngineHost.SceneLoaded += name =>
+		{
+			if (name != "tutorial") return;
+			EngineHost.EarlyUpdate -= MatchScenes.Contacts.Step;
+			EngineHost.EarlyUpdate += MatchScenes.Contacts.Step;
+		};
 		var shown = new Dictionary<Component, string>();
 		for (float t = 0; t < seconds; t += EngineHost.FixedStep)
 		{

@@ -22,6 +22,8 @@ public static class TutorialScenes
 	static void Tutorial()
 	{
 		InputObject();
+		// The tuning values, as in a match: a tap of Shoot fires a level 1 shot.
+		new GameObject("SetVariables").AddComponent<SetVariables>().tapToShoot = true;
 		Pool();
 		new GameObject("BarrierLimiter").AddComponent<BarrierLimiter>();
 		var pager = Text("textToEdit", null).gameObject.AddComponent<tutorialControl>();
@@ -41,12 +43,13 @@ public static class TutorialScenes
 		t2.stickObj = Node("stick", S(2));
 
 		var t3 = S(3).gameObject.AddComponent<tut3Control>();
-		t3.shootScript = Fire(Ship(S(3), new Vector3(6, 0, -4), 1));
-		t3.shootScript2 = Fire(Ship(S(3), new Vector3(-6, 0, -4), 2));
+		// Player 1 shoots the ship ahead of it, player 2 the ball.
+		t3.shootScript = Fire(Ship(S(3), new Vector3(6, 0, -3), 1));
+		t3.shootScript2 = Fire(Ship(S(3), new Vector3(6, 0, 3), 2));
 		t3.playerObj = t3.shootScript.transform.parent;
 		t3.playerObj2 = t3.shootScript2.transform.parent;
-		t3.playerToShoot = Ship(S(3), new Vector3(0, 0, 6), 2).transform;
-		t3.asteroidObj = Ball(S(3)).transform;
+		t3.playerToShoot = Ship(S(3), new Vector3(-1, 0, -3), 2).transform;
+		t3.asteroidObj = Ball(S(3), new Vector3(-1, 0, 3)).transform;
 		t3.buttonAnimScript = Button(S(3));
 		t3.stickObj = Node("stick", S(3));
 
@@ -57,9 +60,9 @@ public static class TutorialScenes
 		t4.stickObj = Node("stick", S(4));
 
 		var t5 = S(5).gameObject.AddComponent<tut5Control>();
-		t5.shootScript1 = Fire(Ship(S(5), new Vector3(0, 0, -6), 1));
+		t5.shootScript1 = Fire(Ship(S(5), new Vector3(7, 0, 0), 1));
 		t5.playerObj1 = t5.shootScript1.transform.parent;
-		t5.asteroidScript = Ball(S(5)).GetComponent<tutActiveObj>();
+		t5.asteroidScript = Ball(S(5), new Vector3(-1, 0, 0)).GetComponent<tutActiveObj>();
 		t5.buttonAnimScript = Button(S(5));
 		t5.stickObj = Node("stick", S(5));
 
@@ -69,9 +72,9 @@ public static class TutorialScenes
 		t6.buttonAnimScript = Button(S(6));
 
 		var t7 = S(7).gameObject.AddComponent<tut7Control>();
-		t7.shootScript = Fire(Ship(S(7), new Vector3(0, 0, -4), 1));
+		t7.shootScript = Fire(Ship(S(7), new Vector3(5, 0, 0), 1));
 		t7.playerObj = t7.shootScript.transform.parent;
-		t7.playerObj2 = Ship(S(7), new Vector3(0, 0, 4), 2).transform;
+		t7.playerObj2 = Ship(S(7), new Vector3(-3, 0, 0), 2).transform;
 		t7.buttonAnimScript = Button(S(7));
 		t7.stickObj = Node("stick", S(7));
 
@@ -85,12 +88,14 @@ public static class TutorialScenes
 
 	/// <summary>
 	/// A demo ship: playerMoveTutorial drives it; the fire script's parentScript/otherScript is the ship's
-	/// playerOneMove, kept disabled (no stick, no bot, not a match player).
+	/// playerOneMove, kept disabled (no stick, no bot, not a match player). It faces -x, as the demos' stick
+	/// pushes towards -x keep it: its shots fly along -x, at the ship or ball the screen places there.
 	/// </summary>
 	static playerMoveTutorial Ship(Transform screen, Vector3 at, int player)
 	{
 		var ship = Node("ship" + player, screen);
 		ship.position = at;
+		ship.forward = new Vector3(-1, 0, 0);
 		ship.gameObject.tag = player == 1 ? "playerOne" : "playerTwo";
 		ship.gameObject.AddComponent<Rigidbody>();
 		ship.gameObject.AddComponent<BoxCollider>();
@@ -107,7 +112,7 @@ public static class TutorialScenes
 
 	static playerOneFireTut Fire(playerMoveTutorial ship)
 	{
-		var fire = Node("fire", ship.transform).gameObject.AddComponent<playerOneFireTut>();
+		var fire = Node("fire").gameObject.AddComponent<playerOneFireTut>();
 		fire.parentScript = fire.otherScript = ship.GetComponent<playerOneMove>();
 		fire.parentColor = ship.transform.Find("graphic").GetComponent<colorScript>();
 		fire.chargeBlinkPrefab2 = Blink("chargeBlink2");
@@ -115,6 +120,8 @@ public static class TutorialScenes
 		fire.chargeBlinkPrefab4 = Blink("chargeBlink4");
 		fire.wedgeScaleScript = Node("wedge", fire.transform).gameObject.AddComponent<shotScaleChange>();
 		fire.wedgeCaptainScript = Node("wedgeCaptain", fire.transform).gameObject.AddComponent<shotScaleChange>();
+		// Made at the origin, then put where the ship is and facing its way: the shots leave from there.
+		fire.transform.SetParent(ship.transform, false);
 		return fire;
 	}
 
@@ -136,7 +143,7 @@ public static class TutorialScenes
 	}
 
 	/// <summary>The demo ball: it keeps its start (tutActiveObj) and is knocked and slammed by shots (TutorialBallB).</summary>
-	static TutorialBallB Ball(Transform screen)
+	static TutorialBallB Ball(Transform screen, Vector3 at)
 	{
 		var go = EngineHost.CreatePrefab(null, "tutorialBall");
 		go.tag = "Asteroid";
@@ -165,7 +172,7 @@ public static class TutorialScenes
 		follow.underBallObj = Colored("underBall", trail.transform).transform;
 		follow.impactWhite = EngineHost.CreatePrefab(null, "impactWhite").transform;
 		ball.slamFollowObj = trail.transform;
-		var made = (TutorialBallB)Object.Instantiate(ball, new Vector3(0, 0, 2), Quaternion.identity);
+		var made = (TutorialBallB)Object.Instantiate(ball, at, Quaternion.identity);
 		made.transform.parent = screen;
 		return made;
 	}

@@ -241,7 +241,8 @@ public class MatchTests
 			Assert.Equal(1, shot.firedByPlayer);
 			return shot.gameObject;
 		}
-		Assert.Equal("bullet2", Fire(1.2f).tag);
+		// A short press fires level 1: a tap needs no charge, only the tap cooldown (0.5 s) since the ship's start.
+		Assert.Equal("bullet2", Fire(0.6f).tag);
 		Assert.Equal("bullet3", Fire(2.2f).tag);
 		var third = Fire(3.2f);
 		Assert.Equal("bullet5", third.tag);

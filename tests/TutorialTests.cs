@@ -19,6 +19,32 @@ public class TutorialTests
 
 	static bulletCollisions[] Shots(string tag) => Object.FindObjectsOfType<bulletCollisions>().Where(b => b.gameObject.activeInHierarchy && b.tag == tag).ToArray();
 
+	/// <summary>Runs until the ship fires a new shot of the tag, then one frame more for its speed.</summary>
+	static bulletCollisions Fired(Transform ship, string tag)
+	{
+		bulletCollisions shot = null;
+		for (int i = 0; i < 300 && shot == null; i++)
+		{
+			var before = Shots(tag);
+			EngineHost.Frame();
+			shot = Shots(tag).Except(before).FirstOrDefault(b => (b.transform.position - ship.position).magnitude < 2);
+		}
+		EngineHost.Frame();
+		return shot;
+	}
+
+	/// <summary>The shot flies from its ship at the target; their contact, reported on its way in as the engine would, knocks the target.</summary>
+	static void Hits(bulletCollisions shot, Transform ship, Transform target)
+	{
+		var path = shot.GetComponent<Rigidbody>().velocity.normalized;
+		Assert.True((path - (target.position - ship.position).normalized).magnitude < 0.1f);
+		var at = target.position;
+		shot.transform.position = at - path * 1.5f;
+		target.SendMessage("OnCollisionEnter", new Collision(shot.gameObject));
+		EngineHost.RunFor(0.3f);
+		Assert.True((target.position - at).magnitude > 0.5f);
+	}
+
 	[Fact]
 	public void TheDemoScreensPlayTheirLoopsPageByPageWhileTutorialModeIsOn()
 	{
@@ -37,30 +63,23 @@ public class TutorialTests
 		EngineHost.RunFor(2);
 		Assert.True(ship.position.x < 3);
 
-		// 2, 3: tapped shots and a nudge of the stick move the demo ships; 4 charges a level 2 shot.
-		foreach (int n in new[] { 2, 3 })
-		{
-			Shoot();
-			Assert.True(Screen(n).activeSelf && !Screen(n - 1).activeSelf);
-			Assert.Equal(TutorialScenes.Texts[n - 1], text.text);
-			var demo = Screen(n).GetComponentInChildren<playerMoveTutorial>().transform;
-			var from = demo.position;
-			EngineHost.RunFor(2);
-			Assert.NotEqual(from, demo.position);
-		}
+		// 2: a tap fires a level 1 shot; 3: tapped shots knock the ship and the ball ahead; 4 charges a level 2 shot.
+		Shoot();
+		Assert.True(Screen(2).activeSelf && !Screen(1).activeSelf);
+		Assert.Equal(TutorialScenes.Texts[1], text.text);
+		Assert.NotNull(Fired(Screen(2).GetComponent<tut2Control>().playerObj, "bullet2"));
+		Shoot();
+		var three = Screen(3).GetComponent<tut3Control>();
+		Hits(Fired(three.playerObj, "bullet2"), three.playerObj, three.playerToShoot);
+		Hits(Fired(three.playerObj2, "bullet2"), three.playerObj2, three.asteroidObj);
 		Shoot();
 		EngineHost.RunFor(3.5f);
 		Assert.NotEmpty(Shots("bullet3"));
 
 		// 5: the ship charges a level 2 shot at the ball; the shot knocks it.
 		Shoot();
-		var ball = Screen(5).GetComponentInChildren<TutorialBallB>();
-		var start = ball.transform.position;
-		EngineHost.RunFor(4.5f);
-		var shot = Shots("bullet3").OrderBy(b => (b.transform.position - start).magnitude).First();
-		ball.SendMessage("OnCollisionEnter", new Collision(shot.gameObject));
-		EngineHost.RunFor(0.3f);
-		Assert.True((ball.transform.position - start).magnitude > 0.5f);
+		var five = Screen(5).GetComponent<tut5Control>();
+		Hits(Fired(five.playerObj1, "bullet3"), five.playerObj1, five.asteroidScript.transform);
 
 		// 6: a held charge becomes a barrier, which goes away as the screen changes.
 		Shoot();
@@ -70,14 +89,12 @@ public class TutorialTests
 		Assert.False(barrier.gameObject.activeInHierarchy);
 		Assert.True(Globals.TutorialMode);
 
-		// 7: the ship nudges forward; 8: a long charge is dropped, then three quick level 1 shots fly.
-		var seven = Screen(7).GetComponentInChildren<playerMoveTutorial>().transform;
-		var at = seven.position;
-		EngineHost.RunFor(3);
-		Assert.NotEqual(at, seven.position);
+		// 7: a tapped shot tackles the other ship; 8: a long charge is dropped, then three quick level 1 shots fly.
+		var seven = Screen(7).GetComponent<tut7Control>();
+		Hits(Fired(seven.playerObj, "bullet2"), seven.playerObj, seven.playerObj2);
 		Shoot();
 		int fired = 0;
-		var flying = new bulletCollisions[0];
+		var flying = Shots("bullet2");
 		for (int i = 0; i < 700; i++)
 		{
 			EngineHost.Frame();
