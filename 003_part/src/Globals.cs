@@ -135,15 +135,14 @@ public class Globals : MonoBehaviour
     [System.NonSerialized]
     public static float BoundaryMod = 1;
 
-    // Online arena lists (read by LobbyInfo, MessageSender); SetVariables.Start replaces them.
     [System.NonSerialized]
-    public static string[] LevelSet1v1 = { "basic" };
+    public static string[] LevelSet1v1;
 
     [System.NonSerialized]
-    public static string[] LevelSet2v2 = { "basic" };
+    public static string[] LevelSet2v2;
 
     [System.NonSerialized]
-    public static string[] LevelSet3v3 = { "basic" };
+    public static string[] LevelSet3v3;
 
     /// <summary>
     /// Per-slot arrays are sized 6, so slot indices run 0 to 5; any code that allows more players
