@@ -142,9 +142,8 @@ public class NetworkClientSteam : NetworkClient
 
     void OnP2PSessionConnectFail(P2PSessionConnectFail_t pCallback)
     {
-        // Failures are reported only for the host, and only while this client is not already
-        // disconnected (the callback outlives it). They surface to UNET as a DNS failure error.
-        if (pCallback.m_steamIDRemote == m_HostSteamID && m_AsyncConnect != ConnectState.Disconnected)
+        // Failures are reported only for the host. They surface to UNET as a DNS failure error.
+        if (pCallback.m_steamIDRemote == m_HostSteamID)
         {
             GenerateConnectError((int)NetworkError.DNSFailure);
             m_AsyncConnect = ConnectState.Disconnected;

@@ -51,6 +51,7 @@ namespace SteamService
         readonly Dictionary<ulong, User> m_Users = new Dictionary<ulong, User>();
         readonly Dictionary<ulong, Lobby> m_Lobbies = new Dictionary<ulong, Lobby>();
         readonly Dictionary<string, Board> m_Boards = new Dictionary<string, Board>();
+        const int P2PTimeoutMs = 10000;
         ulong m_NextId = 1;
         volatile bool m_Stopped;
 
@@ -151,12 +152,24 @@ namespace SteamService
             foreach (Lobby l in m_Lobbies.Values.Where(l => l.Members.Contains(u.Id)).ToList()) Leave(l, u.Id);
             foreach (User p in m_Users.Values.Where(p => p.Accepted.Remove(u.Id)))
             {
-                Event(p, "P2PSessionConnectFail_t", 0, new JsonObject { ["m_steamIDRemote"] = u.Id, ["m_eP2PSessionError"] = 4 });
+                ConnectFail(p, u.Id, 4);
             }
             u.Accepted.Clear();
             u.Requested.Clear();
             u.Inbox.Clear();
             u.Downloads.Clear();
+        }
+
+        /// <summary>
+        /// A P2P session's failure, reported once, as Steam does: when the session's packets have gone unanswered for
+        /// P2PTimeoutMs, not at the moment the other user went away.
+        /// </summary>
+        void ConnectFail(User u, ulong remote, int error)
+        {
+            System.Threading.Tasks.Task.Delay(P2PTimeoutMs).ContinueWith(t =>
+            {
+                lock (m_Gate) Event(u, "P2PSessionConnectFail_t", 0, new JsonObject { ["m_steamIDRemote"] = remote, ["m_eP2PSessionError"] = error });
+            });
         }
 
         void Leave(Lobby l, ulong user)
@@ -267,10 +280,10 @@ namespace SteamService
             {
                 User to = Known(m["to"]);
                 ulong toId = (ulong)m["to"];
-                me.Accepted.Add(toId);
+                bool opened = me.Accepted.Add(toId);
                 if (to?.Conn == null)
                 {
-                    Event(me, "P2PSessionConnectFail_t", 0, new JsonObject { ["m_steamIDRemote"] = toId, ["m_eP2PSessionError"] = 3 });
+                    if (opened) ConnectFail(me, toId, 3);
                     return true;
                 }
                 to.Inbox.Add((me.Id, (int)m["ch"], Bytes(m["data"])));
