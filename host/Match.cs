@@ -476,7 +476,8 @@ public static class MatchScenes
 		return go.transform;
 	}
 
-	/// <summary>The end strip timerScript makes at the end: the results menu (gameObjScript, cursorStatsOrRestart), with the challenge notification.</summary>
+	/// <summary>The end strip timerScript makes at the end: the results menu (gameObjScript, cursorStatsOrRestart), with the challenge
+	/// notification, and the online results menu (host/Online.cs).</summary>
 	static Transform GameStripPrefab()
 	{
 		var go = EngineHost.CreatePrefab(null, "titleStripInGame");
@@ -497,6 +498,7 @@ public static class MatchScenes
 		c.notificationHeaderText = Text("header", c.notificationStrip.transform);
 		c.notificationEtcText = Text("etc", c.notificationStrip.transform);
 		c.notificationStrip.SetActive(false);
+		g.cursorOnlineSoloScript = OnlineScenes.PostGameMenu(go.transform);
 		return go.transform;
 	}
 

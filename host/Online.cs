@@ -170,6 +170,8 @@ public static class OnlineScenes
 	/// exhibition (or ranked) and 1 on 1 and creates a match (host) or searches for one (join); the host starts
 	/// the match once both players are in its lobby. team creates a 2 on 2 team lobby and quick matches once a
 	/// teammate (an invited peer, +connect_lobby) is in; the team that ends up hosting the match lobby starts it.
+	/// In the match the host's team scores each ball (the engine stand-in detects no collisions) until the score limit
+	/// ends it; in the post-game every peer chooses a rematch, and the next match starts.
 	/// </summary>
 	public static void StartFromArgs(string[] args)
 	{
@@ -212,6 +214,13 @@ public static class OnlineScenes
 		}
 		else if (host) for (var e = Players(2); e.MoveNext();) yield return null;
 		if (host) for (var e = Choose("StartMatch"); e.MoveNext();) yield return null;
+		// Each match, then its post-game, where both choose a rematch and the next match starts.
+		while (true) for (var e = Match(); e.MoveNext();) yield return null;
+	}
+
+	/// <summary>One match on this peer, from the host's start signal to the rematch chosen in its post-game.</summary>
+	static IEnumerator Match()
+	{
 		// The host's start signal (an rpc) reaches this peer after the ships it spawned.
 		while (!AchievementsHub.bInOnlineGame) yield return null;
 		var ships = UnityEngine.Object.FindObjectsOfType<playerNetworkSetup>();
@@ -231,6 +240,35 @@ public static class OnlineScenes
 		pad.SetAxis(1, 0f);
 		for (float wait = 1f; wait > 0; wait -= Time.deltaTime) yield return null;
 		PrintShips(ships);
+		for (var e = Score(); e.MoveNext();) yield return null;
+		Console.WriteLine($"[{Time.realtimeSinceStartup:0.00}] match over: left {displayScores.P1Score} - right {displayScores.P2Score}");
+		// The post-game lists the players; once the results are read out, Shoot opens its menu and Shoot again picks rematch.
+		while (!VideoBallNetworkManager.Instance.IsInPostGame()) yield return null;
+		for (float wait = 3f; wait > 0; wait -= Time.unscaledDeltaTime) yield return null;
+		for (int i = 0; i < 2; i++)
+		{
+			pad.SetButton(0, true);
+			yield return null;
+			pad.SetButton(0, false);
+			for (float wait = 0.5f; wait > 0; wait -= Time.unscaledDeltaTime) yield return null;
+		}
+	}
+
+	/// <summary>Until the score limit ends the match on this peer: on the host, its team scores each ball a second after
+	/// it comes in, as its shots would score it (the hitter recorded, then the goal trigger).</summary>
+	public static IEnumerator Score()
+	{
+		while (!timerScript.forceEnd)
+		{
+			var ball = UnityEngine.Object.FindObjectOfType<asteroidHitSpikeBlackHole>();
+			if (VideoBallNetworkManager.Instance.IsHosting && ball != null && ball.lastHitByPlayer < 0)
+			{
+				for (float wait = 1f; wait > 0; wait -= Time.deltaTime) yield return null;
+				ball.SetLastHitBy(playerNetworkSetup.localPlayer);
+				ball.SendMessage("OnTriggerEnter", GameObject.FindWithTag(LeaderboardHub.localPlayerTeam == 0 ? "rightwall" : "leftwall").GetComponent<Collider>());
+			}
+			yield return null;
+		}
 	}
 
 	/// <summary>Waits until the lobby lists this many players, then a second more.</summary>

@@ -327,9 +327,9 @@ public class OnlineTests : IDisposable
 	public void TwoProcessesHostAndSearchMeetInTheLobbyPlayTheMatchAndTheClientIsToldWhenTheHostLeaves()
 	{
 		World.Start();
-		using var host = new Peer("Alice", "--online", "host", "--seconds", "18");
+		using var host = new Peer("Alice", "--online", "host", "--seconds", "26");
 		host.Saw("scene loaded: onlineLobbyIG", "slot0: Alice");
-		using var client = new Peer("Bob", "--online", "join", "--seconds", "30");
+		using var client = new Peer("Bob", "--online", "join", "--seconds", "34");
 		// The search finds the host's lobby, the client connects over P2P and both list both players (the
 		// client's name reached the host by a command, the roster came back as synced state).
 		client.Saw("Found Lobby", "scene loaded: onlineLobbyIG", "slot3: Bob");
@@ -344,6 +344,8 @@ public class OnlineTests : IDisposable
 		client.Saw("ship 2 at (-24, 0, 8)", "ship 1 at", "ship 2 at");
 		Assert.DoesNotContain("(-24, 0, 8)", host.Lines.Last(l => l.StartsWith("ship 2 at")));
 		Assert.DoesNotContain("(24, 0, 8)", client.Lines.Last(l => l.StartsWith("ship 1 at")));
+		// The client plays the lobby's rules (the host's first to 10), as its ticker shows.
+		client.Saw("online match started", "text: First to 10 goals");
 		host.Exit();
 		// The host is gone: the client shows the localized error and returns to the title.
 		client.Saw("online match started", "Showing message dialog - You were disconnected from the game.", "scene loaded: sceneOne", "message: You were disconnected from the game.");
@@ -442,19 +444,25 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void AfterTheMatchThePostGameListsThePlayersAndARematchOfBothStartsTheNextMatch()
+	public void TheMatchPlayedToItsScoreLimitEndsInThePostGameThatListsThePlayersAndARematchOfBothStartsTheNextMatch()
 	{
 		VideoballPlayer rival = HostMatchWithRival("Exhibition"), host = VideoBallNetworkManager.Instance.GetOurVideoballPlayer();
-		// The match is over: its end strip holds the online results menu.
-		cursorOnlinePostGame menu = OnlineScenes.PostGameMenu(Boot.Node("titleStripInGame"));
+		// The host's team scores each ball as the host option does, until the score limit (first to 10) ends the match.
+		IEnumerator score = OnlineScenes.Score();
+		Until(() => !score.MoveNext(), 150f);
+		Assert.Equal((10, 0), (displayScores.P1Score, displayScores.P2Score));
+		// The end strip comes with the online results menu.
 		Until(() => VideoBallNetworkManager.Instance.IsInPostGame());
+		cursorOnlinePostGame menu = World.Find<gameObjScript>().cursorOnlineSoloScript;
 		EngineHost.Frame();
 		string Slot(int i) => menu.lobbySlotObjects[i].GetComponent<TextMesh>().text;
 		Assert.Equal((host.GetPlayerName(), "Rival"), (Slot(0), Slot(3)));
 		var loads = new List<string>();
 		EngineHost.SceneLoaded += loads.Add;
-		// The host picks rematch (Shoot on the active menu), then the rival's choice arrives.
-		menu.isActive = true;
+		// Once the result is read out, Shoot opens the menu and Shoot again picks rematch; then the rival's choice arrives.
+		EngineHost.Frames(150);
+		Press();
+		Assert.True(menu.isActive);
 		EngineHost.Frames(20);
 		Press();
 		Until(() => menu.lobbySlotObjects[0].GetComponent<MeshRenderer>().material.color == Color.green);
@@ -465,6 +473,7 @@ public class OnlineTests : IDisposable
 		rival.CmdSendReadyForRematch();
 		Until(() => loads.Contains("sceneOne"));
 		EngineHost.SceneLoaded -= loads.Add;
+		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}
 
 	/// <summary>A peer's link that keeps the bytes the host's server sends it.</summary>

@@ -50,6 +50,7 @@ public class VideoBallNetworkManager : NetworkManagerSteam
 		DebugText.Instance.Text( "Server Add Player was called" );
 
 		GameObject obj =(GameObject) GameObject.Instantiate (Resources.Load("OnlinePrefabs/OnlinePlayerPref") );
+		obj.GetComponent<VideoballPlayer>().SetSessionProperties( OnlineSystem.Instance.SearchSessionProperties );
 
 		NetworkServer.AddPlayerForConnection (conn, obj, playerControllerId);		
 	}
