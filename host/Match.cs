@@ -71,11 +71,7 @@ public static class MatchScenes
 	/// <summary>The objects a match needs in the scene that holds it (settings, camera, pools, clock, scores, pop-ups, pauser).</summary>
 	public static void MatchObjects()
 	{
-		var settings = new GameObject("SetVariables").AddComponent<SetVariables>();
-		// A tap of Shoot fires a level 1 shot; levels 2 and 3 and the barrier need a hold.
-		settings.tapToShoot = true;
-		// The arenas an online match picks from, per team size (LobbyInfo).
-		settings.levelSet1v1 = settings.levelSet2v2 = settings.levelSet3v3 = new[] { "basic", "pro" };
+		Settings();
 		InputObject();
 		var cam = Node("Main Camera", Node("1Elements"));
 		cam.gameObject.tag = "MainCamera";
@@ -103,6 +99,19 @@ public static class MatchScenes
 		var bottom = Node("logoForBottom").gameObject.AddComponent<scoreboardPosition>();
 		bottom.forBottom = true;
 		bottom.pgramsWallObj = lines;
+	}
+
+	/// <summary>
+	/// The tuning values (SetVariables) that every scene with play in it holds, alike: the first to start sets them
+	/// for the whole run.
+	/// </summary>
+	public static void Settings()
+	{
+		var settings = new GameObject("SetVariables").AddComponent<SetVariables>();
+		// A tap of Shoot fires a level 1 shot; levels 2 and 3 and the barrier need a hold.
+		settings.tapToShoot = true;
+		// The arenas an online match picks from, per team size (LobbyInfo).
+		settings.levelSet1v1 = settings.levelSet2v2 = settings.levelSet3v3 = new[] { "basic", "pro" };
 	}
 
 	/// <summary>An arena: field, goals, walls, zone lines, spawn points and the ball spawner.</summary>

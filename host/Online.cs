@@ -109,13 +109,12 @@ public static class OnlineScenes
 	}
 
 	/// <summary>"onlineLobbyIG" (match lobby) and "onlinePregameLobbyIG" (team lobby): six name slots, the
-	/// slot sub-menu, start or search, leave, the match settings, and the arenas the host's LobbyInfo picks from
-	/// per team size (SetVariables; the lobby can come before any scene that holds one).</summary>
+	/// slot sub-menu, start or search, leave, the match settings, and the tuning values with the arenas the host's
+	/// LobbyInfo picks from per team size (SetVariables; the lobby can come before any scene that holds one).</summary>
 	static void Lobby(bool team)
 	{
 		Boot.InputObject();
-		var arenas = new GameObject("SetVariables").AddComponent<SetVariables>();
-		arenas.levelSet1v1 = arenas.levelSet2v2 = arenas.levelSet3v3 = new[] { "basic", "pro" };
+		MatchScenes.Settings();
 		var root = new GameObject("onlineLobby");
 		onlineLobbyScreen screen = team ? root.AddComponent<onlineTeamLobbyScreen>() : root.AddComponent<onlineLobbyScreen>();
 		var controls = Boot.Node("lobbyControls", root.transform);

@@ -22,8 +22,7 @@ public static class TutorialScenes
 	static void Tutorial()
 	{
 		InputObject();
-		// The tuning values, as in a match: a tap of Shoot fires a level 1 shot.
-		new GameObject("SetVariables").AddComponent<SetVariables>().tapToShoot = true;
+		MatchScenes.Settings();
 		Pool();
 		new GameObject("BarrierLimiter").AddComponent<BarrierLimiter>();
 		var pager = Text("textToEdit", null).gameObject.AddComponent<tutorialControl>();
