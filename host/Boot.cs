@@ -95,7 +95,12 @@ public static class Boot
 		new GameObject("SteamActivationHandler").AddComponent<SteamActivationHandler>();
 		var music = new GameObject("musicHandler");
 		music.AddComponent<AudioSource>();
-		music.AddComponent<musicHandler>().musicPuzzle = Clip("musicPuzzle", 90f);
+		var songs = music.AddComponent<musicHandler>();
+		songs.musicPuzzle = Clip("musicPuzzle", 90f);
+		songs.titleSong = Clip("titleSong", 90f);
+		songs.endSong = Clip("endSong", 90f);
+		songs.musicMenu = Clip("musicMenu", 90f);
+		songs.musicCredits = Clip("musicCredits", 90f);
 		new GameObject("Vibration").AddComponent<Vibration>();
 		InputObject();
 
