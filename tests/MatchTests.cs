@@ -12,11 +12,6 @@ public class MatchTests
 	static void StartMatch(string arena = "basic", float seconds = 60, int balls = 1, int scoreLimit = 5, params string[] bots)
 	{
 		World.Start();
-		// What an earlier match in this process left behind (its end menu would have cleared it).
-		timerScript.madeSplash = timerScript.forceEnd = false;
-		displayScores.P1Score = displayScores.P2Score = 0;
-		Globals.GamePaused = 0;
-		trackSelector.lastPlayedIndex = trackSelector.lastSelectedIndex = 0;
 		World.Load("splash");
 		GameRuleset.CreateGame(new[] { "AAA", "BBB", "CCC", "DDD" }, arena, seconds, balls, scoreLimit, null);
 		EngineHost.Frames(2);

@@ -22,18 +22,11 @@ public class MenusTests
 		EngineHost.Frames(2);
 	}
 
-	/// <summary>A fresh start in the first scene; resets what earlier tests in this process left in the game's statics.</summary>
+	/// <summary>A fresh start in the first scene (World.Start gives the game's statics their first values).</summary>
 	static void Fresh()
 	{
 		World.Start();
-		Globals.ChallengeMode = false;
-		Globals.GamePaused = 0;
 		cursorLevelSelect.loadLevelSelectAtLevel = -1;
-		initialsSelector.ClearInitials();
-		InputWrapper.keyboardMode = false;
-		ControllerDisconnectedNotification.DialogOpen = false;
-		timerScript.forceEnd = timerScript.madeSplash = false;
-		timerScript.myTime = 180;
 		World.Load("splash");
 		EngineHost.Frame();
 		EngineHost.Exceptions.Clear(); // the first scene's own start is job 1's

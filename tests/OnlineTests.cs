@@ -12,14 +12,11 @@ public class OnlineTests : IDisposable
 {
 	static ulong s_NextUser = 76561198000000000UL;
 
-	/// <summary>No network left running and the online flags back off for the tests that follow.</summary>
+	/// <summary>No network left running for the tests that follow (World.Start resets the game's own flags).</summary>
 	public void Dispose()
 	{
 		NetworkServer.Shutdown();
 		NetworkClient.ShutdownAll();
-		Globals.UnetMultiplayer = Globals.IsDialogBoxOpen = LeaderboardHub.bIsDialogBoxOpen = AchievementsHub.bInOnlineGame = false;
-		Globals.numberOfPlayers = 4;
-		Globals.ShipSelect = true;
 	}
 
 	/// <summary>The first scene, then the online screen with a fresh Steam log-on (the last test's lobbies are left) and no network running.</summary>
@@ -28,7 +25,6 @@ public class OnlineTests : IDisposable
 		World.Start();
 		NetworkServer.Shutdown();
 		NetworkClient.ShutdownAll();
-		SteamAPI.Shutdown();
 		World.Load("splash");
 		World.Load("sceneOnline");
 		Until(() => World.Find<menuCursor>().targetItem != null);
