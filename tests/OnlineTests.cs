@@ -251,6 +251,14 @@ public class OnlineTests : IDisposable
 		Until(() => loads.Contains("sceneOnline") && World.Find<menuCursor>().targetItem != null);
 		Assert.Null(Dialog);
 		Assert.True(OnlineSystem.Instance.IsActive());
+
+		// Invited to a lobby whose named host is not in it: the connection fails and the lobby is left.
+		using SteamClient finn = OtherUser("Finn");
+		CSteamID hostless = CreateLobby(dana);
+		As(dana, () => SteamMatchmaking.SetLobbyData(hostless, "HostName", finn.UserId.ToString()));
+		As(dana, () => SteamMatchmaking.InviteUserToLobby(hostless, me));
+		Until(() => VideoBallNetworkManager.Instance.networkSteamId.m_SteamID == finn.UserId);
+		Until(() => As(dana, () => SteamMatchmaking.GetNumLobbyMembers(hostless)) == 1);
 		EngineHost.SceneLoaded -= loads.Add;
 		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}

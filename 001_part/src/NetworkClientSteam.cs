@@ -68,6 +68,11 @@ public class NetworkClientSteam : NetworkClient
                 m_Connection.InvokeHandlerNoData(MsgType.Connect);
             }
         }
+        else if (m_AsyncConnect == ConnectState.Failed)
+        {
+            GenerateConnectError((int)NetworkError.DNSFailure);
+            m_AsyncConnect = ConnectState.Disconnected;
+        }
         else if (m_AsyncConnect == ConnectState.Connected)
         {
             // Caps reads per frame so a packet flood cannot stall the frame. Unread packets wait
