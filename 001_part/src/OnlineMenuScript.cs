@@ -333,11 +333,13 @@ public class OnlineMenuScript : MonoBehaviour {
 	}
 	
 	public void EnterSearchOptions() {
+		if( searchProperties.TeamMode ) {
+			return;
+		}
 		if( m_state != menuState.mS_Inactive ) {
 			menuList[(int)m_state].SetActive( false );		
 		}
-		// Team mode has no search screen here; the current screen is still hidden, so nothing is
-		// left showing.
+		// Team mode has no search screen here, so the current screen stays shown and nothing changes.
 		if( searchProperties.TeamMode ) {
 		} else {
 			SetupSoloSearch();
