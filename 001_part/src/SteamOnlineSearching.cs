@@ -75,6 +75,8 @@ public class SteamOnlineSearching : OnlineSearching {
             OnlineSystem.Instance.LeaveGame();
 		}
 
+		OnLobbyMatchListCallResult.Cancel();
+
 		m_state = SearchState.SS_Inactive;
 	}
 
