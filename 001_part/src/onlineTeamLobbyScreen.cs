@@ -248,7 +248,7 @@ public class onlineTeamLobbyScreen : onlineLobbyScreen
 	}
 
 	/// <summary>
-	/// True only for an exact player count: 2 for 1v1 and 2v2, 3 for 3v3, 2 for anything else.
+	/// True only for an exact player count: 1 for 1v1, 2 for 2v2, 3 for 3v3, 2 for anything else.
 	/// Throws if lobbyInfo or the search properties are null.
 	/// </summary>
 	public bool CanSearchGame()
@@ -260,7 +260,7 @@ public class onlineTeamLobbyScreen : onlineLobbyScreen
 		switch(teams)
 		{
 		case SearchSessionProperties.TeamSize.TS_OneVsOne:
-			numRequired = 2;
+			numRequired = 1;
 			break;
 		case SearchSessionProperties.TeamSize.TS_TwoVsTwo:
 			numRequired = 2;
