@@ -338,6 +338,22 @@ public class MatchTests
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void InPartyModeTheHumanWhoHoldsPauseForASecondPausesTheMatch()
+	{
+		StartMatch(bots: "Easy");
+		SetVariables.ShufflePartyMode = true;
+		var pad = Pad(2);
+		ToPlay();
+		pad.SetButton(1, true);
+		EngineHost.RunFor(0.5f);
+		Assert.Equal(0, Globals.GamePaused);
+		EngineHost.RunFor(1f);
+		pad.SetButton(1, false);
+		Assert.Equal(2, Globals.GamePaused);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	static string Shown(GameObject ship) => ship.GetComponent<BotBrain>().marker.initialsText.text;
 
 	[Fact]
