@@ -38,7 +38,8 @@ public class LevelPopper : MonoBehaviour
         Globals.SetPlayerInitials ( 5, string.Empty );
         Globals.SetPlayerInitials ( 6, string.Empty );
 
-        Destroy ( objToDestroy.gameObject );
+        if ( objToDestroy )
+            Destroy ( objToDestroy.gameObject );
 
         //Select level now
         string levelToLoad = "vallarioTest";
