@@ -355,11 +355,9 @@ public class MessageSender : NetworkBehaviour {
     }
 
    [ClientRpc]
-    public void Rpc_AllTimeStatsIncReversals(object whichPlayer)
+    public void Rpc_AllTimeStatsIncReversals(int whichPlayer)
     {
-        // whichPlayer is an object here, so the Boo runtime equality is used instead of ==, which
-        // would compare object references.
-        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerNetworkSetup.localPlayer, whichPlayer)) allTimeStats.Instance().IncReversals();
+        if (playerNetworkSetup.localPlayer ==whichPlayer) allTimeStats.Instance().IncReversals();
     }
 
    [ClientRpc]
