@@ -113,6 +113,7 @@ public class SfxManager : MonoBehaviour {
 				Object obj = Resources.Load ("SfxManager");
 				GameObject go = (GameObject)GameObject.Instantiate (obj);
 				instance = go.GetComponent <SfxManager> ();
+				instance.Start ();
 			}
 		}
 		return instance;
