@@ -13,8 +13,9 @@ public class colorManager : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		// The directory is static, so these Adds run once per colorManager Awake; a second manager
-		// or a scene reload would throw on the duplicate keys.
+		// The directory is static, so the lists are only created by the first colorManager Awake;
+		// a second manager or a scene reload keeps the existing lists.
+		if (colorScriptDirectory.Count == 0) {
 		colorScriptDirectory.Add (ColorCategories.PlayerOne, new List<colorScript>() );
 		colorScriptDirectory.Add (ColorCategories.PlayerTwo, new List<colorScript>() );
 		colorScriptDirectory.Add (ColorCategories.PlayerThree, new List<colorScript>() );
@@ -25,6 +26,7 @@ public class colorManager : MonoBehaviour
 		colorScriptDirectory.Add (ColorCategories.P2OverFloor, new List<colorScript>() );
 		colorScriptDirectory.Add (ColorCategories.Stripes, new List<colorScript>() );
 		colorScriptDirectory.Add (ColorCategories.CameraBg, new List<colorScript>() );
+		}
 		
 	}
 	
