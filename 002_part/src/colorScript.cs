@@ -296,7 +296,7 @@ public class colorScript : MonoBehaviour
 		{
 		if (alphaOverride)
 		{
-			if (alphaOverride && !makeDarker && makeLighter)
+			if (alphaOverride && !makeDarker && !makeLighter)
 			{
 				Color newColor = GetColor();
 				
