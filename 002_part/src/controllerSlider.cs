@@ -231,22 +231,24 @@ public class controllerSlider : MonoBehaviour
 	  {
 	    -- Globals.ShipSelectLeftTeam;
 	    // PlayerOrder.x is the join position within a team (0 means unassigned) and y is the side
-	    // (0 left, 1 right). Teammates at positions 2 and above on the same side move down by one
-	    // to fill the gap.
+	    // (0 left, 1 right). Teammates that joined after the leaving player on the same side move
+	    // down by one to fill the gap.
+	    float leavingPos = Globals.PlayerOrder[(int) whichPlayer].x;
 	    Globals.PlayerOrder[(int) whichPlayer].x = 0.0f;
 	    for (int index2 = 1; index2 < 7; ++index2)
 	    {
-	      if (Globals.PlayerOrder[index2].x != 0.0f && Globals.PlayerOrder[index2].x != 1.0f && Globals.PlayerOrder[index2].y == 0.0f)
+	      if (Globals.PlayerOrder[index2].x > leavingPos && Globals.PlayerOrder[index2].y == 0.0f)
 		      Globals.PlayerOrder[index2].x = Globals.PlayerOrder[index2].x - 1;
 	    }
 	  }
 	  else
 	  {
 	    -- Globals.ShipSelectRightTeam;
+	    float leavingPos = Globals.PlayerOrder[(int) whichPlayer].x;
 	    Globals.PlayerOrder[(int) whichPlayer].x = 0.0f;
 	    for (int index2 = 1; index2 < 7; ++index2)
 	    {
-	      if (Globals.PlayerOrder[index2].x != 0.0f && Globals.PlayerOrder[index2].x != 1.0f && Globals.PlayerOrder[index2].y == 1.0f)
+	      if (Globals.PlayerOrder[index2].x > leavingPos && Globals.PlayerOrder[index2].y == 1.0f)
 		      Globals.PlayerOrder[index2].x = Globals.PlayerOrder[index2].x - 1;
 	    }
 	  }
