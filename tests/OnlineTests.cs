@@ -480,6 +480,30 @@ public class OnlineTests : IDisposable
 		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}
 
+	[Fact]
+	public void InThePostGameDownOnTheSlotOfAPlayerWhoLeftKeepsTheCursorThere()
+	{
+		VideoballPlayer rival = HostMatchWithRival("Exhibition");
+		IEnumerator score = OnlineScenes.Score();
+		Until(() => !score.MoveNext(), 150f);
+		Until(() => VideoBallNetworkManager.Instance.IsInPostGame());
+		cursorOnlinePostGame menu = World.Find<gameObjScript>().cursorOnlineSoloScript;
+		EngineHost.Frames(150);
+		Press();
+		Assert.True(menu.isActive);
+		EngineHost.Frames(20);
+		// Left from rematch wraps to the rival's slot; then the rival leaves and its slot empties.
+		Run(OnlineScenes.Push(1f));
+		NetworkServer.DestroyPlayersForConnection(rival.connectionToClient);
+		EngineHost.Frames(2);
+		Assert.Equal("", menu.lobbySlotObjects[3].GetComponent<TextMesh>().text);
+		// That column has no named slot left, so down comes back to where it started.
+		var pad = OnlineScenes.Pad();
+		var down = System.Threading.Tasks.Task.Run(() => { pad.SetAxis(1, 1f); EngineHost.Frames(2); pad.SetAxis(1, 0f); EngineHost.Frames(2); });
+		Assert.True(down.Wait(10000), "down never found a slot to stop on");
+		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
+	}
+
 	/// <summary>A peer's link that keeps the bytes the host's server sends it.</summary>
 	sealed class RecordingLink : NetworkConnection
 	{

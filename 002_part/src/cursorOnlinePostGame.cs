@@ -156,13 +156,14 @@ public class cursorOnlinePostGame : MonoBehaviour
 		int playerIndex = 0;
 		GameObject lobbyObj = null;
 		TextMesh lobbyText = null;
+		int startPos = currentPos;
 		if (moveV > 0.7f && canMove)
 		{
 			if (Globals.IsDialogBoxOpen) {
 				dialogSystem.GetComponent("DialogSystem").SendMessage("OnDialogDirectionalInput", "DOWN");
 			} else {
 				// Down wraps within the column: 4 goes to 5, and 5 goes back to 3. The loop always
-				// ends, because it stops on menu options 0 to 2, which never need a name.
+				// ends, because it stops on menu options 0 to 2, on a named slot, or back at the start.
 				while (true)
 				{
 					if ((currentPos + 1) % 3 == 0 || currentPos + 1 >= cursorOptionPositions.Length)
@@ -176,8 +177,8 @@ public class cursorOnlinePostGame : MonoBehaviour
 						lobbyObj = lobbySlotObjects[playerIndex];
 						lobbyText = lobbyObj.GetComponent("TextMesh") as TextMesh;
 					}
-					// either a menu item or a non-empty lobby slot
-					if (currentPos < menuOptions.Length || lobbyText.text.Length != 0) {
+					// either a menu item, a non-empty lobby slot, or the starting slot
+					if (currentPos < menuOptions.Length || lobbyText.text.Length != 0 || currentPos == startPos) {
 						break;
 					}
 				}
@@ -203,8 +204,8 @@ public class cursorOnlinePostGame : MonoBehaviour
 						lobbyObj = lobbySlotObjects[playerIndex];
 						lobbyText = lobbyObj.GetComponent("TextMesh") as TextMesh;
 					}
-					// either a menu item or a non-empty lobby slot
-					if (currentPos < menuOptions.Length || lobbyText.text.Length != 0) {
+					// either a menu item, a non-empty lobby slot, or the starting slot
+					if (currentPos < menuOptions.Length || lobbyText.text.Length != 0 || currentPos == startPos) {
 						break;
 					}
 				}
@@ -586,6 +587,7 @@ public class cursorOnlinePostGame : MonoBehaviour
 		transform.parent.transform.position = firstPos + new Vector3 (800,0,0);
 		isActive = false;
 		isPreparingForRematch = true;
+		hasRematchBeenSelected = false;
 		canPushCount = 0;
 		canPush = true;
 		currentPos = 0;
