@@ -764,13 +764,16 @@ public class cursorStatsOrRestart : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rotates slots by half the player count. With 4 players the new order is slot 2, 3, 0, 1, so
-	/// every player moves to the other side.
+	/// Shifts each filled slot's spot by half the player count. With 4 players spots 0, 1, 2, 3
+	/// become 2, 3, 0, 1, so every player moves to the other side.
 	/// </summary>
 	public virtual void SwapTeams() {
 		var newOrder = new int[Globals.numberOfPlayers];
-		for (var i = 0; i < Globals.numberOfPlayers; i++) {
-			newOrder[i] = Globals.WhichPlayerSlot[(i + Globals.numberOfPlayers / 2) % Globals.numberOfPlayers];
+		var orderIterator = 0;
+		for (var i = 0; i < Globals.WhichPlayerSlot.Length; i++) {
+			if (Globals.WhichPlayerSlot[i] != -1) {
+				newOrder[orderIterator++] = (Globals.WhichPlayerSlot[i] + Globals.numberOfPlayers / 2) % Globals.numberOfPlayers;
+			}
 		}
 		PlacePlayers(newOrder);
 	}
