@@ -117,6 +117,7 @@ public class doMenuAnim : MonoBehaviour
 		if (canDoAnim)
 		{
 			canDoAnim = false;
+			animCount = 0f;
 			if (doPreviewCamFix)
 			{
 				scriptToExecute.SendMessage(methodToExecuteForCam);
