@@ -46,9 +46,9 @@ public class dottedLineScaler : MonoBehaviour
 		if (!scaleUp)
 		{
 			transform.localScale = Vector3.Lerp(transform.localScale, startingScale, 9 * Time.deltaTime);
-			// Shrinking ends when x drops below the start scale; if Lerp never gets there, the
-			// script stays enabled.
-			if (!(transform.localScale.x >= startingScale.x))
+			// Shrinking ends when x comes within 0.1 of the start scale; it then snaps and the
+			// script disables itself.
+			if (!(transform.localScale.x >= startingScale.x + 0.1f))
 			{
 				transform.localScale = startingScale;
 				enabled = false;
