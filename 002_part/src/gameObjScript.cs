@@ -106,9 +106,9 @@ public class gameObjScript : MonoBehaviour
 	
 	public virtual void DestroyDelayFunction ()
 	{
-		// This uses scaled deltaTime, so while timeScale is 0 the count does not advance and the
-		// teardown waits.
-		destroyDelayCount += 1 * Time.deltaTime;
+		// Unscaled, because timeScale is 0; scaled time would never pass the one second
+		// threshold.
+		destroyDelayCount += 1 * Time.unscaledDeltaTime;
 		if(destroyDelayCount > 1)
 		{
 			// Scores are cleared only here, after the delay; the score labels read them in their
