@@ -45,10 +45,10 @@ public class hintSlow : MonoBehaviour {
 		}
 		
 		if (!goingRight){
-			if (!((transform.position.x <= amount)))
+			if (((transform.position.x <= amount)))
 				posLerperScript.speed = slowSpeed;
 			
-			if (!((transform.position.x <= amount2)))
+			if (((transform.position.x <= amount2)))
 				posLerperScript.speed = speedUpSpeed;
 		}
 	}
