@@ -54,7 +54,7 @@ public class initialsSelector : MonoBehaviour
 
     public virtual void Previous()
     {
-        index = index != 0 ? index - 1 : ((System.Collections.CollectionBase) initialsList).Count - 1;
+        index = index != 0 ? index - 1 : Math.Max(0, ((System.Collections.CollectionBase) initialsList).Count - 1);
         SetDisplay();
     }
 
