@@ -39,10 +39,9 @@ public class posEdgeOfScreen : MonoBehaviour
 		this.originalPos = base.transform.position;
 		// Assumes a camera looking along y, so the vertical distance serves as the viewport depth.
 		this.dist = (base.transform.position - Camera.main.transform.position).y;
-		// These two calls pass dist as the y coordinate with z 0, unlike the top and bottom calls
-		// that pass it as z.
-		this.leftBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, this.dist, 0)).x;
-		this.rightBorder = Camera.main.ViewportToWorldPoint(new Vector3(1, this.dist, 0)).x;
+		// These two calls pass dist as z, like the top and bottom calls.
+		this.leftBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, this.dist)).x;
+		this.rightBorder = Camera.main.ViewportToWorldPoint(new Vector3(1, 0, this.dist)).x;
 		// Borders are measured once in Start, so later camera or resolution changes are not
 		// followed.
 		this.topBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 1, this.dist)).z;
