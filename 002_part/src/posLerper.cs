@@ -61,16 +61,15 @@ public class posLerper : MonoBehaviour
 		{
 			if (this.moveStyleStraight)
 			{
-				// Lerps between local positions but writes world position, so the two agree only
-				// when the parent has no offset.
-				this.transform.position = Vector3.Lerp(this.startPosDontEdit, this.endPosDontEdit, this.lerpVarDontEdit);
+				// Lerps between local positions and writes the local position.
+				this.transform.localPosition = Vector3.Lerp(this.startPosDontEdit, this.endPosDontEdit, this.lerpVarDontEdit);
 			}
 			else
 			{
 				if (this.moveStyleSwing)
 				{
 					// Swing eases from the current position, so it slows as it nears the end.
-					this.transform.localPosition = Vector3.Lerp(this.transform.position, this.endPosDontEdit, this.lerpVarDontEdit);
+					this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, this.endPosDontEdit, this.lerpVarDontEdit);
 					this.currentPos = this.transform.position;
 				}
 			}
@@ -82,15 +81,15 @@ public class posLerper : MonoBehaviour
 				if (this.moveStyleStraight)
 				{
 					float newX = Mathf.Lerp(this.startPosDontEdit.x, this.endPosDontEdit.x, this.lerpVarDontEdit);
-					Vector3 newPos = this.transform.position;
+					Vector3 newPos = this.transform.localPosition;
 					newPos.x = newX;
-					this.transform.position = newPos;
+					this.transform.localPosition = newPos;
 				}
 				else
 				{
 					if (this.moveStyleSwing)
 					{
-						float newX = Mathf.Lerp(this.transform.position.x, this.endPosDontEdit.x, this.lerpVarDontEdit);
+						float newX = Mathf.Lerp(this.transform.localPosition.x, this.endPosDontEdit.x, this.lerpVarDontEdit);
 						Vector3 newPos = this.transform.localPosition;
 						newPos.x = newX;
 						this.transform.localPosition = newPos;
