@@ -70,12 +70,12 @@ public class posLerperAfter : MonoBehaviour
 		}
 		if (this.moveStyleStraight)
 		{
-			// endPosRelative is used as an absolute world target, not an offset.
-			this.transform.position = Vector3.Lerp(this.startPosDontEdit, this.endPosRelative, this.lerpVarDontEdit);
+			// endPosRelative is used as an absolute local target, not an offset.
+			this.transform.localPosition = Vector3.Lerp(this.startPosDontEdit, this.endPosRelative, this.lerpVarDontEdit);
 		}
 		if (this.moveStyleSwing)
 		{
-			this.transform.localPosition = Vector3.Lerp(this.transform.position, this.endPosRelative, this.lerpVarDontEdit);
+			this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, this.endPosRelative, this.lerpVarDontEdit);
 			this.currentPos = this.transform.position;
 		}
 		return;
