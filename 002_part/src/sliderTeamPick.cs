@@ -369,12 +369,13 @@ public class sliderTeamPick : MonoBehaviour
 		{
 			Globals.ShipSelectLeftTeam = Globals.ShipSelectLeftTeam - 1;
 			// Zeroes this player's join position on the left team (y 0).
+			var leftPos = Globals.PlayerOrder[(int) whichPlayer].x;
 			Globals.PlayerOrder[(int) whichPlayer].x = 0f;
 			for (var i = 1; i <= 6; i++)
 			{
-				// Slots at position 0 or 1 are left as they are; every other left-team slot moves
-				// down one. The shown code does not check whether a slot joined after this player.
-				var flag1 = Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x != 1f;
+				// Slots at position 0 or at or below this player's old position are left as they are;
+				// every left-team slot that joined later moves down one.
+				var flag1 = Globals.PlayerOrder[i].x != 0 && Globals.PlayerOrder[i].x > leftPos;
 				if (flag1)
 				{
 					flag1 = Globals.PlayerOrder[i].y == 0f;
@@ -388,11 +389,12 @@ public class sliderTeamPick : MonoBehaviour
 		else
 		{
 			Globals.ShipSelectRightTeam = Globals.ShipSelectRightTeam - 1;
+			var rightPos = Globals.PlayerOrder[(int) whichPlayer].x;
 			Globals.PlayerOrder[(int) whichPlayer].x = 0f;
 			for (var j = 1; j <= 6; j++)
 			{
 				// Same renumbering for right-team entries (y 1).
-				var flag2 = Globals.PlayerOrder[j].x != 0 && Globals.PlayerOrder[j].x != 1f;
+				var flag2 = Globals.PlayerOrder[j].x != 0 && Globals.PlayerOrder[j].x > rightPos;
 				if (flag2)
 				{
 					flag2 = Globals.PlayerOrder[j].y == 1f;
