@@ -10,7 +10,7 @@ public class togglePlayers : MonoBehaviour
 	public void OnEnable()
 	{
 	    // Only the first enabled instance is kept; later ones destroy themselves.
-	    if(current)
+	    if(current && current != this)
 		{
 	        print("tried to create duplicate togglePlayers. destroying self");
 	        Destroy(gameObject);
