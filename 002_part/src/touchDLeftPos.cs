@@ -42,8 +42,11 @@ public class touchDLeftPos : MonoBehaviour
 		myTextInitialScale = text.transform.localScale;
 		myTextInitialLocalPosition = text.transform.localPosition;
 		
-		myNameTextInitialScale = nameText.transform.localScale;
-		myNameTextInitialLocalPosition = nameText.transform.localPosition;
+		if(nameText)
+		{
+			myNameTextInitialScale = nameText.transform.localScale;
+			myNameTextInitialLocalPosition = nameText.transform.localPosition;
+		}
 		
 		initialBorderMod = borderMod;
 		initialBorderMod2 = borderMod2;
@@ -58,8 +61,11 @@ public class touchDLeftPos : MonoBehaviour
 		text.transform.localScale = myTextInitialScale;
 		text.transform.localPosition = myTextInitialLocalPosition;
 		
-		nameText.transform.localScale = myNameTextInitialScale;
-		nameText.transform.localPosition = myNameTextInitialLocalPosition;
+		if(nameText)
+		{
+			nameText.transform.localScale = myNameTextInitialScale;
+			nameText.transform.localPosition = myNameTextInitialLocalPosition;
+		}
 		
 		//set colors (lets each color know what team they are on)
 		foreach(colorScript colorScript in this.colorScriptsToFlop)
