@@ -179,8 +179,11 @@ public class vallarioHighlight : MonoBehaviour
                 // A new destination re-arms both preview steps so the newly selected arena gets
                 // loaded.
                 if ( !Equals(prevDestination, destination) ){                
+                    if (!didIt1 || didIt2){
                     didIt1 = false;
                     didIt2 = false;
+                    prevDestination = destination;
+                    }
                 }
 				
 				// arenaSelect must be at least as long as highlights, or this index throws.
@@ -210,7 +213,7 @@ public class vallarioHighlight : MonoBehaviour
 			
         }
 		// Saved after the loop so the next frame can tell that the selection changed.
-		prevDestination = destination;
+		if (!didIt1 || didIt2) prevDestination = destination;
     }
 	
 	
