@@ -60,13 +60,9 @@ public class getReady : MonoBehaviour {
 
 	public virtual void Start (){
 		
-		int temp = 0;
+		Vector3 sc = getReadyObj.transform.localScale; sc.z = 0; getReadyObj.transform.localScale = sc;
 		
-		Vector3 sc = getReadyObj.transform.localScale; sc.z = temp; getReadyObj.transform.localScale = sc;
-		
-		temp = 0;
-		
-		Vector3 sc2 = videoballObj.transform.localScale; sc2.z = temp; videoballObj.transform.localScale = sc2;
+		Vector3 sc2 = videoballObj.transform.localScale; sc2.z = 0; videoballObj.transform.localScale = sc2;
 		
 		getReadySound2 = SfxManager.Instance().getReady;
 	}
@@ -113,9 +109,7 @@ public class getReady : MonoBehaviour {
 			{
 				// Scale z is the visible size; Lerp at 10*dt eases toward the target each frame
 				// without ever quite reaching it.
-				float temp = Mathf.Lerp(getReadyObj.transform.localScale.z, .5205875f, 10 * dt);
-		
-				Vector3 sc = getReadyObj.transform.localScale; sc.z = temp; getReadyObj.transform.localScale = sc;
+				Vector3 sc = getReadyObj.transform.localScale; sc.z = Mathf.Lerp(sc.z, .5205875f, 10 * dt); getReadyObj.transform.localScale = sc;
 			}
 			
 			
@@ -138,9 +132,7 @@ public class getReady : MonoBehaviour {
 			{			
 				infoPosScript.offset = -20;
 				
-				float temp2 = Mathf.Lerp(getReadyObj.transform.localScale.z, 0, 15 * dt);
-		
-				Vector3 sc2 = getReadyObj.transform.localScale; sc2.z = temp2; getReadyObj.transform.localScale = sc2;
+				Vector3 sc2 = getReadyObj.transform.localScale; sc2.z = Mathf.Lerp(sc2.z, 0, 15 * dt); getReadyObj.transform.localScale = sc2;
 			}
 		}
 		
@@ -157,9 +149,7 @@ public class getReady : MonoBehaviour {
 				SetCameraSize();
 			}
 			
-			float temp3 = Mathf.Lerp(videoballObj.transform.localScale.z, .7717327f, 10 * dt);
-		
-			Vector3 sc3 = videoballObj.transform.localScale; sc3.z = temp3; videoballObj.transform.localScale = sc3;
+			Vector3 sc3 = videoballObj.transform.localScale; sc3.z = Mathf.Lerp(sc3.z, .7717327f, 10 * dt); videoballObj.transform.localScale = sc3;
 		
 			vbAlpha1.enabled = true;
 			vbAlpha2.enabled = true;
@@ -227,9 +217,7 @@ public class getReady : MonoBehaviour {
 		
 		if ((countDownTime >= fourth) == false)
 		{
-			float temp5 = Mathf.Lerp(videoballObj.transform.localScale.z, 0, 14 * dt);
-		
-			Vector3 sc5 = videoballObj.transform.localScale; sc5.z = temp5; videoballObj.transform.localScale = sc5;
+			Vector3 sc5 = videoballObj.transform.localScale; sc5.z = Mathf.Lerp(sc5.z, 0, 14 * dt); videoballObj.transform.localScale = sc5;
 		}
 	}
 	

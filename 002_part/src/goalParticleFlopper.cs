@@ -43,10 +43,8 @@ public class goalParticleFlopper : MonoBehaviour {
 			if (counter >= .1f && counter < .5f)
 				moveAmount -= 60 * intensity * Time.deltaTime;
 			
-			float temp = graphic.transform.localPosition.x + moveAmount * Time.deltaTime;
-		
 			Vector3 sc = graphic.transform.localPosition;
-			sc.x = temp;
+			sc.x += moveAmount * Time.deltaTime;
 			graphic.transform.localPosition = sc;
 			
 			if (counter >= .3f)
@@ -65,10 +63,8 @@ public class goalParticleFlopper : MonoBehaviour {
 				moveAmount = 0;
 				counter = 0;
 				gotTriggered = false;
-				int temp2 = 0;
-		
 				Vector3 sc2 = graphic.transform.localPosition;
-				sc2.x = temp2;
+				sc2.x = 0;
 				graphic.transform.localPosition = sc2;
 					
 			}

@@ -67,37 +67,29 @@ public class goalWobble : MonoBehaviour {
 		
 		if (amountTemp > 0)
 		{
-			float temp = firstScale.z + sinAmount;
-		
 			Vector3 sc = transform.localScale;
 			
-			sc.z = temp;
+			sc.z = firstScale.z + sinAmount;
 			
 			transform.localScale = sc;
 			
-			float temp2 = firstPos.x + offsetPositionAmountChanger;
-		
 			Vector3 sc2 = transform.localPosition;
 			
-			sc2.x = temp2;
+			sc2.x = firstPos.x + offsetPositionAmountChanger;
 			
 			transform.localPosition = sc2;
 		}
 		else
 		{
-			float temp = firstScale.z;
-		
 			Vector3 sc = transform.localScale;
 			
-			sc.z = temp;
+			sc.z = firstScale.z;
 			
 			transform.localScale = sc;
 			
-			float temp2 = firstPos.x;
-		
 			Vector3 sc2 = transform.localPosition;
 			
-			sc2.x = temp2;
+			sc2.x = firstPos.x;
 			
 			transform.localPosition = sc2;
 		}

@@ -64,21 +64,17 @@ public class gradientPosMenus : MonoBehaviour {
 		// Pins z to the bottom edge minus offset, or to the top edge plus offset.
 		if (bottom)
 		{
-			float temp = bottomBorder - offset;
-			
 			Vector3 sc = transform.position;
 			
-			sc.z = temp;
+			sc.z = bottomBorder - offset;
 			
 			transform.position = sc;
 		}
 		else
 		{
-			float temp = topBorder + offset;
-			
 			Vector3 sc = transform.position;
 			
-			sc.z = temp;
+			sc.z = topBorder + offset;
 			
 			transform.position = sc;
 		}

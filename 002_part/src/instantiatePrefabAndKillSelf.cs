@@ -20,11 +20,11 @@ public class instantiatePrefabAndKillSelf : MonoBehaviour
 	
 	GameObject vallarioBg = GameObject.Find("vallarioBg");
 	if(vallarioBg != null){
-	(((GameObject)vallarioBg)).transform.parent = null;
+	vallarioBg.transform.parent = null;
 	// Both components must exist on the background, or these lines throw.
-	var temp2  = (timedObjectDestructorPaused)vallarioBg.GetComponent(typeof(timedObjectDestructorPaused)); temp2.enabled = true;
-	var temp3  = (alphaChanger)vallarioBg.GetComponent(typeof(alphaChanger)); temp3.enabled = true;
-	temp3.fadeOut = true;
+	((timedObjectDestructorPaused)vallarioBg.GetComponent(typeof(timedObjectDestructorPaused))).enabled = true;
+	var fader  = (alphaChanger)vallarioBg.GetComponent(typeof(alphaChanger)); fader.enabled = true;
+	fader.fadeOut = true;
 	}
 	
 	Destroy (gameObject);

@@ -8,8 +8,7 @@ public class randomRotStart : MonoBehaviour {
 	public virtual void  OnEnable () {
 		// The upper bound is exclusive for ints, so this picks a whole degree from 0 to 360
 		// inclusive.
-		int temp = Random.Range(0,361);
-		transform.eulerAngles = new Vector3(0,temp,0);
+		transform.eulerAngles = new Vector3(0,Random.Range(0,361),0);
 	}
 	
 	
