@@ -66,7 +66,7 @@ public class announcerSelector : MonoBehaviour
         // Ignored while an async load is running, so two coroutines cannot both replace the
         // announcer.
         if (isAnnouncerLoading) return;
-        LoadAnnouncer(Mathf.Min(announcerIndex + 1, ((System.Array) announcerList).Length - 1));
+        LoadAnnouncer(Mathf.Min(announcerIndex + 1, announcerList.Length - 1));
     }
 
     public virtual void Previous()

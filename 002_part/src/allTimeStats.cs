@@ -71,7 +71,7 @@ public class allTimeStats : object
                         };
         // Every per-mode array is sized from the suffix list, so adding a mode means only adding a
         // suffix here.
-        System.Int32 num = ((System.Array)this.suffixes).Length;
+        System.Int32 num = this.suffixes.Length;
         this.gamesPlayed = new int[num];
         this.timeSpentInGame = new float[num];
         this.goals = new int[num];
@@ -101,7 +101,7 @@ public class allTimeStats : object
             // If the stored text is not a JSON object, the cast gives null and the membership
             // checks below run against a null dictionary.
             Dictionary<string, object> dictionary = MiniJSON.Json.Deserialize(text) as Dictionary<string, object>;
-            for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+            for (int i = 0; i < this.suffixes.Length; i++)
             {
                 // Keys are a short stat prefix plus the mode suffix, such as "gp1v1" or "lgOL";
                 // they must match the keys written in Save or saved values load as zero.
@@ -308,7 +308,7 @@ public class allTimeStats : object
     public virtual void Save()
     {
         Dictionary<string, object> dictionary = new System.Collections.Generic.Dictionary<string, object>();
-        for (var i = 0; i < ((System.Array)suffixes).Length; i++)
+        for (var i = 0; i < suffixes.Length; i++)
         {
             // Dictionary.Add throws on a duplicate key, so stat prefixes combined with suffixes
             // must stay unique.
@@ -695,7 +695,7 @@ public class allTimeStats : object
     public virtual void CheckTimePlayedUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            // The running total is truncated to int after each mode is added, so fractional seconds
            // are dropped per step; 10.7 + 20.9 becomes 10 then 30, not 31.
@@ -717,7 +717,7 @@ public class allTimeStats : object
     public virtual void CheckGoalsUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            num += this.goals[i];
         }
@@ -749,7 +749,7 @@ public class allTimeStats : object
     public virtual void CheckSlamDunkUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            num += this.slamDunks[i];
         }
@@ -771,7 +771,7 @@ public class allTimeStats : object
     public virtual void CheckHomeRunUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            num += this.homeruns[i];
         }
@@ -789,7 +789,7 @@ public class allTimeStats : object
     public virtual void CheckGrandSlamUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
             num += this.grandSlams[i];
         }
@@ -803,7 +803,7 @@ public class allTimeStats : object
     public virtual void CheckSlamUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            num += this.slams[i];
         }
@@ -817,7 +817,7 @@ public class allTimeStats : object
     public virtual void CheckReversalUnlocks()
     {
         System.Int32 num = 0;
-        for (int i = 0; i < ((System.Array)this.suffixes).Length; i++)
+        for (int i = 0; i < this.suffixes.Length; i++)
         {
            num += this.reversals[i];
         }
@@ -891,7 +891,7 @@ public class allTimeStats : object
     public virtual int intArrayTotal(int[] ints)
     {
         int num=0;
-        for (int i = 0; i < Extensions.get_length((System.Array)ints); i++)
+        for (int i = 0; i < Extensions.get_length(ints); i++)
         {
             num += ints[i];
         }
@@ -901,7 +901,7 @@ public class allTimeStats : object
     public virtual float floatArrayTotal(float[] floats)
     {
         float num = 0f;
-        for (int i = 0; i < Extensions.get_length((System.Array)floats); i++)
+        for (int i = 0; i < Extensions.get_length(floats); i++)
         {
            num = num + floats[i];
         }

@@ -25,7 +25,7 @@ public class characterLine : MonoBehaviour
         charArray = letterChooser.charArray;   
         BuildProgrammaticallySoIDontHaveToDoItInTheEditor();
         // The highlights use the built letters as their item list, so building must come first.
-        for (int i = 0; i < ((System.Array)highlights).Length; i++) highlights[i].menuItems = (menuItem[]) entryArray.ToBuiltin(typeof(menuItem));
+        for (int i = 0; i < highlights.Length; i++) highlights[i].menuItems = (menuItem[]) entryArray.ToBuiltin(typeof(menuItem));
 
         if (cursor) cursor.SetTarget(entryArray[0] as menuItem);
         // The template letter is hidden; only the copies are shown.
@@ -36,7 +36,7 @@ public class characterLine : MonoBehaviour
 
     public virtual void InitializeCollectors()
     {
-        for (int i = 0; i < ((System.Array)initialsCollectors).Length; i++)
+        for (int i = 0; i < initialsCollectors.Length; i++)
         {
             // Collectors past the length of the initials array are left unset.
             if (i < Globals.GetInitialsArrayLength())
@@ -54,7 +54,7 @@ public class characterLine : MonoBehaviour
 
     public virtual void BuildProgrammaticallySoIDontHaveToDoItInTheEditor()
     {
-        for (int i = 0; i < ((System.Array) charArray).Length; i++ )
+        for (int i = 0; i < charArray.Length; i++ )
         {
             GameObject newEntry = Instantiate(modelLetter).gameObject;
 
@@ -99,7 +99,7 @@ public class characterLine : MonoBehaviour
     public virtual void ReturnToPlayerSelection(menuCursor cursor)
     {
         // Only returns if that player has a team selector.
-        if ( ((System.Array) teamSelectors).Length > cursor.player - 1 && teamSelectors[cursor.player - 1] )
+        if ( teamSelectors.Length > cursor.player - 1 && teamSelectors[cursor.player - 1] )
         cursor.SetTarget(teamSelectors[cursor.player - 1] as menuItem);
     }
     
@@ -111,7 +111,7 @@ public class characterLine : MonoBehaviour
 
     public virtual void SaveInitials()
     {
-        for (int i = 0; i < ((System.Array)initialsCollectors).Length; i++) initialsCollectors[i].SaveValue();
+        for (int i = 0; i < initialsCollectors.Length; i++) initialsCollectors[i].SaveValue();
     }
 
     public virtual void Main() {}

@@ -87,8 +87,8 @@ public class cursorLeaderboards : UnityEngine.MonoBehaviour {
         ;
         // Wraps both ways, so with 5 positions, slot 5 becomes 0 and slot -1 becomes 4. This runs
         // after the moves but before the button check, so the button always sees a valid slot.
-        if (currentSlot > global::UnityScript.Lang.Extensions.get_length((System.Array)cursorPositions) - 1) currentSlot = 0;
-        if (currentSlot < 0) currentSlot = global::UnityScript.Lang.Extensions.get_length((System.Array)cursorPositions) - 1;
+        if (currentSlot > global::UnityScript.Lang.Extensions.get_length(cursorPositions) - 1) currentSlot = 0;
+        if (currentSlot < 0) currentSlot = global::UnityScript.Lang.Extensions.get_length(cursorPositions) - 1;
         if (!(stickAmount.x >= 0.7f) && !(stickAmount.x <= -0.7f)) canMove = true;
         // Slots 1 to 4 map to previous and next board, then previous and next view; slot 0 is
         // back.

@@ -32,7 +32,7 @@ public class deleteName : MonoBehaviour
 	{
 		UnityScript.Lang.Array initialsList = initialsSelector.GetInitialsList();
 		// Runs over the list as it stands before RemoveInitials changes it.
-		for (int i = 0; i < ((System.Collections.CollectionBase)initialsList).Count; i++)
+		for (int i = 0; i < initialsList.Count; i++)
 		{
 			VideoballPrefs.DeleteKey(savedTeamStats.CreateTeamName(aName, ((object)initialsList[i]).ToString()));
 		}

@@ -32,7 +32,7 @@ public class initialsSelector : MonoBehaviour
         temp.Remove(aName);
         initialsList = temp;
         // When the last entry goes, an empty array is stored under the PlayerPrefsX key.
-        if (((System.Collections.CollectionBase) initialsList).Count == 0) PlayerPrefsX.SetStringArray("InitialsList", new string[0]);
+        if (initialsList.Count == 0) PlayerPrefsX.SetStringArray("InitialsList", new string[0]);
         else PlayerPrefsX.SetStringArray("InitialsList", (string[]) initialsList.ToBuiltin(typeof(string)));
     }
 
@@ -48,13 +48,13 @@ public class initialsSelector : MonoBehaviour
     {
         // Wraps at both ends. With an empty list Count-1 is -1, so index stays at 0 until the loop
         // returns to it.
-        index = index != ((System.Collections.CollectionBase) initialsList).Count - 1 ? index + 1 : 0;
+        index = index != initialsList.Count - 1 ? index + 1 : 0;
         SetDisplay();
     }
 
     public virtual void Previous()
     {
-        index = index != 0 ? index - 1 : Math.Max(0, ((System.Collections.CollectionBase) initialsList).Count - 1);
+        index = index != 0 ? index - 1 : Math.Max(0, initialsList.Count - 1);
         SetDisplay();
     }
 
@@ -67,7 +67,7 @@ public class initialsSelector : MonoBehaviour
     public virtual string CombineInitials()
     {
         StringBuilder returnMe = new StringBuilder();
-        for (int i = 0; i < ((System.Array) letterChoosers).Length; i++) returnMe.Append(letterChoosers[i].GetCurrentValue());
+        for (int i = 0; i < letterChoosers.Length; i++) returnMe.Append(letterChoosers[i].GetCurrentValue());
         return returnMe.ToString();
     }
 
@@ -75,20 +75,20 @@ public class initialsSelector : MonoBehaviour
     {
         // Entries shorter than the chooser count are replaced by "aaaaa" so each chooser gets a
         // character.
-        if (number < ((System.Collections.CollectionBase) initialsList).Count && (initialsList[number] as string).Length >= ((System.Array) letterChoosers).Length) return initialsList[number] as string;
+        if (number < initialsList.Count && (initialsList[number] as string).Length >= letterChoosers.Length) return initialsList[number] as string;
         else return "aaaaa";
     }
 
     public virtual void SetDisplay()
     {
         string newInitials = GetInitialsString(index);
-        for (int i = 0; i < ((System.Array) letterChoosers).Length; i++) letterChoosers[i].SetCurrentValue(newInitials[i]);
+        for (int i = 0; i < letterChoosers.Length; i++) letterChoosers[i].SetCurrentValue(newInitials[i]);
     }
 
     public virtual void SetDisplay(string newInitials)
     {
         // Stops at the shorter of choosers and string, so short saved initials are safe here.
-        for (int i = 0; i < ((System.Array) letterChoosers).Length && i < newInitials.Length; i++)
+        for (int i = 0; i < letterChoosers.Length && i < newInitials.Length; i++)
         {
             letterChoosers[i].SetCurrentValue(newInitials[i]);
         }
@@ -96,14 +96,14 @@ public class initialsSelector : MonoBehaviour
 
     public virtual void OnDestroy()
     {
-        if (((System.Collections.CollectionBase) initialsList).Count > 0) PlayerPrefsX.SetStringArray("InitialsList", (string[]) initialsList.ToBuiltin(typeof(string)));
+        if (initialsList.Count > 0) PlayerPrefsX.SetStringArray("InitialsList", (string[]) initialsList.ToBuiltin(typeof(string)));
     }
 
     public static void AddItemToInitialsList(string newInitials)
     {
         GetInitialsList();
         // Duplicates are not added again.
-        for (int i = 0; i < ((System.Collections.CollectionBase) initialsList).Count; i++)
+        for (int i = 0; i < initialsList.Count; i++)
             if (RuntimeServices.EqualityOperator(initialsList[i], newInitials)) return;
         initialsList.Add(newInitials);
         PlayerPrefsX.SetStringArray("InitialsList", (string[]) initialsList.ToBuiltin(typeof(string)));
@@ -112,7 +112,7 @@ public class initialsSelector : MonoBehaviour
     public static int GetInitialsIndex(string initials)
     {
         GetInitialsList();
-        for (int i = 0; i < ((System.Collections.CollectionBase) initialsList).Count; i++)
+        for (int i = 0; i < initialsList.Count; i++)
             if (RuntimeServices.EqualityOperator(initialsList[i], initials)) return i;
         // Unknown initials give 0, which is the same as the first entry.
         return 0;

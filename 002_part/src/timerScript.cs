@@ -441,7 +441,7 @@ public class timerScript : UnityEngine.MonoBehaviour
 			cursorStatsOrRestart.showLevelUnlockedNotification = true;
 		}
 		// Beating the last listed challenge level unlocks the achievement.
-		if (num - 1 >= ((System.Array)ArcadeModeLevelNames.names).Length)
+		if (num - 1 >= ArcadeModeLevelNames.names.Length)
 		{
 			AchievementsHub.UnlockVideoballChallenger();
 		}
