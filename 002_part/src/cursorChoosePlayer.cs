@@ -130,7 +130,7 @@ public class cursorChoosePlayer : MonoBehaviour
 		readyInitialsPos = ((Component)readyInitials).transform.localPosition;
 		// Read before FillNameObjectList replaces nameObjects, so this stays the count of
 		// scene-placed names and saved initials start at this index.
-		numberOfBuiltinNames = ((Array)nameObjects).Length;
+		numberOfBuiltinNames = nameObjects.Length;
 		whichPlayer = teamPickScript.whichPlayer;
 		if (whichPlayer == 1)
 		{
@@ -192,9 +192,9 @@ public class cursorChoosePlayer : MonoBehaviour
 		Transform nameObject = nameObjects[0];
 		// Example: 3 built-in names and 2 saved initials give 5 slots. Index 3 shows
 		// initialsList[0] and index 4 shows initialsList[1].
-		Transform[] array = new Transform[numberOfBuiltinNames + ((CollectionBase)initialsList).Count];
-		nameObjects.CopyTo((Array)array, 0);
-		for (int i = numberOfBuiltinNames; i < ((Array)array).Length; i++)
+		Transform[] array = new Transform[numberOfBuiltinNames + initialsList.Count];
+		nameObjects.CopyTo(array, 0);
+		for (int i = numberOfBuiltinNames; i < array.Length; i++)
 		{
 			if (array[i] == (UnityEngine.Object)null)
 			{
@@ -219,7 +219,7 @@ public class cursorChoosePlayer : MonoBehaviour
 		{
 			text = Globals.GetPlayerInitials(whichPlayer);
 		}
-		for (int i = 0; i < ((Array)nameObjects).Length; i++)
+		for (int i = 0; i < nameObjects.Length; i++)
 		{
 			if ((((Component)nameObjects[i]).GetComponent(typeof(TextMesh)) as TextMesh).text == text)
 			{
@@ -285,13 +285,13 @@ public class cursorChoosePlayer : MonoBehaviour
 				canDoNames = true;
 			}
 		}
-		if (currentPos > ((Array)positions).Length - 1)
+		if (currentPos > positions.Length - 1)
 		{
 			currentPos = 0;
 		}
 		if (currentPos < 0)
 		{
-			currentPos = ((Array)positions).Length - 1;
+			currentPos = positions.Length - 1;
 		}
 		// Further moves are allowed only after the stick returns inside ±0.2. The gap between that
 		// and the 0.5 trigger acts as hysteresis, so one push counts once.
@@ -449,9 +449,9 @@ public class cursorChoosePlayer : MonoBehaviour
 			resetVert = false;
 			AudioSource.PlayClipAtPoint(menuUpDown, Vector3.zero, SfxManager.GetSoundVolume());
 		}
-		if (currentNamePos > ((Array)nameObjects).Length - 1)
+		if (currentNamePos > nameObjects.Length - 1)
 		{
-			currentNamePos = ((Array)nameObjects).Length - 1;
+			currentNamePos = nameObjects.Length - 1;
 		}
 		if (currentNamePos < 0)
 		{
@@ -462,7 +462,7 @@ public class cursorChoosePlayer : MonoBehaviour
 		{
 			resetVert = true;
 		}
-		for (int i = 0; i < ((Array)nameObjects).Length; i++)
+		for (int i = 0; i < nameObjects.Length; i++)
 		{
 			int num = currentNamePos - i;
 			// Each entry eases toward y = (currentNamePos - i + 0.2) * 25. Example: the selected

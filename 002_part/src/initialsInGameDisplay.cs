@@ -21,7 +21,7 @@ public class initialsInGameDisplay : MonoBehaviour
     {
         // Kept so the tag goes back here once no follow object is set.
         startPosition = this.transform.position;
-        for (int i = 0; i < ((Array) collectionOfInstances).Length; i++)
+        for (int i = 0; i < collectionOfInstances.Length; i++)
         {
             if (collectionOfInstances[i] == null)
             {

@@ -55,7 +55,7 @@ public class ticker : UnityEngine.MonoBehaviour
 		if (!RuntimeServices.EqualityOperator(this.meshes, null))
 		{
 			int num = 0;
-			while (num < ((Array)this.meshes).Length)
+			while (num < this.meshes.Length)
 			{
 				UnityEngine.Object.Destroy(this.meshes[num].gameObject);
 				num++;
@@ -63,9 +63,9 @@ public class ticker : UnityEngine.MonoBehaviour
 		}
 		// Sized to the message count; DoubleLength grows it afterwards until the row spans enough
 		// width.
-		this.meshes = new TextMesh[((Array)messages).Length];
+		this.meshes = new TextMesh[messages.Length];
 		this.lastMesh = null;
-		for (int i = 0; i < ((Array)messages).Length; i++)
+		for (int i = 0; i < messages.Length; i++)
 		{
 			this.meshes[i] = (TextMesh)UnityEngine.Object.Instantiate(this.textMeshTemplate, this.textMeshTemplate.transform.position, this.textMeshTemplate.transform.rotation);
 			this.meshes[i].text = messages[i];
@@ -85,7 +85,7 @@ public class ticker : UnityEngine.MonoBehaviour
 		}
 		// A zero-width first message would never move the end point, so the doubling loop is
 		// skipped to avoid looping forever.
-		if (((Array)messages).Length != 0 && utils.MeasureString(this.textMeshTemplate.font, messages[0]).x != 0)
+		if (messages.Length != 0 && utils.MeasureString(this.textMeshTemplate.font, messages[0]).x != 0)
 		{
 			this.DoubleLength();
 			// Keeps doubling until the last mesh's left edge is two screen widths left of the
@@ -107,23 +107,23 @@ public class ticker : UnityEngine.MonoBehaviour
 	public virtual void DoubleLength()
 	{
 		TextMesh[] array = this.meshes;
-		this.meshes = new TextMesh[((Array)array).Length * 2];
+		this.meshes = new TextMesh[array.Length * 2];
 		int num = 0;
-		while (num < ((Array)array).Length)
+		while (num < array.Length)
 		{
 			this.meshes[num] = array[num];
 			num++;
 		}
-		for (int i = 0; i < ((Array)array).Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			this.meshes[i + ((Array)array).Length] = (TextMesh)UnityEngine.Object.Instantiate(this.textMeshTemplate, this.textMeshTemplate.transform.position, this.textMeshTemplate.transform.rotation);
-			this.meshes[i + ((Array)array).Length].text = array[i].text;
-			this.lastMesh = this.meshes[i + ((Array)array).Length];
+			this.meshes[i + array.Length] = (TextMesh)UnityEngine.Object.Instantiate(this.textMeshTemplate, this.textMeshTemplate.transform.position, this.textMeshTemplate.transform.rotation);
+			this.meshes[i + array.Length].text = array[i].text;
+			this.lastMesh = this.meshes[i + array.Length];
 			this.meshQueue.Enqueue(this.lastMesh);
 			this.lastMesh.transform.parent = this.transform;
 			// For i = 0 this is the old last mesh, so the copies continue the existing row.
-			TextMesh textMesh = this.meshes[i + ((Array)array).Length - 1];
-			this.ChangeTargetX(this.meshes[i + ((Array)array).Length].gameObject, textMesh.GetComponent<Renderer>().bounds.min.x - textMesh.characterSize * 2);
+			TextMesh textMesh = this.meshes[i + array.Length - 1];
+			this.ChangeTargetX(this.meshes[i + array.Length].gameObject, textMesh.GetComponent<Renderer>().bounds.min.x - textMesh.characterSize * 2);
 		}
 	}
 
@@ -139,7 +139,7 @@ public class ticker : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.Vector3 a = -UnityEngine.Vector3.right * UnityEngine.Time.deltaTime;
 			int num = 0;
-			while (num < ((Array)this.meshes).Length)
+			while (num < this.meshes.Length)
 			{
 				this.meshes[num].transform.Translate(a * this.tickSpeed);
 				num++;

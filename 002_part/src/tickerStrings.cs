@@ -21,7 +21,7 @@ public class tickerStrings : UnityEngine.MonoBehaviour
 
 	public virtual int GetTickerMessageCount()
 	{
-		return ((Array)this.tickerMessages).Length;
+		return this.tickerMessages.Length;
 	}
 
 	public virtual string GetTickerMessage(int index)
@@ -29,7 +29,7 @@ public class tickerStrings : UnityEngine.MonoBehaviour
 		string result;
 		// Out-of-range indices, including 0 on an empty array, give an empty string instead of
 		// throwing.
-		if (index >= 0 && index <= ((Array)this.tickerMessages).Length - 1)
+		if (index >= 0 && index <= this.tickerMessages.Length - 1)
 		{
 			string localizedWordForKey = LocalizationManager.Instance().GetLocalizedWordForKey(this.tickerMessages[index]);
 			result = localizedWordForKey;

@@ -7,7 +7,7 @@ namespace UnityScript { }
 
 namespace UnityScript.Lang
 {
-	// UnityScript's growable, untyped list; code casts it to CollectionBase for Count.
+	// UnityScript's growable, untyped list; code reads its Count (from CollectionBase).
 	public class Array : CollectionBase
 	{
 		public Array() { }
