@@ -140,15 +140,15 @@ public class BallDecal : UnityEngine.MonoBehaviour {
 	public static void CycleSelectedDecal (bool next) {
 		bool wasRandom = BallDecal.decalIsRandom;
 		int targetIndex = next ? decalIndex + 1 : decalIndex - 1;
-		foreach (BallDecal foo in FindObjectsOfType(typeof (BallDecal)) as BallDecal[]) {
+		foreach (BallDecal ball in FindObjectsOfType(typeof (BallDecal)) as BallDecal[]) {
 			if (!wasRandom)
-				foo.ChangeDecal (targetIndex);
+				ball.ChangeDecal (targetIndex);
 			else {
 				BallDecal.decalIsRandom = false;
 				if (next)
-					foo.FirstDecal();
+					ball.FirstDecal();
 				else
-					foo.LastDecal();
+					ball.LastDecal();
 			}
 		}
 	}
@@ -157,8 +157,8 @@ public class BallDecal : UnityEngine.MonoBehaviour {
 	/// Shows index 0 on every ball without changing the random flag.
 	/// </summary>
 	public static void ClearAllDecals () {
-		foreach (BallDecal foo in FindObjectsOfType(typeof (BallDecal)) as BallDecal[]) {
-			foo.FirstDecal();
+		foreach (BallDecal ball in FindObjectsOfType(typeof (BallDecal)) as BallDecal[]) {
+			ball.FirstDecal();
 		}
 	}
 }
