@@ -333,17 +333,14 @@ public class OnlineMenuScript : MonoBehaviour {
 	}
 	
 	public void EnterSearchOptions() {
+		// Team mode has no search screen here, so the current screen stays shown and nothing changes.
 		if( searchProperties.TeamMode ) {
 			return;
 		}
 		if( m_state != menuState.mS_Inactive ) {
 			menuList[(int)m_state].SetActive( false );		
 		}
-		// Team mode has no search screen here, so the current screen stays shown and nothing changes.
-		if( searchProperties.TeamMode ) {
-		} else {
-			SetupSoloSearch();
-		}
+		SetupSoloSearch();
 	}
 
 	public void CreateMatch() {
