@@ -218,6 +218,7 @@ public class OnlineTests : IDisposable
 		Until(() => Search(carl, state).Count == 0 && !OnlineSystem.Instance.IsSearching());
 		state[3] = "SGT_TeamSessionForming";
 		Until(() => Search(carl, state).Count == 2);
+		Until(() => OnlineSystem.Instance.GetPlatformManager().GetState() == OnlineManager.OnlineManagerState.OMS_InLobby);
 		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 	}
 
@@ -261,6 +262,49 @@ public class OnlineTests : IDisposable
 		Until(() => As(dana, () => SteamMatchmaking.GetNumLobbyMembers(hostless)) == 1);
 		EngineHost.SceneLoaded -= loads.Add;
 		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
+	}
+
+	class LeftSessionCounter : sceneListeners
+	{
+		public int left;
+		public override void LeftSession() => left++;
+	}
+
+	[Fact]
+	public void AfterATravelToAGoneLobbyFailsTheNextRealLeaveIsStillReported()
+	{
+		StartOnline();
+		using SteamClient dana = OtherUser("Dana");
+		CSteamID me = SteamUser.GetSteamID(), lobby = CreateLobby(dana);
+		As(dana, () => SteamMatchmaking.InviteUserToLobby(lobby, me));
+		Until(() => VideoBallNetworkManager.Instance.networkSteamId.m_SteamID == dana.UserId);
+		// The team host sends this client on to its next lobby, which is gone by the time the client gets there.
+		CSteamID gone = CreateLobby(dana);
+		As(dana, () => { SteamMatchmaking.LeaveLobby(gone); return 0; });
+		OnlineSystem.Instance.TravelToSession(BitConverter.GetBytes(gone.m_SteamID));
+		Until(() => OnlineSystem.Instance.GetPlatformManager().GetState() == OnlineManager.OnlineManagerState.OMS_Active);
+		// Then an invite to a lobby whose host is not in it: the connection fails and the session is left for real.
+		using SteamClient finn = OtherUser("Finn");
+		CSteamID hostless = CreateLobby(dana);
+		As(dana, () => SteamMatchmaking.SetLobbyData(hostless, "HostName", finn.UserId.ToString()));
+		As(dana, () => SteamMatchmaking.InviteUserToLobby(hostless, me));
+		Until(() => Dialog == "Joining the match...");
+		var listener = new GameObject("listener").AddComponent<LeftSessionCounter>();
+		OnlineSystem.Instance.RegisterScene(listener, false, true);
+		Until(() => listener.left == 1);
+		Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
+	}
+
+	[Fact]
+	public void AnErrorRaisedFromADialogsCallbackStaysUpOverALaterInformationalDialog()
+	{
+		StartOnline();
+		DialogSystem.Instance.ShowMessageDialog("Leave?", DialogSystem.dialogType.DT_Ok, DialogSystem.dialogPriority.DP_Informational,
+			r => OnlineSystem.Instance.HandleError(ErrorHandler.ErrorMessage.EM_Generic, ErrorHandler.ErrorType.ET_DoNothing));
+		Press();
+		Assert.Equal("Something went wrong online.", Dialog);
+		DialogSystem.Instance.ShowMessageDialog("Searching for a match...", DialogSystem.dialogType.DT_Cancel, DialogSystem.dialogPriority.DP_Informational);
+		Assert.Equal("Something went wrong online.", Dialog);
 	}
 
 	[Fact]
