@@ -103,7 +103,7 @@ public class ErrorHandler : sceneListeners
                 toReturn = "onlineGameUpdateAvailablePSN";
                 break;
             case ErrorMessage.EM_SystemUpdateAvailablePSN:
-                toReturn = "onlineGameUpdateAvailablePSN";
+                toReturn = "onlineSystemUpdateAvailablePSN";
                 break;
             case ErrorMessage.EM_SignedOutOfPSN:
                 toReturn = "onlineSignedOutPSN";
