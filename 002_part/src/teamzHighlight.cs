@@ -206,9 +206,6 @@ public class teamzHighlight
 		if (buttonDown && canPush && (currentSlotVert == 0))
 		{
 			
-			transform.position = Globals.PgramsPositions[currentSlot] + new Vector3(0,-1,0);
-			selectedBots.RemoveBot(currentSlot);
-			
 			canPush = false;
 			Transform objToActivate = ((teamzSlotSelect)firstSlotObj.GetComponent(typeof(teamzSlotSelect))).slotSelectObjs[currentSlot];
 			teamzCursor teamzCursorScript = (teamzCursor)objToActivate.GetComponent(typeof(teamzCursor));
@@ -240,6 +237,9 @@ public class teamzHighlight
 				Jiggle();
 				yield break;
 			}
+			
+			transform.position = Globals.PgramsPositions[currentSlot] + new Vector3(0,-1,0);
+			selectedBots.RemoveBot(currentSlot);
 			
 			if(objToActivate.gameObject.activeInHierarchy)
 			{
