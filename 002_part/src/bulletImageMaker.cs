@@ -54,9 +54,9 @@ public class bulletImageMaker : MonoBehaviour
         lastLocation = transform.position;
         // Unparenting lets this object keep following the bullet's position while still surviving
         // after the bullet is destroyed.
+        parentObj = transform.parent;
         if (!forBullet3)
         {
-            parentObj = transform.parent;
             transform.parent = null;
         }
     }
